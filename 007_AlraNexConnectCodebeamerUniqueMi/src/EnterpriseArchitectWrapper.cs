@@ -1,0 +1,57 @@
+using AlraNex.Connect.Common.Connector.Contract;
+using MelteBex.UniqueMint.Contracts;
+using MelteBex.UniqueMint;
+using MelteBex.UniqueMint.Extensions;
+using MelteBex.UniqueMint.Contracts.Extensions;
+
+namespace AlraNex.Connect.Codebeamer.UniqueMint.Connector;
+
+public class EnterpriseArchitectWrapper : EnterpriseArchitectWrapperBase<int>
+{
+	const string CbIdTag = "cb_id";
+	public EnterpriseArchitectWrapper(string connectionString, string trackerPackageGuid) : base(
+		connectionString,
+		trackerPackageGuid,
+		createdByConversionAction: "CreatedByCodeBeamerConversion",
+		typeTag: "CbType",
+		idTag: "cb_id")
+	{ }
+
+	public override void Migrate(IExternalWrapper<int> mapperWrapper)
+	{
+		foreach (var currentObject in _modelView.CachedElementsPostorder().OfType<IIntermediateObject>().Where(a => a.GetUmlType() != UmlType.Comment).ToList())
+		{
+			var guid = currentObject.Identifier;
+			var cbId = currentObject.GetTag(CbIdTag)?.Id;
+			var gitlabIdstring = guid.Id;
+			// Ids starting with '{' are internal GUID ids; only a plain integer id is treated as
+			// an external tracker id.
+			if (!gitlabIdstring.StartsWith('{') && int.TryParse(gitlabIdstring, out var externalId))
+			{
+				// The original external id is kept in the cb_id tag so the tracker item can still
+				// be found after the identifier swap.
+				var internalId = mapperWrapper.ExternalIdToInternal(externalId);
+				var renamedObject = currentObject.ReplaceIdentifier(_modelView, internalId);
+				if (renamedObject != null)
+				{
+					_modelView.AddObject(renamedObject.AddOrUpdateTag(CbIdTag, guid.Id));
+				}
+			}
+			else if (currentObject.Identifier.Id != _trackerPackageGuid) //this item must be newly added to UM, we need to add the tag
+			{
+				//the id is now the internal id
+				var externalIdAsInteger = mapperWrapper.InternalIdToExternal(currentObject.Identifier.Id);
+				// -1 is the wrapper's "no external id" value; the tag is only refreshed for
+				// objects that already carried cb_id.
+				if (externalIdAsInteger != -1 && cbId != null)
+				{
+					_modelView.AddObject(currentObject.AddOrUpdateTag(CbIdTag, externalIdAsInteger.ToInvariantString()));
+				}
+			}
+		}
+
+		// The base migration runs after the ids are swapped and tagged, so it sees the renamed
+		// objects.
+		base.Migrate(mapperWrapper);
+	}
+}
