@@ -38,13 +38,13 @@ public abstract class RateLimitSetting : IRateLimitSettings
             var reducedPerSecond = RateLimitPerSecond;
             // Example: 10 per second with 0.25 gives 2.5, rounded up to 3, leaving 7.
             var reducedPerSecondAmount =
-                (int)Math.Round(reducedPerSecond * percentReduction, MidpointRounding.ToPositiveInfinity);
+                (int)Math.Ceiling(reducedPerSecond * percentReduction);
             // Keeps at least 1 even when the reduction is 100 percent or more.
             reducedPerSecond = Math.Max(1, reducedPerSecond - reducedPerSecondAmount);
 
             var reducedPerMinute = RateLimitPerMinute;
             var reducedPerMinuteAmount =
-                (int)Math.Round(reducedPerMinute * percentReduction, MidpointRounding.ToPositiveInfinity);
+                (int)Math.Ceiling(reducedPerMinute * percentReduction);
             reducedPerMinute = Math.Max(1, reducedPerMinute - reducedPerMinuteAmount);
 
             UpdateLimits(reducedPerSecond, reducedPerMinute);

@@ -12,7 +12,9 @@ public interface IAuthenticationProvider
     /// Static abstract member, so the supported types can be read from the type without an
     /// instance.
     /// </summary>
+#if NET7_0_OR_GREATER
     static abstract IEnumerable<AuthenticationType> GetSupportedTypes();
+#endif
 
     string ApiUrl { get; }
 

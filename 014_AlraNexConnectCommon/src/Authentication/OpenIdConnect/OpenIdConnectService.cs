@@ -314,13 +314,11 @@ public class OpenIdConnectService : IOpenIdConnectService
     /// <returns></returns>
     private HttpClient GetHttpClient(bool allowRedirect = true)
     {
-        // A two-minute connection lifetime makes pooled connections re-resolve DNS. Redirects are
-        // followed by default; GetRedirectedUrlAsync turns this off to read Location headers
-        // itself.
+        // Redirects are followed by default; GetRedirectedUrlAsync turns this off to read Location
+        // headers itself.
         return new HttpClient(
-            new SocketsHttpHandler
+            new HttpClientHandler
             {
-                PooledConnectionLifetime = TimeSpan.FromMinutes(2),
                 AllowAutoRedirect = allowRedirect
             });
     }
