@@ -613,19 +613,19 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient
         }
 
         /// <summary>
-        /// Builds an authenticated request for the given URL. Bearer tokens are used for OAuth2 and
-        /// OpenID Connect and basic auth for API keys; any other authentication type throws
+        /// Builds an authenticated request for the given URL. Bearer tokens are used for access tokens and
+        /// OpenID Connect and basic auth for username and password; any other authentication type throws
         /// NotImplementedException. The configuration is fetched on every call, so each request
         /// carries the provider's current credentials.
         /// </summary>
         private async Task<IFlurlRequest> GetRequestWithAuthenticationAsync(Url url, CancellationToken cancellationToken = default)
         {
-            var authConfiguration = await _authProvider.GetOpenApiConfigurationAsync(cancellationToken: default);
+            var authConfiguration = await _authProvider.GetOpenApiConfigurationAsync(token: default);
             var wfr = _authProvider.AuthenticationType switch
             {
-                AuthenticationType.Oauth2AuthorizationCode => url.WithOAuthBearerToken(authConfiguration.AccessToken),
+                AuthenticationType.AccessToken => url.WithOAuthBearerToken(authConfiguration.AccessToken),
                 AuthenticationType.OpenIdConnect => url.WithOAuthBearerToken(authConfiguration.AccessToken),
-                AuthenticationType.Apikey => url.WithBasicAuth(authConfiguration.Username, authConfiguration.Password),
+                AuthenticationType.UsernameAndPassword => url.WithBasicAuth(authConfiguration.Username, authConfiguration.Password),
                 _ => throw new NotImplementedException($"{_authProvider.AuthenticationType}")
             };
             wfr.WithTimeout(TimeSpan.FromMilliseconds(_requestTimeoutMS));

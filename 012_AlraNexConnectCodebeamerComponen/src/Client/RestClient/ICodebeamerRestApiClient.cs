@@ -1,4 +1,5 @@
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.Model;
+using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model.Extension;
 
 namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
@@ -56,14 +57,14 @@ public interface ICodebeamerRestApiClient
     /// Each tuple pairs a flag with the lock info or text from the call, so check the flag before
     /// using the second value.
     /// </summary>
-    Task<(bool, LockInfo)> GetLockInfoAsync(int trackerItemId, bool throwException = false, CancellationToken cancellationToken = default);
+    Task<(bool exists, LockInfo lockInfo)> GetLockInfoAsync(int trackerItemId, bool throwException = false, CancellationToken cancellationToken = default);
 
     /// <summary>
     /// The lock lasts for lockDuration; release it with UnLockAsync when the work is done.
     /// </summary>
-    Task<(bool, string)> LockAsync(int trackerItemId, TimeSpan lockDuration, bool throwException = false, CancellationToken cancellationToken = default);
+    Task<(bool success, string systeMessage)> LockAsync(int trackerItemId, TimeSpan lockDuration, bool throwException = false, CancellationToken cancellationToken = default);
 
-    Task<(bool, string)> UnLockAsync(int trackerItemId, bool throwException = false, CancellationToken cancellationToken = default);
+    Task<(bool success, string systeMessage)> UnLockAsync(int trackerItemId, bool throwException = false, CancellationToken cancellationToken = default);
 
     Task<List<ItemChildren>> GetTrackerItemChildrenAsync(int trackerItemId, bool throwException = false, CancellationToken cancellationToken = default);
 
@@ -78,7 +79,7 @@ public interface ICodebeamerRestApiClient
     /// The model type is fully qualified here, so it is not resolved against the imported Extension
     /// namespace.
     /// </summary>
-    Task<(bool, string)> UpdateFieldValuesAsync(int trackerItemId, AlraNex.Connect.Codebeamer.Components.OpenApi.Model.UpdateTrackerItemField updateTrackerItemField, bool throwException = false, CancellationToken cancellationToken = default);
+    Task<(bool success, string message)> UpdateFieldValuesAsync(int trackerItemId, AlraNex.Connect.Codebeamer.Components.OpenApi.Model.UpdateTrackerItemField updateTrackerItemField, bool throwException = false, CancellationToken cancellationToken = default);
 
     Task<bool> TrackerItemExistsAsync(int trackerItemId, CancellationToken cancellationToken = default);
  }

@@ -1,0 +1,10 @@
+namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Api
+{
+    /// <summary>
+    /// Represents a collection of functions to interact with the API endpoints
+    /// </summary>
+    public interface IWorkingSetPermissionApi : IWorkingSetPermissionApiSync, IWorkingSetPermissionApiAsync
+    {
+
+    }
+}

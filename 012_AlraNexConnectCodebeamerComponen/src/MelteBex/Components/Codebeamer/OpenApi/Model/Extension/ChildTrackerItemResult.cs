@@ -1,0 +1,21 @@
+using Newtonsoft.Json;
+
+namespace MelteBex.Components.Codebeamer.OpenApi.Model.Extension;
+
+/// <summary>
+/// Paged children of a tracker item.
+/// </summary>
+public class ChildTrackerItemResult : IChildrenResult
+{
+    [JsonProperty("children")]
+    public Itemref[] Children { get; set; }
+
+    [JsonProperty("page")]
+    public int page { get; set; }
+
+    [JsonProperty("pageSize")]
+    public int pageSize { get; set; }
+
+    [JsonProperty("total")]
+    public int total { get; set; }
+}

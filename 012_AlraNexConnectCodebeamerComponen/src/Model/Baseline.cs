@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using JsonSubTypes;
+
+namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Model
+{
+    /// <summary>
+    /// Baseline
+    /// </summary>
+    [DataContract(Name = "Baseline")]
+    public partial class Baseline
+    {
+    }
+}

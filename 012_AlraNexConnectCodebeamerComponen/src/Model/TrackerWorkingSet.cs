@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using JsonSubTypes;
+
+namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Model
+{
+    /// <summary>
+    /// TrackerWorkingSet
+    /// </summary>
+    [DataContract(Name = "TrackerWorkingSet")]
+    public partial class TrackerWorkingSet
+    {
+    }
+}
