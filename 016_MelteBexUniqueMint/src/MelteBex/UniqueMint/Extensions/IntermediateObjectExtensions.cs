@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MelteBex.DataModels.MyUml;
+using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.UniqueMint.MetaData;
+using MelteBex.UniqueMint.Contracts;
+using MelteBex.UniqueMint.Contracts.ModelReaders;
+
+namespace MelteBex.UniqueMint.Extensions;
+
+/// <summary>
+/// UML-oriented queries over intermediate objects: the UML type (info tag "UmlType"), stereotypes (references "Stereotype" and
+/// "PrimaryStereotype" to stereotype objects) and ownership.
+/// </summary>
+public static class IntermediateObjectExtensions
+{
+    public const string UmlTypeTag = "UmlType";
+
+    private const string OwnerGroup = "Owner";
+    private const string StereotypeGroup = "Stereotype";
+    private const string PrimaryStereotypeGroup = "PrimaryStereotype";
+
+    public static AllUmlTypes GetUmlType(this IReadOnlyMetaInfo metaInfo) => (metaInfo?.GetInfoTag(UmlTypeTag)).ToUmlType();
+
+    public static AllUmlTypes GetUmlType(this IReadOnlyIntermediateObject intermediateObject) => intermediateObject?.MetaInfo.GetUmlType() ?? AllUmlTypes.NotSet;
+
+    /// <summary>The type name as stored, or "" when the object has none.</summary>
+    public static string GetUmlTypeString(this IReadOnlyIntermediateObject intermediateObject) => intermediateObject?.MetaInfo.GetInfoTag(UmlTypeTag) ?? string.Empty;
+
+    /// <summary>The qualified names of the object's stereotypes, each once.</summary>
+    public static IEnumerable<string> GetAllStereotypes(this IReadOnlyIntermediateObject intermediateObject, IModelReader reader)
+    {
+        return reader.GetOutReferences(intermediateObject, StereotypeGroup)
+            .Concat(reader.GetOutReferences(intermediateObject, PrimaryStereotypeGroup))
+            .Select(reader.GetObject)
+            .Where(s => s != null)
+            .Select(GetStereotypeQualifiedName)
+            .Where(n => !string.IsNullOrEmpty(n))
+            .Distinct();
+    }
+
+    public static bool HasStereotype(this IReadOnlyIntermediateObject intermediateObject, IModelView view, string qualifiedName)
+        => intermediateObject.GetAllStereotypes(view).Contains(qualifiedName, StringComparer.Ordinal);
+
+    /// <summary>"Profile::Stereotype" of a stereotype object (property "StereotypeFullQualifiedName", else its name).</summary>
+    public static string GetStereotypeQualifiedName(this IReadOnlyIntermediateObject stereotype)
+        => stereotype.GetPropertyValue("StereotypeFullQualifiedName", "MyUmlExt") ?? stereotype.GetPropertyValue("Name", "MyUml");
+
+    /// <summary>What the object owns, depth first, read from the reader.</summary>
+    public static IEnumerable<IIntermediateObject> GetDescendants(this IReadOnlyIntermediateObject intermediateObject, IModelReader reader)
+        => intermediateObject.GetDescendantsAndSelf(reader).Skip(1);
+
+    /// <summary>The object (as the reader holds it), then what it owns, depth first.</summary>
+    public static IEnumerable<IIntermediateObject> GetDescendantsAndSelf(this IReadOnlyIntermediateObject intermediateObject, IModelReader reader)
+    {
+        var self = reader.GetObject(intermediateObject.Identifier);
+        if (self == null)
+        {
+            yield break;
+        }
+
+        foreach (var id in self.Identifier.Traverse(id => reader.GetInReferences(id, OwnerGroup).Select(r => r.Source)))
+        {
+            var item = reader.GetObject(id);
+            if (item != null)
+            {
+                yield return item;
+            }
+        }
+    }
+
+    /// <summary>Depth-first pre-order walk from <paramref name="root"/>; each item is visited once.</summary>
+    public static IEnumerable<T> Traverse<T>(this T root, Func<T, IEnumerable<T>> children)
+    {
+        var visited = new HashSet<T>();
+        var stack = new Stack<T>();
+        stack.Push(root);
+        while (stack.Count > 0)
+        {
+            var current = stack.Pop();
+            if (current == null || !visited.Add(current))
+            {
+                continue;
+            }
+
+            yield return current;
+            foreach (var child in (children(current) ?? Enumerable.Empty<T>()).Reverse())
+            {
+                stack.Push(child);
+            }
+        }
+    }
+}
