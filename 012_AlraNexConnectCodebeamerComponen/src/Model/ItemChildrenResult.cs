@@ -34,7 +34,7 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Model
         /// <summary>
         /// Gets or Sets Items
         /// </summary>
-        [DataMember(Name = "items", EmitDefaultValue = false)]
+        [DataMember(Name = "itemRefs", EmitDefaultValue = false)]
         public ItemChildren[] Items { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Model
         /// <summary>
         /// Gets or Sets Items
         /// </summary>
-        [DataMember(Name = "items", EmitDefaultValue = false)]
+        [DataMember(Name = "children", EmitDefaultValue = false)]
         public TrackerTreeItem[] Items { get; set; }
 
         /// <summary>

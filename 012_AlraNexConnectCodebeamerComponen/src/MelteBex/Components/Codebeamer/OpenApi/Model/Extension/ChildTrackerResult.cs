@@ -7,7 +7,7 @@ namespace MelteBex.Components.Codebeamer.OpenApi.Model.Extension;
 /// </summary>
 public class ChildTrackerResult : IChildrenResult
 {
-    [JsonProperty("children")]
+    [JsonProperty("itemRefs")]
     public Itemref[] Children { get; set; }
 
     [JsonProperty("page")]
