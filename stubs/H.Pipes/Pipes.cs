@@ -144,7 +144,11 @@ namespace H.Pipes
                 try
                 {
                     stream = new NamedPipeServerStream(PipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
-                    await stream.WaitForConnectionAsync(cancellationToken).ConfigureAwait(false);
+                    // Not every runtime ends a pending wait on cancellation, so the wait is also given up when the token fires.
+                    var waiting = stream.WaitForConnectionAsync(cancellationToken);
+                    await Task.WhenAny(waiting, Task.Delay(Timeout.Infinite, cancellationToken)).ConfigureAwait(false);
+                    cancellationToken.ThrowIfCancellationRequested();
+                    await waiting.ConfigureAwait(false);
                 }
                 catch (OperationCanceledException)
                 {
