@@ -203,7 +203,7 @@ public abstract class SettingsService<TUserSettings, TServerSetting> : ISettings
                     CredentialStore.SaveToWindowsCredentialManager(username, password, server.CredentialManagerId);
                 }
                 break;
-            case AuthenticationType.ApiToken:
+            case AuthenticationType.AccessToken:
                 username = string.IsNullOrEmpty(server.AccessTokenCredentials.Username) ? "" : server.AccessTokenCredentials.Username;
                 password = string.IsNullOrEmpty(server.AccessTokenCredentials.Password) ? "" : server.AccessTokenCredentials.Password;
                 if (password != "")

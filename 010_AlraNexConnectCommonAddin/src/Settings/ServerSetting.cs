@@ -106,10 +106,10 @@ public abstract class ServerSetting : ViewModelBase, IServerSetting
     private string GetAuthenticationText() =>
         AuthenticationType switch
         {
-            AuthenticationType.UsernamePassword => "Username/Password",
+            AuthenticationType.UsernameAndPassword => "Username/Password",
             AuthenticationType.AccessToken => "Accesstoken",
             AuthenticationType.OpenIdConnect => "OpenId",
-            AuthenticationType.ApiCredentials => "Api-Credentials",
+            AuthenticationType.ApiCredential => "Api-Credentials",
             _ => $"{AuthenticationType}"
         };
 
@@ -120,9 +120,9 @@ public abstract class ServerSetting : ViewModelBase, IServerSetting
     private string GetLoginDetailsText() =>
         AuthenticationType switch
         {
-            AuthenticationType.UsernamePassword => $"Username: '{UsernameCredentials.Username}'",
+            AuthenticationType.UsernameAndPassword => $"Username: '{UsernameCredentials.Username}'",
             AuthenticationType.AccessToken => $"Username: '{AccessTokenCredentials.Username}'",
-            AuthenticationType.ApiCredentials => $"ClientId: '{UsernameCredentials.Username}'",
+            AuthenticationType.ApiCredential => $"ClientId: '{UsernameCredentials.Username}'",
             AuthenticationType.OpenIdConnect => $"ClientId: '{OpenIdConnect?.ClientId}'",
             _ => string.Empty
         };

@@ -148,8 +148,8 @@ public class UserSettings<TServerSetting> where TServerSetting : IServerSetting,
             // OpenIdConnect and any other types take nothing from the store.
             switch (server.AuthenticationType)
             {
-                case AuthenticationType.UsernamePassword:
-                case AuthenticationType.ApiCredentials:
+                case AuthenticationType.UsernameAndPassword:
+                case AuthenticationType.ApiCredential:
                     server.UsernameCredentials.Set(credentials.Username, credentials.Password);
                     break;
                 case AuthenticationType.AccessToken:

@@ -579,7 +579,7 @@ where TServerSetting : class, IServerSetting, new()
             switch (SelectedAuthenticationMode.AuthType)
             {
                 case AuthenticationType.None:
-                case AuthenticationType.Basic:
+                case AuthenticationType.UsernameAndPassword:
                     currentConnectionViewModel = UsernamePasswordViewModel;
                     break;
                 case AuthenticationType.AccessToken:
@@ -626,7 +626,7 @@ where TServerSetting : class, IServerSetting, new()
                 switch (testServerSetting.AuthenticationType)
                 {
                     case AuthenticationType.None:
-                    case AuthenticationType.Basic:
+                    case AuthenticationType.UsernameAndPassword:
                         testServerSetting.UsernameCredentials.Set(UsernamePasswordViewModel.Username,
                             UsernamePasswordViewModel.UserSecret);
                         break;
@@ -1033,7 +1033,7 @@ where TServerSetting : class, IServerSetting, new()
         switch (SelectedAuthenticationMode.AuthType)
         {
             case AuthenticationType.None:
-            case AuthenticationType.Basic:
+            case AuthenticationType.UsernameAndPassword:
                 currentConnectionViewModel = UsernamePasswordViewModel;
                 break;
             case AuthenticationType.AccessToken:
