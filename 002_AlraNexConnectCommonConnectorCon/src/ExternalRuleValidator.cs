@@ -49,8 +49,8 @@ public class ExternalRuleValidator<TExternalId> : IExternalRuleValidator
         var section = matchingRule.RuleSection;
         switch (section)
         {
-            case MappingSection.Item:
-            case MappingSection.LinkedItem:
+            case MappingSection.Element:
+            case MappingSection.Diagram:
                 if (!matchingRule.ExternalProperties.Any(p => p.Name == Map.ObjectType))
                 {
                     yield return new MappingValidationResult.ErrorSingle(MappingValidationResult.ErrorGroup.ItemExternalPropertyTypeNameMissing,
@@ -143,7 +143,7 @@ public class ExternalRuleValidator<TExternalId> : IExternalRuleValidator
                     }
                 }
                 break;
-            case MappingSection.LinkType:
+            case MappingSection.Link:
                 if (!matchingRule.ExternalProperties.Any(p => p.Name == Map.LinkField))
                 {
                     yield return new MappingValidationResult.ErrorSingle(MappingValidationResult.ErrorGroup.LinkTypeExternalPropertyLinkRoleMissing,

@@ -1,18 +1,14 @@
 namespace AlraNex.Connect.Common.Connector.Contract;
 
 using System.Diagnostics;
-using Api;
-using Converter;
 using Extension;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Extensions;
 using AlraNex.Connect.Common.Authentication;
 using AlraNex.Connect.Common.Mapping;
 using AlraNex.Connect.Common.Mapping.Converter;
-using AlraNex.Connect.Common.Observables;
 using AlraNex.Connect.Common.Settings;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
-using MelteBex.DataModels.MyUml.ProfilesApplication;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.DataModels.MyUml.Uml2.Components;
@@ -24,7 +20,6 @@ using MelteBex.UniqueMint.Adapter.ReadEaDB;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Extensions;
 using MelteBex.UniqueMint.Contracts.ModelReaders;
-using MelteBex.UniqueMint.Converter.MyUmlAndEa;
 using MelteBex.UniqueMint.Extensions;
 using MelteBex.UniqueMint.Facade;
 using Nito.AsyncEx;

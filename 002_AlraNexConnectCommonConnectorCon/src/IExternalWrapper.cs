@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using ImportIntegrityCheck;
+using static AlraNex.Connect.Common.Connector.Contract.ImportIntegrityCheck;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.Mapping;
 using MelteBex.UniqueMint.Contracts;

@@ -6,7 +6,6 @@ using System.Threading;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Extensions;
 using System.Collections.Generic;
-using ImportIntegrityCheck;
 
 namespace AlraNex.Connect.Common.Connector.Contract
 {

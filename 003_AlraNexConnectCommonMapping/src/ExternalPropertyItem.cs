@@ -95,13 +95,13 @@ namespace AlraNex.Connect.Common.Mapping
                 {
                     operation = MultiValueOperation.Is;
                     return Value.Substring( IsPrefix.Length )
-                            .Split( [Separator], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries );
+                            .Split( [Separator], StringSplitOptions.None ).Select( s => s.Trim() ).Where( s => s.Length > 0 );
                 }
                 else if ( Value.StartsWith( HasPrefix ) )
                 {
                     operation = MultiValueOperation.Has;
                     return Value.Substring( HasPrefix.Length )
-                            .Split( [Separator], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries );
+                            .Split( [Separator], StringSplitOptions.None ).Select( s => s.Trim() ).Where( s => s.Length > 0 );
                 }
             }
             operation = MultiValueOperation.None;
@@ -120,7 +120,7 @@ namespace AlraNex.Connect.Common.Mapping
 
         internal static IEnumerable<string> ParseValues( string value )
         {
-            return value.Split( [Separator], StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries );
+            return value.Split( [Separator], StringSplitOptions.None ).Select( s => s.Trim() ).Where( s => s.Length > 0 );
         }
 
         /// <summary>

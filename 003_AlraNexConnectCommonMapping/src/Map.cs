@@ -13,7 +13,6 @@ using AlraNex.Connect.Common.ApiConnector.Extensions;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.DiagramInterchange;
 using MelteBex.DataModels.UniqueMint.ModelTyping;
-using MelteBex.UniqueMint.Common;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.ModelReaders;
 using MelteBex.UniqueMint.Extensions;

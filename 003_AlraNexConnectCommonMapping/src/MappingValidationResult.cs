@@ -91,7 +91,7 @@ namespace AlraNex.Connect.Common.Mapping
                 case ErrorGroup.MissingObjectType:
                     return nameof(Map.ObjectType) + " rule is missing";
                 case ErrorGroup.MissingLinkType:
-                    return nameof(Map.LinkType) + " rule is missing";
+                    return nameof(Map.LinkField) + " rule is missing";
                 case ErrorGroup.ExternalUndefined:
                     return "No rule defined";
                 case ErrorGroup.ExternalTypeUndefined:
@@ -143,7 +143,27 @@ namespace AlraNex.Connect.Common.Mapping
             /// Missing MyUML diagram type for rule
             MissingUmlDiagramType,
             /// Salesforce object doesnt contain external field
-            ExternalFieldMissing
+            ExternalFieldMissing,
+            /// Rule has no MyUML property at all
+            MissingUmlProperty,
+            /// Rule has no external property at all
+            ItemExternalPropertiesMissing,
+            /// Item rule has no external type name
+            ItemExternalPropertyTypeNameMissing,
+            /// Property given in an obsolete form (e.g. more than once)
+            ObsoletedMappingProperty,
+            /// External item type or link role is not known to the server
+            ItemExternalPropertyTypeMissing,
+            /// External field is not a field of the item type
+            ItemExternalPropertyNotFound,
+            /// External field used in a matching rule is not a lookup
+            ItemExternalPropertyIsNotLookup,
+            /// Value is not one of the lookup's values
+            ItemExternalPropertyIsWrongLookupValue,
+            /// Link rule has no link role
+            LinkTypeExternalPropertyLinkRoleMissing,
+            /// Item type lacks a field export needs
+            ExportSpecificPropertyMissing
         }
 
         /// <summary>

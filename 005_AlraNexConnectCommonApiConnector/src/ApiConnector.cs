@@ -65,7 +65,7 @@ namespace AlraNex.Connect.Common.ApiConnector
         protected IImmutableDictionary<T, IDictionary<T, ILookupValue<T, TLookupValue>>>? _lookupTypeOptionsByTypeId;
         protected IImmutableDictionary<T, IItem<T>> _itemsById;
         protected IImmutableDictionary<string, IItem<T>> _itemsByKey;
-        protected Settings.IApiSetting _settings;
+        protected IApiSetting _settings;
         protected ISortAndHierarchyServiceBase<T> _sortAndHierarchyService;
         private IImmutableDictionary<T, IApiConnector<T>> _apiConnectorsByRootId;
         private readonly IDictionary<T, IDescriptionParser> _descriptionParserByExternalId = new Dictionary<T, IDescriptionParser>();
@@ -558,7 +558,7 @@ namespace AlraNex.Connect.Common.ApiConnector
         {
             var result = ValidationResult.Successful();
 
-            if (_authenticationProvider.AuthenticationType == AuthenticationType.Oauth)
+            if (_authenticationProvider.AuthenticationType == AuthenticationType.OpenIdConnect)
             {
                 // A token with no expiry time is treated as valid. Only OAuth tokens are checked,
                 // and only against the local clock.

@@ -89,8 +89,8 @@ namespace AlraNex.Connect.Common.ApiConnector
           {
             // These two identity fields get no default; a missing value aborts immediately rather
             // than being collected with other missing fields.
-            if (field.Name.Equals(nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.ea_guid)) ||
-              field.Name.Equals(nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.my_uml_type))
+            if (field.Name.Equals("ea_guid") ||
+              field.Name.Equals("my_uml_type")
               )
             {
               throw new ApiConnectorException($"Item type '{_itemType.Name}' field '{field.Name}' - value must be supplied");
@@ -117,13 +117,13 @@ namespace AlraNex.Connect.Common.ApiConnector
       // also satisfies the check.
       if (validateEAProperties)
       {
-        if (resultCollection.Keys.Any(f => f.StartsWith(nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.ea_guid))) == false)
+        if (resultCollection.Keys.Any(f => f.StartsWith("ea_guid")) == false)
         {
-          throw new ApiConnectorException($"Item type '{_itemType.Name}' doesn't contain definition of the required field '{nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.ea_guid)}'");
+          throw new ApiConnectorException($"Item type '{_itemType.Name}' doesn't contain definition of the required field '{"ea_guid"}'");
         }
-        if (resultCollection.Keys.Any(f => f.StartsWith(nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.my_uml_type))) == false)
+        if (resultCollection.Keys.Any(f => f.StartsWith("my_uml_type")) == false)
         {
-          throw new ApiConnectorException($"Item type '{_itemType.Name}' doesn't contain definition of the required field '{nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.my_uml_type)}'");
+          throw new ApiConnectorException($"Item type '{_itemType.Name}' doesn't contain definition of the required field '{"my_uml_type"}'");
         }
       }
 
@@ -211,8 +211,8 @@ namespace AlraNex.Connect.Common.ApiConnector
         case FieldDataTypes.String:
         case FieldDataTypes.Text:
           if (field.Required 
-            && !field.Name.Equals(nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.ea_guid)) 
-            && !field.Name.Equals(nameof(IItem<TId, IItemField<TId>, IItemFieldValue<TId>>.my_uml_type)))
+            && !field.Name.Equals("ea_guid") 
+            && !field.Name.Equals("my_uml_type"))
           {
             // Required text is padded with "--" so the request carries a non-empty value; identity
             // fields are excluded so their absence is still detected.

@@ -8,6 +8,11 @@ public class ReferenceGroupName
     private const string RemovePrefix = "REMOVE-";
     private const string ReversedPostfix = "(R)";
 
+    /// <summary>
+    /// The group of the reference from an element to its owner.
+    /// </summary>
+    public static readonly string Owner = "Owner";
+
     public string LinkPrefix { get; set; }
 
     /// <summary>

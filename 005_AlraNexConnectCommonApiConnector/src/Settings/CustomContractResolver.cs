@@ -61,7 +61,7 @@ namespace AlraNex.Connect.Common.ApiConnector.Settings
             {
                 // Builds objects without running any constructor, so field initialisers and
                 // constructor logic are skipped and values come only from JSON.
-                contract.DefaultCreator = () => RuntimeHelpers.GetUninitializedObject(objectType);
+                contract.DefaultCreator = () => System.Runtime.Serialization.FormatterServices.GetUninitializedObject(objectType);
             }
 
             return contract;

@@ -9,7 +9,6 @@ using MelteBex.UniqueMint.Adapters;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Adapters;
 using MelteBex.UniqueMint.Contracts.ModelReaders;
-using MelteBex.UniqueMint.Contracts.Sorting;
 using MelteBex.UniqueMint.Extensions;
 using MelteBex.UniqueMint.Metamodel;
 using MelteBex.UniqueMint.ModelViews;
