@@ -125,7 +125,7 @@ namespace CodebeamerServer
                 {
                     Method = context.Request.HttpMethod,
                     Segments = path.Substring(prefix.Length).Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray(),
-                    Query = context.Request.QueryString.AllKeys.Where(k => k != null).ToDictionary(k => k, k => context.Request.QueryString[k]),
+                    Query = context.Request.QueryString.AllKeys.Where(k => k != null).ToDictionary(k => k, k => context.Request.QueryString[k], StringComparer.OrdinalIgnoreCase),
                     ContentType = context.Request.ContentType,
                 };
                 using (var ms = new MemoryStream())

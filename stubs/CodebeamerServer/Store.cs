@@ -291,6 +291,7 @@ namespace CodebeamerServer
             var item = new Item { Id = _nextId++, TrackerId = trackerId, ParentId = parentId, Data = new JObject() };
             foreach (var name in BuiltIn.Append("customFields"))
                 if (body[name] != null) item.Data[name] = body[name].DeepClone();
+            NameCustomFields(item);
             Stamp(item, r.User, DateTime.UtcNow, created: true);
             _items.Add(item.Id, item);
             var siblings = parentId == null ? _trackerRoots[trackerId] : _items[parentId.Value].Children;
@@ -300,6 +301,19 @@ namespace CodebeamerServer
             if (at < 0) siblings.Add(item.Id);
             else siblings.Insert(string.Equals(position, "BEFORE", StringComparison.OrdinalIgnoreCase) ? at : at + 1, item.Id);
             return ItemJson(item);
+        }
+
+        /// <summary>
+        /// Custom field values carry the name of their field, as the schema of the tracker has it.
+        /// </summary>
+        private void NameCustomFields(Item item)
+        {
+            var schema = Schema(item.TrackerId);
+            foreach (var value in item.Data["customFields"] as JArray ?? new JArray())
+            {
+                var field = schema.FirstOrDefault(f => (int)f["id"] == (int?)value["fieldId"]) ?? throw new HttpError(400, $"Field {value["fieldId"]} is not in the tracker.");
+                value["name"] = field["name"];
+            }
         }
 
         /// <summary>
@@ -341,6 +355,7 @@ namespace CodebeamerServer
             CheckLock(item, r.User);
             foreach (var name in BuiltIn.Append("customFields"))
                 if (body?[name] != null) item.Data[name] = body[name].DeepClone();
+            NameCustomFields(item);
             Stamp(item, r.User, DateTime.UtcNow);
             return ItemJson(item);
         }
