@@ -1,4 +1,4 @@
-using AlraNex.Connect.Common.Connector.Contract.ImportIntegrityCheck;
+using static AlraNex.Connect.Common.Connector.Contract.ImportIntegrityCheck;
 using AlraNex.Connect.Common.Mapping;
 using MelteBex.UniqueMint.Contracts.ErrorHandling;
 using NLog;
