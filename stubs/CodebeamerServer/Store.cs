@@ -533,10 +533,13 @@ namespace CodebeamerServer
         private JObject Associate(JObject body, JObject user)
         {
             var from = GetItem((int?)body?["from"]?["id"] ?? throw new HttpError(400, "from is required"));
-            var to = GetItem((int?)body["to"]?["id"] ?? throw new HttpError(400, "to is required"));
+            // An association points to another item or, as a hyperlink, to a URL.
+            var url = (string)body["url"];
+            var toId = (int?)body["to"]?["id"];
+            if (toId == null && string.IsNullOrEmpty(url)) throw new HttpError(400, "to or url is required");
             var association = new JObject
             {
-                ["id"] = _nextId++, ["from"] = ItemRef(from), ["to"] = ItemRef(to),
+                ["id"] = _nextId++, ["from"] = ItemRef(from), ["to"] = toId == null ? null : ItemRef(GetItem(toId.Value)), ["url"] = url,
                 ["type"] = body["type"] is JObject t ? Ref("AssociationTypeReference", (int)t["id"], (string)t["name"] ?? "related") : Ref("AssociationTypeReference", 9, "related"),
                 ["description"] = body["description"], ["descriptionFormat"] = body["descriptionFormat"] ?? "PlainText",
                 ["propagatingSuspects"] = body["propagatingSuspects"] ?? false, ["createdBy"] = UserRef(user), ["createdAt"] = DateTime.UtcNow,
