@@ -70,7 +70,10 @@ public static class IntermediateObjectExtensions
         }
     }
 
-    /// <summary>Depth-first pre-order walk from <paramref name="root"/>; each item is visited once.</summary>
+    /// <summary>
+    /// Depth-first walk from <paramref name="root"/> over a stack: the children of an item are pushed in the order given, so the
+    /// last of them is visited first (callers wanting ascending order hand them over descending). Each item is visited once.
+    /// </summary>
     public static IEnumerable<T> Traverse<T>(this T root, Func<T, IEnumerable<T>> children)
     {
         var visited = new HashSet<T>();
@@ -85,7 +88,7 @@ public static class IntermediateObjectExtensions
             }
 
             yield return current;
-            foreach (var child in (children(current) ?? Enumerable.Empty<T>()).Reverse())
+            foreach (var child in children(current) ?? Enumerable.Empty<T>())
             {
                 stack.Push(child);
             }
