@@ -214,8 +214,20 @@ public class CodebeamerClientTests(CodebeamerServerFixture server) : IClassFixtu
         // The user "limited" may send 2 requests per second.
         var api = new TrackerItemApi(Config("limited", "limited"));
         await api.GetTrackerItemAsync(RootRequirement);
-        await api.GetTrackerItemAsync(RootRequirement);
-        IApiException throttled = await Assert.ThrowsAsync<ApiException>(() => api.GetTrackerItemAsync(RootRequirement));
+        await Task.Delay(1100);
+        var answers = await Task.WhenAll(Enumerable.Range(0, 3).Select(async _ =>
+        {
+            try
+            {
+                await api.GetTrackerItemAsync(RootRequirement);
+                return null;
+            }
+            catch (ApiException e)
+            {
+                return e;
+            }
+        }));
+        IApiException throttled = answers.OfType<ApiException>().Single();
         Assert.Equal(429, throttled.ErrorCode);
         Assert.Equal("1", throttled.Headers["Retry-After"].First());
 
@@ -225,6 +237,7 @@ public class CodebeamerClientTests(CodebeamerServerFixture server) : IClassFixtu
         for (var i = 0; i < 3; i++)
             items.Add(await ApiCall.ExecuteAsync(() => api.GetTrackerItemAsync(RootRequirement)));
         Assert.All(items, item => Assert.Equal(RootRequirement, item.Id));
-        Assert.True(watch.Elapsed >= TimeSpan.FromSeconds(0.9), $"no wait before the retry ({watch.Elapsed})");
+        // One wait of the second the server named, not the default of 10 seconds.
+        Assert.InRange(watch.Elapsed, TimeSpan.FromSeconds(0.9), TimeSpan.FromSeconds(5));
     }
 }

@@ -10,6 +10,12 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Client
     /// </summary>
     public abstract class ApiAccessorBase : IApiAccessor
     {
+        /// <summary>
+        /// The logger of the generated calls, as their neighbours use it: a rule for "ExtendedApiLogger" at Debug
+        /// level shows every call's result.
+        /// </summary>
+        private static readonly NLog.Logger _apiLogger = NLog.LogManager.GetLogger("ExtendedApiLogger");
+
         private ExceptionFactory _exceptionFactory = (name, response) => null;
 
         /// <summary>
@@ -110,6 +116,8 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Client
         /// </summary>
         protected ApiResponse<T> Checked<T>(string methodName, ApiResponse<T> response)
         {
+            if (_apiLogger.IsDebugEnabled)
+                _apiLogger.Debug($"[OpenAPI] {GetType().Name}.{methodName}: {(int)response.StatusCode} {response.RawContent}");
             var exception = this.ExceptionFactory?.Invoke(methodName, response);
             if (exception != null) throw exception;
             return response;
