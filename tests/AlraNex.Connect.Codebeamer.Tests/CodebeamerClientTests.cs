@@ -57,6 +57,9 @@ public class CodebeamerClientTests(CodebeamerServerFixture server) : IClassFixtu
         Assert.Equal("Created by test", read.Name);
         Assert.Equal(RootRequirement, read.Parent.Id);
         Assert.Equal(guid, Assert.IsType<TextFieldValue>(read.CustomFields.Single()).Value);
+        // The connector finds the value class by name from the "type" of the answer.
+        var models = typeof(AbstractFieldValue).Assembly;
+        Assert.Equal(typeof(TextFieldValue), models.GetType($"{models.GetName().Name}.Model.{read.CustomFields.Single().Type}"));
         Assert.Equal("admin", read.CreatedBy.Name);
 
         var api = new TrackerItemApi(Config());
