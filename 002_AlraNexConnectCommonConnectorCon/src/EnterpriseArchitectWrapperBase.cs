@@ -117,6 +117,15 @@ namespace AlraNex.Connect.Common.Connector.Contract
             }
         }
 
+        /// <summary>
+        /// Marks the loaded EA model as migrated to the external wrapper's identities; derived wrappers rewrite identifiers first
+        /// and then call this. The facade is usable only afterwards.
+        /// </summary>
+        public virtual void Migrate(IExternalWrapper<TExternalId> externalWrapper)
+        {
+            _migrateIsCalled = true;
+        }
+
         public void LoadModel()
         {
             // The call blocks the caller until loading completes on a single-threaded context.
