@@ -101,7 +101,7 @@ public class IntermediateRepository : IIntermediateRepository
         return AddRevision(builder.ToImmutable());
     }
 
-    public IModelView GetView(ObjectId revision) => new ModelView(this, revision);
+    public IModelView GetView(ObjectId revision) => new StaticView(this, null, revision);
 
     public async Task SaveAsync(ObjectId from, ObjectId to, IWriteAdapter writeAdapter, SaveOptions saveOptions)
     {

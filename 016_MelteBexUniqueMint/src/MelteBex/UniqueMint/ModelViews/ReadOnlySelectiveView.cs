@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using MelteBex.DataModels.UniqueMint.MetaData;
 using MelteBex.UniqueMint.Contracts;
-using MelteBex.UniqueMint.Contracts.ModelReaders;
+using MelteBex.UniqueMint.Adapters;
+using MelteBex.UniqueMint.Contracts.ObjectStore;
 
 namespace MelteBex.UniqueMint.ModelViews;
 
@@ -10,17 +11,15 @@ namespace MelteBex.UniqueMint.ModelViews;
 /// A read-only reader of one revision that yields only the references the constraints select: those between objects of the
 /// revision, those leaving it, or both.
 /// </summary>
-public class ReadOnlySelectiveView : IModelReader
+public class ReadOnlySelectiveView : ReaderBase
 {
-    private readonly ModelState _state;
-
     public ReadOnlySelectiveView(IIntermediateRepository repository, ObjectId revision, ReferenceConstraints constraints)
     {
         Repository = repository;
         Revision = revision;
         Constraints = constraints;
         var state = ((IntermediateRepository)repository).GetState(revision);
-        _state = constraints == ReferenceConstraints.All ? state : Select(state, constraints);
+        ModelStore = new ModelStore(constraints == ReferenceConstraints.All ? state : Select(state, constraints));
     }
 
     public IIntermediateRepository Repository { get; }
@@ -29,29 +28,9 @@ public class ReadOnlySelectiveView : IModelReader
 
     public ReferenceConstraints Constraints { get; }
 
-    internal ModelState State => _state;
+    internal ModelState State => ModelStore.State;
 
-    public virtual ModelMetadata Metadata => null;
-
-    public IIntermediateObject GetObject(Identifier identifier) => _state.GetObject(identifier);
-
-    public Identifier GetOwner(Identifier identifier) => _state.GetOwner(identifier);
-
-    public IIntermediateObject GetOwnerObject(Identifier identifier) => StateQueries.GetOwnerObject(_state, identifier);
-
-    public IEnumerable<Identifier> GetOutReferences(IReadOnlyIntermediateObject intermediateObject, string groupName) => StateQueries.GetOutReferences(_state, intermediateObject, groupName);
-
-    public IEnumerable<IntermediateReference> GetOutReferences(Identifier source, string groupName) => StateQueries.GetOutReferences(_state, source, groupName);
-
-    public IEnumerable<IntermediateReference> GetInReferences(Identifier target) => StateQueries.GetInReferences(_state, target, null);
-
-    public IEnumerable<IntermediateReference> GetInReferences(Identifier target, string groupName) => StateQueries.GetInReferences(_state, target, groupName);
-
-    public IEnumerable<IIntermediateObject> GetRootObjects() => StateQueries.GetRootObjects(_state);
-
-    public IEnumerable<Identifier> GetRootIdentifiers() => _state.GetRoots();
-
-    public IEnumerable<IIntermediateElement> GetElements(Identifier identifier) => StateQueries.GetElements(_state, identifier);
+    public override IEnumerable<Identifier> GetRootIdentifiers() => State.GetRoots();
 
     /// <summary>The state with only the references of the selected kinds; ownership always stays.</summary>
     internal static ModelState Select(ModelState state, ReferenceConstraints constraints)

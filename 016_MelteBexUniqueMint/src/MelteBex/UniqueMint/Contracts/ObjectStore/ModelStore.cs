@@ -10,8 +10,19 @@ namespace MelteBex.UniqueMint.Contracts.ObjectStore;
 public sealed class ModelStore
 {
     private readonly object _lock = new object();
-    private ModelState.Builder _builder = ModelState.Empty.ToBuilder();
-    private ModelState _snapshot = ModelState.Empty;
+    private ModelState.Builder _builder;
+    private ModelState _snapshot;
+
+    public ModelStore()
+        : this(ModelState.Empty)
+    {
+    }
+
+    internal ModelStore(ModelState state)
+    {
+        _snapshot = state;
+        _builder = state.ToBuilder();
+    }
 
     /// <summary>Inserts the object or replaces the one of the same identifier.</summary>
     public void AddOrUpdate(IIntermediateObject intermediateObject)
