@@ -135,9 +135,9 @@ public sealed class IntermediateObject : IIntermediateObject, IEquatable<Interme
 }
 
 /// <summary>
-/// Builds an <see cref="IntermediateObject"/> step by step.
+/// Builds an <see cref="IntermediateObject"/> step by step; it can be read like the object it builds.
 /// </summary>
-public sealed class IntermediateObjectBuilder
+public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
 {
     private readonly List<IntermediateProperty> _properties;
     private readonly List<IIntermediateTag> _tags;
@@ -158,6 +158,8 @@ public sealed class IntermediateObjectBuilder
     public Identifier Identifier { get; }
 
     public MetaInfoBuilder MetaInfo { get; }
+
+    IReadOnlyMetaInfo IReadOnlyIntermediateObject.MetaInfo => MetaInfo;
 
     public IEnumerable<IntermediateProperty> PropertyBag => _properties;
 

@@ -20,6 +20,11 @@ public abstract class ConverterBase : IModelReader
     /// <summary>The reader being converted.</summary>
     public IModelReader SourceRepository { get; }
 
+    public ConverterOptions Options { get; } = new ConverterOptions();
+
+    /// <summary>The profile models (stereotypes, tag definitions) the conversion looks things up in.</summary>
+    public IEnumerable<IModelView> Profiles { get; set; } = Enumerable.Empty<IModelView>();
+
     public virtual ModelMetadata Metadata => SourceRepository?.Metadata;
 
     /// <summary>What the source object of this identifier converts to: objects and references.</summary>
@@ -48,4 +53,13 @@ public abstract class ConverterBase : IModelReader
     public virtual IEnumerable<IntermediateReference> GetInReferences(Identifier target) => SourceRepository.GetInReferences(target);
 
     public virtual IEnumerable<IntermediateReference> GetInReferences(Identifier target, string groupName) => SourceRepository.GetInReferences(target, groupName);
+}
+
+/// <summary>
+/// Settings of a conversion.
+/// </summary>
+public class ConverterOptions
+{
+    /// <summary>Whether tagged values that only hold their definition's default are kept.</summary>
+    public bool StoreTagDefaults { get; set; }
 }

@@ -6,6 +6,7 @@ using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.DataModels.UniqueMint.MetaData;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.ModelReaders;
+using MelteBex.UniqueMint.Converters;
 
 namespace MelteBex.UniqueMint.Extensions;
 
@@ -20,6 +21,51 @@ public static class IntermediateObjectExtensions
     private const string OwnerGroup = "Owner";
     private const string StereotypeGroup = "Stereotype";
     private const string PrimaryStereotypeGroup = "PrimaryStereotype";
+
+    /// <summary>Info tag of objects a conversion made up (stereotypes it had to create, …) rather than read from a source.</summary>
+    public const string CreatedByConversionTag = "CreatedByConversion";
+
+    public static bool IsCreatedByConversion(this IReadOnlyMetaInfo metaInfo) => metaInfo?.GetInfoTag(CreatedByConversionTag) == "true";
+
+    public static MetaInfoBuilder SetUmlType(this MetaInfoBuilder metaInfo, string umlType) => metaInfo.AddOrUpdateInfoTag(UmlTypeTag, umlType);
+
+    /// <summary>Makes the object an instance of the UML type.</summary>
+    public static IntermediateObjectBuilder ConvertToMyUmlInstanceOf(this IntermediateObjectBuilder builder, AllUmlTypes umlType)
+    {
+        builder.MetaInfo.SetUmlType(umlType.ToStringFast());
+        return builder;
+    }
+
+    /// <summary>
+    /// The references applying stereotypes ("Profile::Stereotype") to the object: "Stereotype" to each, "PrimaryStereotype" to the
+    /// first. A stereotype found neither in the converter's profiles nor its source comes along as a new stereotype object when
+    /// <paramref name="createMissing"/> is set.
+    /// </summary>
+    public static IEnumerable<IIntermediateElement> ApplyStereotypes(this IntermediateObjectBuilder builder, ConverterBase converter, IEnumerable<string> stereotypes, bool createMissing)
+    {
+        var result = new List<IIntermediateElement>();
+        foreach (var qualifiedName in stereotypes.Where(s => !string.IsNullOrEmpty(s)).Distinct())
+        {
+            var stereotypeId = StereotypeObject.IdentifierOf(qualifiedName);
+            var known = converter.Profiles.Any(p => p.GetObject(stereotypeId) != null) || converter.SourceRepository?.GetObject(stereotypeId) != null;
+            if (!known && createMissing)
+            {
+                var stereotype = StereotypeObject.Create(qualifiedName);
+                stereotype.MetaInfo.AddOrUpdateInfoTag(CreatedByConversionTag, "true");
+                result.Add(stereotype.ToIntermediateObject());
+                result.Add(new IntermediateReference(stereotypeId, ReferenceData.Instance.Root, OwnerGroup));
+            }
+
+            if (!result.OfType<IntermediateReference>().Any(r => r.GroupName == PrimaryStereotypeGroup))
+            {
+                result.Add(new IntermediateReference(builder.Identifier, stereotypeId, PrimaryStereotypeGroup));
+            }
+
+            result.Add(new IntermediateReference(builder.Identifier, stereotypeId, StereotypeGroup));
+        }
+
+        return result;
+    }
 
     public static AllUmlTypes GetUmlType(this IReadOnlyMetaInfo metaInfo) => (metaInfo?.GetInfoTag(UmlTypeTag)).ToUmlType();
 

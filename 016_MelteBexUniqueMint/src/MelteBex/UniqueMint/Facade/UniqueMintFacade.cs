@@ -207,15 +207,10 @@ internal class FacadeObject : IMyNamedElement
     public void AddStereotype(string qualifiedName)
     {
         Facade.CheckWritable();
-        var stereotypeId = new Identifier("{" + qualifiedName + "}");
+        var stereotypeId = StereotypeObject.IdentifierOf(qualifiedName);
         if (View.GetObject(stereotypeId) == null)
         {
-            var builder = new IntermediateObjectBuilder(stereotypeId);
-            builder.MetaInfo.AddOrUpdateInfoTag(IntermediateObjectExtensions.UmlTypeTag, AllUmlTypes.Stereotype.ToStringFast());
-            var separator = qualifiedName.LastIndexOf("::", StringComparison.Ordinal);
-            builder.AddOrUpdateProperty("Name", "MyUml", separator < 0 ? qualifiedName : qualifiedName.Substring(separator + 2));
-            builder.AddOrUpdateProperty("StereotypeFullQualifiedName", "MyUmlExt", qualifiedName);
-            View.AddObject(builder.ToIntermediateObject());
+            View.AddObject(StereotypeObject.Create(qualifiedName).ToIntermediateObject());
             View.SetOwner(stereotypeId, ReferenceData.Instance.Root);
         }
 
