@@ -9,13 +9,15 @@ using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Mapping;
 using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.MyUml.Uml2.Classes;
 using MelteBex.UniqueMint;
+using MelteBex.UniqueMint.Facade;
 using Moq;
 using Xunit;
 
 namespace AlraNex.Connect.Sync.Tests;
 
-/// <summary>002: the integrity check after an import and the mapping validator, on small models built here.</summary>
+/// <summary>002: the integrity check after an import, marking externally deleted objects, and the mapping validator, on small models built here.</summary>
 public class ImportCheckTests
 {
     private const string PlaceholderRoot = "{D9700015-6EFB-475E-AFB6-1FD740E9B6ED}";
@@ -54,6 +56,55 @@ public class ImportCheckTests
         Assert.Equal(new[] { "{E1}", "{E2}" }, typeChanges.Select(p => p.Guid));
         Assert.Equal((AllUmlTypes.Class, AllUmlTypes.Package), (typeChanges[0].FromType, typeChanges[0].ToType));
         Assert.Equal((AllUmlTypes.Package, AllUmlTypes.Class), (typeChanges[1].FromType, typeChanges[1].ToType));
+    }
+
+    [Fact]
+    public void ExternallyDeletedObjects_MarksItemsAndConnectorsGoneFromTheServerAndUnmarksReturnedOnes()
+    {
+        var repository = new IntermediateRepository("MyUml");
+        var ea = repository.GetView(repository.EmptyModel);
+        var table = ("EaTable", "t_object");
+        TestModel.Add(ea, "{T}", "Package", "Tracker");
+        TestModel.Add(ea, "{A}", "Class", "A", "{T}", table);
+        TestModel.Add(ea, "{B}", "Class", "B", "{T}", table);
+        foreach (var (id, cbId) in new[] { ("{A}", "1"), ("{B}", "2") })
+        {
+            ea.AddObject(ea.GetObject(id).AddOrUpdateTag("cb_id", cbId));
+        }
+
+        // A connector A -> B with its two ends, as the conversion builds it.
+        TestModel.Add(ea, "{AB}", "Association", "", "{A}");
+        ea.AddReference("{AB}", "Source", "{A}");
+        ea.AddReference("{AB}", "Target", "{B}");
+        foreach (var (end, element, owner) in new[] { ("{ABs}", "{A}", "SourceConnectorEndOwner"), ("{ABt}", "{B}", "TargetConnectorEndOwner") })
+        {
+            TestModel.Add(ea, end, "EA_ConnectorEnd", "", "{AB}");
+            ea.AddReference(end, "ConnectedObject", element);
+            ea.AddReference(end, owner, "{AB}");
+        }
+
+        var server = repository.GetView(repository.EmptyModel);
+        TestModel.Add(server, "{T}", "Package", "Tracker");
+        TestModel.Add(server, "{A}", "Class", "A", "{T}");
+        var eaFacade = UniqueMintFacadeFactory.CreateFacade(ea);
+        var serverFacade = UniqueMintFacadeFactory.CreateFacade(server);
+
+        var deleted = new ExternallyDeletedObjects(eaFacade, serverFacade, eaFacade.GetModelObject<IMyPackage>("{T}"), serverFacade.GetModelObject<IMyPackage>("{T}"), "cb_id");
+        deleted.MarkDeletedItems();
+        deleted.DetectDeletedConnectors();
+        deleted.MarkDeletedConnectors();
+
+        Assert.Equal(new[] { "{B}" }, deleted.DeletedItemGuids);
+        Assert.Equal(new[] { "{AB}" }, deleted.DeletedConnectorGuids);
+        const string deletedStereotype = "AlraNex Connect::deleted";
+        Assert.True(eaFacade.GetModelObject<IMyNamedElement>("{B}").HasStereotype(deletedStereotype));
+        Assert.True(eaFacade.GetModelObject<IMyNamedElement>("{AB}").HasStereotype(deletedStereotype));
+        Assert.False(eaFacade.GetModelObject<IMyNamedElement>("{A}").HasStereotype(deletedStereotype));
+
+        // B is back on the server: its mark goes.
+        TestModel.Add(server, "{B}", "Class", "B", "{T}");
+        new ExternallyDeletedObjects(eaFacade, serverFacade, eaFacade.GetModelObject<IMyPackage>("{T}"), serverFacade.GetModelObject<IMyPackage>("{T}"), "cb_id").MarkDeletedItems();
+        Assert.Empty(eaFacade.GetModelObject<IMyNamedElement>("{B}").Stereotypes);
     }
 
     private const string MappingXml = @"<map>
