@@ -132,53 +132,6 @@ public class ApiWriteTests
         Assert.Equal(expected, string.Join(" ", service.GetSortedEAItemsByParentId(1).Select(i => i.ObjectGuid)));
     }
 
-    /// <summary>An API writer that keeps the prepared tasks instead of sending them.</summary>
-    private sealed class RecordingWriter(IReaderData<int> readerData, ApiWriter<int>.ConfirmChangesHandler confirm = null)
-        : ApiWriter<int>(CreateConnector(), reader => reader, readerData, false, confirm, CancellationToken.None)
-    {
-        public PreparedWriteTasks Prepared { get; private set; }
-
-        public override async Task ExecuteTaskAsync(IEnumerable<IWriteTask> tasks)
-        {
-            Prepared = await PrepareTasksAndConfirmChangesAsync(tasks, CancellationToken.None);
-        }
-
-        private static IApiConnector<int> CreateConnector()
-        {
-            var connector = new Mock<IApiConnector<int>>();
-            connector.Setup(c => c.Settings).Returns(Mock.Of<IApiSetting>());
-            return connector.Object;
-        }
-    }
-
-    private sealed class TestReaderData(string rootGuid) : IReaderData<int>
-    {
-        private readonly Dictionary<int, string> _externalToInternal = new();
-        private readonly Dictionary<string, int> _internalToExternal = new();
-
-        public string RootEAGuid => rootGuid;
-
-        public IReadOnlyDictionary<int, string> ExternalToInternalIds => _externalToInternal;
-
-        public IReadOnlyDictionary<string, int> InternalToExternalIds => _internalToExternal;
-
-        public IApiConnector<int> ApiConnector => null;
-
-        public void Map(int externalId, string internalId)
-        {
-            _externalToInternal[externalId] = internalId;
-            _internalToExternal[internalId] = externalId;
-        }
-
-        public void MapExternalIdToEaGuid(int externalId, string internalId) => Map(externalId, internalId);
-
-        public Task MapExternalIdToEaGuidAsync(int externalId, string internalId)
-        {
-            Map(externalId, internalId);
-            return Task.CompletedTask;
-        }
-    }
-
     private sealed class TestItem(IWriteTask task, IReaderData<int> readerData) : ItemToSortBase<int>(task, readerData, -1)
     {
         public override void SortPositionChanged()
