@@ -50,8 +50,6 @@ namespace H.Pipes
 
         internal event EventHandler<ConnectionMessageEventArgs<T>> MessageReceived;
 
-        internal event EventHandler<ConnectionEventArgs<T>> Disconnected;
-
         public async Task WriteAsync(T value, CancellationToken cancellationToken = default)
         {
             var body = _formatter.Serialize(value);
@@ -85,9 +83,9 @@ namespace H.Pipes
                     MessageReceived?.Invoke(this, new ConnectionMessageEventArgs<T>(this, _formatter.Deserialize<T>(body)));
                 }
             }
-            finally
+            catch (IOException)
             {
-                Disconnected?.Invoke(this, new ConnectionEventArgs<T>(this));
+                // The other end went away.
             }
         }
 
@@ -122,8 +120,6 @@ namespace H.Pipes
         public string PipeName { get; } = pipeName;
 
         public event EventHandler<ConnectionEventArgs<T>> ClientConnected;
-
-        public event EventHandler<ConnectionEventArgs<T>> ClientDisconnected;
 
         public event EventHandler<ConnectionMessageEventArgs<T>> MessageReceived;
 
@@ -165,7 +161,6 @@ namespace H.Pipes
 
                 var connection = new PipeConnection<T>(stream, PipeName, ".", formatter);
                 connection.MessageReceived += (sender, args) => OnMessage(args);
-                connection.Disconnected += (sender, args) => ClientDisconnected?.Invoke(this, args);
                 _ = Task.Run(() => RunConnectionAsync(connection, cancellationToken));
             }
         }
@@ -218,27 +213,13 @@ namespace H.Pipes
 
         public event EventHandler<ConnectionMessageEventArgs<T>> MessageReceived;
 
-        public event EventHandler<ConnectionEventArgs<T>> Disconnected;
-
-        public event EventHandler<ExceptionEventArgs> ExceptionOccurred;
 
         public async Task ConnectAsync(CancellationToken cancellationToken = default)
         {
             var stream = new NamedPipeClientStream(".", PipeName, PipeDirection.InOut, PipeOptions.Asynchronous);
             await stream.ConnectAsync(cancellationToken).ConfigureAwait(false);
             _connection = new PipeConnection<T>(stream, PipeName, ".", formatter);
-            _connection.MessageReceived += (sender, args) =>
-            {
-                try
-                {
-                    MessageReceived?.Invoke(this, args);
-                }
-                catch (Exception exception)
-                {
-                    ExceptionOccurred?.Invoke(this, new ExceptionEventArgs(exception));
-                }
-            };
-            _connection.Disconnected += (sender, args) => Disconnected?.Invoke(this, args);
+            _connection.MessageReceived += (sender, args) => MessageReceived?.Invoke(this, args);
             _ = Task.Run(() => _connection.ReadLoopAsync(_cancellation.Token));
         }
 
