@@ -28,6 +28,8 @@ public class IntermediateRepository : IIntermediateRepository
 
     public ObjectId EmptyModel { get; }
 
+    public UmlProfileStore UmlProfileStore { get; } = new UmlProfileStore();
+
     internal ModelState GetState(ObjectId revision)
     {
         lock (_lock)

@@ -13,6 +13,9 @@ public static class GuidGenerator
     // The namespace all generated GUIDs are derived in (RFC 4122 name-based, version 5).
     private static readonly byte[] NamespaceBytes = new Guid("9E1F3A52-4C7B-4D2E-8F60-0B5A7C3D1E94").ToByteArray();
 
+    /// <summary>The GUID of a tagged value: its definition's prefix and the owning object.</summary>
+    public static string GetTaggedValueGuid(string prefix, string objectId) => GetGuid("TaggedValue", prefix, objectId);
+
     public static string GetGuid(params string[] parts)
     {
         // Each part is length-prefixed, so ("ab", "c") and ("a", "bc") differ.

@@ -56,6 +56,9 @@ public interface IIntermediateRepository : IDisposable
     /// <summary>The revision of the empty model.</summary>
     ObjectId EmptyModel { get; }
 
+    /// <summary>The UML profiles the repository's models apply.</summary>
+    UmlProfileStore UmlProfileStore { get; }
+
     /// <summary>Reads the whole model of a reader (roots, then what they own) into a new revision.</summary>
     ObjectId Read(IModelReader reader, ReadOptions readOptions);
 

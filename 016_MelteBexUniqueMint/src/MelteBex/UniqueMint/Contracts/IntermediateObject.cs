@@ -184,8 +184,14 @@ public sealed class IntermediateObjectBuilder : IReadOnlyIntermediateObject
     public string GetPropertyValue(string name, string @namespace, string defaultValue = null)
         => _properties.FirstOrDefault(p => p.Name == name && p.Namespace == (@namespace ?? string.Empty))?.Value ?? defaultValue;
 
-    /// <summary>Sets the value of the tag of that name (the first one, others of that name are dropped), or appends it.</summary>
-    public IntermediateObjectBuilder AddOrUpdateTag(string name, string value) => AddOrUpdateTag(IntermediateTag.Create(name, value));
+    /// <summary>
+    /// Sets the value of the tag of that name (the first one, others of that name are dropped), or appends it. A tagged-value row
+    /// keeps its GUID, base class and notes.
+    /// </summary>
+    public IntermediateObjectBuilder AddOrUpdateTag(string name, string value)
+        => AddOrUpdateTag(_tags.FirstOrDefault(t => t.Name == name) is IntermediateTagExt row
+            ? IntermediateTagExt.Create(name, value, row.Guid, row.BaseClass, row.Notes, row.NoTruncate)
+            : IntermediateTag.Create(name, value));
 
     /// <summary>Puts the tag in place of the first tag of its name (others of that name are dropped), or appends it.</summary>
     public IntermediateObjectBuilder AddOrUpdateTag(IIntermediateTag tag)
