@@ -7,7 +7,7 @@ using System.Linq;
 
 internal class SelectiveViewDbWriter : MelteBex.UniqueMint.Adapter.ReadEaDB.UmlEaDbWriter
 {
-	private static readonly ILogger Logger = MelteBex.UniqueMint.Contracts.LogManager.CreateLogger<MelteBex.UniqueMint.Adapter.ReadEaDB.EaDbWriterBase>();
+	private static readonly ILogger Logger = MelteBex.UniqueMint.Logging.LogManager.CreateLogger<MelteBex.UniqueMint.Adapter.ReadEaDB.EaDbWriterBase>();
 	private readonly Func<MelteBex.UniqueMint.Contracts.ModelReaders.IModelReader, MelteBex.UniqueMint.Contracts.ModelReaders.IModelReader> _readOnlyProvideFunction;
 
 	public SelectiveViewDbWriter(string filePath, DbConnection pconnection, Func<MelteBex.UniqueMint.Contracts.ModelReaders.IModelReader, MelteBex.UniqueMint.Contracts.ModelReaders.IModelReader> readOnlyProvideFunction, ConfirmChangesHandler pconfirmChangesHandler) : base(filePath, pconnection, readOnlyProvideFunction, pconfirmChangesHandler)
