@@ -27,7 +27,7 @@ public static class EaDbReaderFactory
 /// </summary>
 public sealed class EaDbReader : ReaderBase, IDisposable
 {
-    private const string DateFormat = "yyyy-MM-dd HH:mm:ss";
+    internal const string DateFormat = "yyyy-MM-dd HH:mm:ss";
 
     private readonly List<Identifier> _roots = new();
     private readonly Dictionary<(string Table, long Key), Identifier> _identifiers = new();
@@ -63,35 +63,48 @@ public sealed class EaDbReader : ReaderBase, IDisposable
 
     private void ReadTable(EaTable table)
     {
-        using var command = Connection.CreateCommand();
-        var columns = new[] { table.Key, table.Guid ?? "NULL" }.Concat(table.ForeignKeys.Select(k => k.Column)).Concat(table.Columns.Select(c => c.Name));
-        command.CommandText = $"SELECT {string.Join(", ", columns)} FROM {table.Name} ORDER BY {table.Key}";
-        using var reader = command.ExecuteReader();
-        while (reader.Read())
+        // All rows first, so that a row can refer to one of its own table read after it (an element nested in a later one).
+        var rows = new List<object[]>();
+        using (var command = Connection.CreateCommand())
+        {
+            var columns = new[] { table.Key, table.Guid ?? "NULL" }.Concat(table.ForeignKeys.Select(k => k.Column)).Concat(table.Columns.Select(c => c.Name));
+            command.CommandText = $"SELECT {string.Join(", ", columns)} FROM {table.Name} ORDER BY {table.Key}";
+            using var reader = command.ExecuteReader();
+            while (reader.Read())
+            {
+                var row = new object[reader.FieldCount];
+                reader.GetValues(row);
+                rows.Add(row);
+                if (ToText(row[1]) is { } guid)
+                {
+                    _identifiers[(table.Name, Convert.ToInt64(row[0]))] = guid;
+                }
+            }
+        }
+
+        foreach (var row in rows)
         {
             var references = new Dictionary<string, Identifier>();
             for (var i = 0; i < table.ForeignKeys.Length; i++)
             {
                 var foreignKey = table.ForeignKeys[i];
-                if (!reader.IsDBNull(2 + i) && _identifiers.TryGetValue((foreignKey.Table, Convert.ToInt64(reader.GetValue(2 + i))), out var target))
+                if (row[2 + i] is not (null or DBNull) && _identifiers.TryGetValue((foreignKey.Table, Convert.ToInt64(row[2 + i])), out var target))
                 {
                     references[foreignKey.Group] = target;
                 }
             }
 
-            var values = table.Columns.Select((c, i) => ToText(reader.GetValue(2 + table.ForeignKeys.Length + i))).ToArray();
-            var guid = ToText(reader.GetValue(1));
-            var key = (table.Name, Convert.ToInt64(reader.GetValue(0)));
+            var values = table.Columns.Select((c, i) => ToText(row[2 + table.ForeignKeys.Length + i])).ToArray();
+            var guid = ToText(row[1]);
             if (table == EaSchema.Object && values[0] == "Package")
             {
                 // The t_object row of a package: its tagged values hang on it; its columns belong to the package.
-                _identifiers[key] = guid;
                 AddPackageColumns(guid, table, values);
                 continue;
             }
 
             var identifier = new Identifier(guid ?? GuidGenerator.GetGuid(new[] { table.Name }.Concat(references.Values.Select(r => r.Id)).ToArray()));
-            _identifiers[key] = identifier;
+            _identifiers[(table.Name, Convert.ToInt64(row[0]))] = identifier;
             var builder = new IntermediateObjectBuilder(identifier);
             builder.MetaInfo.AddOrUpdateInfoTag(EaSchema.TableTag, table.Name);
             for (var i = 0; i < values.Length; i++)

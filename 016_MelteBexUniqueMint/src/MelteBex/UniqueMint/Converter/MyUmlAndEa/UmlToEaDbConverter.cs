@@ -158,7 +158,7 @@ public class UmlToEaDbConverter : ConverterBase
             return;
         }
 
-        row.SetProperty(tag.SimpleName, table.GetColumn(tag.SimpleName)?.Type == 'd' ? tag.Value.ToDate().ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : tag.Value);
+        row.SetProperty(tag.SimpleName, table.GetColumn(tag.SimpleName)?.Type == 'd' ? tag.Value.ToDate().ToString(EaDbReader.DateFormat, CultureInfo.InvariantCulture) : tag.Value);
     }
 
     /// <summary>A tagged value as a row of its own: the GUID it was read with, or one made from its owner and name.</summary>
