@@ -5,21 +5,17 @@ using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Extensions;
-using AlraNex.Connect.Common.ApiConnector.Name;
 using AlraNex.Connect.Common.ApiConnector.Reader;
 using AlraNex.Connect.Common.Extensions;
-using MelteBex.DataModels.MyUml.Model;
 using MelteBex.UniqueMint.Adapters;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.ModelReaders;
 using MelteBex.UniqueMint.Contracts.ObjectStore;
 using NLog;
 using Nito.AsyncEx;
-using Nito.AsyncEx.Coordination;
 using System.Collections;
 using System.Diagnostics;
-using Identifier = MelteBex.UniqueMint.Contracts.Identifier;
-using ItemRelation = AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models.ItemRelation;
+using Identifier = MelteBex.DataModels.UniqueMint.MetaData.Identifier;
 
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter;
@@ -28,8 +24,8 @@ public class Reader : ApiReader<int>, IModelReader
 {
     public override ModelMetadata Metadata => new("codebeamer", $"ExternalId: {_setting.ExternalId}", true);
 
-    public Reader(IApiConnector<int> apiConnector, string rootEAGuid) :
-        base(apiConnector, rootEAGuid)
+    public Reader(IApiConnector<int> apiConnector, string rootEAGuid, CancellationToken cancellationToken = default) :
+        base(apiConnector, rootEAGuid, cancellationToken)
     {
         _setting = (apiConnector.Settings as CodebeamerApiSetting)!;
     }
@@ -48,14 +44,14 @@ public class Reader : ApiReader<int>, IModelReader
             _logger.Info($"GetRootIdentifiers() - IsServerGC: {System.Runtime.GCSettings.IsServerGC}");
             _logger.Info($"GetRootIdentifiers() - Memory used: {BytesToString(GC.GetTotalMemory(true))}");
 
-            var progress = _apiConnector.LoadAllData(_rootEaGuid, 3);
+            var progress = _apiConnector.LoadAllData(_rootEaGuid, 3, _cancellationToken);
             _logger.Info($"GetRootIdentifiers() - data loaded from server ({stopwatch.Elapsed.TotalSeconds:0.00}s)");
             // Must run before the items are added, because AddToModelStore(CodebeamerTrackerItem)
             // compares each item id against ObsoleteItemsId.
             _setting.ObsoleteItemsId = FindObsoleteItemsItem()?.Id ?? -1;
 
             AddToModelStore(_rootEaGuid);
-            progress?.AddStep();
+            progress?.StepDone();
             _logger.Info($"GetRootIdentifiers() - root item added to model store ({stopwatch.Elapsed.TotalSeconds:0.00}s)");
 
             // _rootItem is set by AddToModelStore(string) just above; if the connector had no root
@@ -63,14 +59,14 @@ public class Reader : ApiReader<int>, IModelReader
             foreach (var child in _rootItem!.Children.OfType<CodebeamerTrackerItem>())
                 AddToModelStore(child);
 
-            progress?.AddStep();
+            progress?.StepDone();
             _logger.Info($"GetRootIdentifiers() - items added to model store ({stopwatch.Elapsed.TotalSeconds:0.00}s)");
 
 
             // References are collected during the item walk and only resolved afterwards, so every
             // source and target has been mapped to its guid by the time they are added.
             FixAndAddReferences();
-            progress?.AddStep();
+            progress?.StepDone();
             _logger.Info($"GetRootIdentifiers() - fix and add references done ({stopwatch.Elapsed.TotalSeconds:0.00}s)");
 
             _logger.Info($"GetRootIdentifiers() - Memory used: {BytesToString(GC.GetTotalMemory(true))}");
@@ -134,7 +130,7 @@ public class Reader : ApiReader<int>, IModelReader
 
         // Every tracker item gets an "Owner" link to its parent, including top-level items whose
         // parent is the root.
-        var reference = new Reference<int>
+        var reference = new Reference
         {
             Name = "Owner", 
             SourceId = item.Id, 
@@ -154,7 +150,7 @@ public class Reader : ApiReader<int>, IModelReader
         {
             var targetGuid = relation.Target.Identifier.Id.FromStringPool(); 
            
-            var relationReference = new Reference<int>
+            var relationReference = new Reference
             {
                 Name = relation.RelationshipTypeName.FromStringPool(), 
                 SourceId = relation.Source.Id, 
@@ -190,7 +186,7 @@ public class Reader : ApiReader<int>, IModelReader
             );
     }
 
-    private ValueTask FixAndAddReference(Reference<int> reference, CancellationToken cancellationToken)
+    private ValueTask FixAndAddReference(Reference reference, CancellationToken cancellationToken)
     {
         // Falls back from the recorded guid to the mapped guid, then to a newly created one, so a
         // reference is always added even for an unmapped id.

@@ -2,7 +2,6 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Authentication;
-using AlraNex.Connect.Common.Model;
 using MelteBex.UniqueMint.Adapters;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Adapters;
@@ -20,14 +19,14 @@ public class Writer : ApiWriter<int>
     public Writer(IApiConnector<int> apiConnector, 
         Func<IModelReader, IModelReader> converterFactory, 
         IReaderData<int> readerData,
-        bool diagramsOnly, ConfirmChangesHandler? confirmChangesHandler = null)
-        : base(apiConnector, converterFactory, readerData, diagramsOnly, confirmChangesHandler)
+        bool diagramsOnly, ConfirmChangesHandler? confirmChangesHandler = null, CancellationToken cancellationToken = default)
+        : base(apiConnector, converterFactory, readerData, diagramsOnly, confirmChangesHandler, cancellationToken)
     {
         // Retries on exceptions only when authentication uses a server certificate.
-        ApiCall.RetryOnException(_apiConnector.AuthenticationProvider.AuthenticationType == AuthenticationType.ServerCertificate);
+        ApiCall.RetryOnException(_apiConnector.AuthenticationProvider.AuthenticationType == AuthenticationType.ApiCredential);
     }
 
-    public override async Task ExecuteTaskAsync(IEnumerable<IWriteTask> writeTasks, SaveOptions options)
+    public override async Task ExecuteTaskAsync(IEnumerable<IWriteTask> writeTasks)
     {
         // Global tag tasks are written only when the server settings enable obsolete items;
         // otherwise they are filtered out here.
@@ -42,7 +41,7 @@ public class Writer : ApiWriter<int>
 
         // Changes pass the confirmation handler first; nothing is sent when the sync is cancelled
         // or no tasks remain.
-        var preparedTasks = await PrepareTasksAndConfirmChangesAsync(tasksWithoutGlobalTags);
+        var preparedTasks = await PrepareTasksAndConfirmChangesAsync(tasksWithoutGlobalTags, _cancellationToken);
         if (preparedTasks.ContinueSync && preparedTasks.Any())
         {
             for (var i = 0; i < preparedTasks.CreateTasks.Count; i++)
@@ -66,10 +65,10 @@ public class Writer : ApiWriter<int>
                         createTask.IntermediateObjectOwnerGuid));
                 }
             }
-            await _apiConnector.SyncWriteTasksAsync(preparedTasks, _readerData, options)
+            await _apiConnector.SyncWriteTasksAsync(preparedTasks, _readerData, _cancellationToken)
                 .ConfigureAwait(false);
             // Sort order and hierarchy are synced only after all write tasks have finished.
-            await _apiConnector.SyncSortAndHierarchyAsync(options);
+            await _apiConnector.SyncSortAndHierarchyAsync(_cancellationToken);
         }
     }
 }

@@ -1,10 +1,12 @@
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
-using AlraNex.Connect.Codebeamer.Components.OpenApi.Model.Extensions;
+using AlraNex.Connect.Codebeamer.Components.OpenApi.Model.Extension;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication.Contracts;
+using AlraNex.Connect.Common.Connector.Contract;
+using AlraNex.Connect.Common.RestApi.ApiCall;
 using Nito.AsyncEx;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
@@ -33,14 +35,17 @@ public abstract class CodebeamerApiConnector : ApiConnector<int, ChoiceOptionRef
     
     protected CodebeamerApiSetting _cbSettings;
     
-    public CodebeamerApiConnector(CodebeamerApiSetting serverAuthentication, IAuthenticationProvider authProvider, IApiConnector<int> _rootApiConnector) : base(serverAuthentication, authProvider, _rootApiConnector)
+    public CodebeamerApiConnector(CodebeamerApiSetting serverAuthentication, IAuthenticationProvider authProvider, IApiConnector<int> _rootApiConnector,
+        IApiCallLimiter callLimiter, IExtendedProgressBarScope? progressBarScope, IMessageWriter messageWriter)
+        : base(serverAuthentication, authProvider, _rootApiConnector, callLimiter, progressBarScope, messageWriter)
     {
         _cbSettings = serverAuthentication;
     }
 
-    protected override async Task<ConnectorProgress> LoadAndPrepareDataAsync(string? rootEAGuid, uint readerSteps, CancellationToken token = default)
+    protected override async Task<IConnectorProgress> LoadAndPrepareDataAsync(string? rootEAGuid, uint readerSteps, CancellationToken token = default)
     {
-        var progress = InitProgress(LOAD_AND_PREPARE_STEPS + readerSteps);
+        var progress = _connectorProgress;
+        await progress.SetTotalCountAsync((int)(LOAD_AND_PREPARE_STEPS + readerSteps));
         try
         {
             // Items must all be loaded before parents are populated from the root item.
@@ -76,5 +81,5 @@ public abstract class CodebeamerApiConnector : ApiConnector<int, ChoiceOptionRef
     protected abstract Task PopulateParentsAsync(IItem<int> rootItem);
 
     protected abstract Task ReadItemsByProjectIdAsync(int projectId, int? baselineId, int? streamId, string? rootEaGuid, 
-        ConnectorProgress progress, CancellationToken token = default);
+        IConnectorProgress progress, CancellationToken token = default);
 }

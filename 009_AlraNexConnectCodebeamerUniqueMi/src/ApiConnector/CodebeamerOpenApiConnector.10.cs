@@ -10,12 +10,8 @@ using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication.Api;
-using AlraNex.Connect.Common.Caching.Json;
-using AlraNex.Connect.Common.Spk;
 using AlraNex.Connect.Common.Threading;
 
-using MelteBex.DataModels.MyUml.Core.Mdk.ProfileSupport;
-using MelteBex.DataModels.MyUml.Mdk;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
 
@@ -40,7 +36,7 @@ public partial class CodebeamerOpenApiConnector
     return res;
   }
 
-  public override async Task<IItem<int>?> LoadItemByIdAsync(int id, bool rethrow)
+  protected override async Task<IItem<int>?> LoadItemByIdAsync(int id, CancellationToken cancellationToken, bool rethrow = true)
   {
     // Fast path without taking the lock for ids already cached.
     if (_itemsById.TryGetValue(id, out IItem<int>? cached))
@@ -74,7 +70,7 @@ public partial class CodebeamerOpenApiConnector
     }
   }
 
-  protected override async Task<int> GetBranchedFromTrackerAsync(int originalTrackerId)
+  protected async Task<int> GetBranchedFromTrackerAsync(int originalTrackerId)
   {
     try
     {

@@ -1,7 +1,6 @@
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.Model;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
-using AlraNex.Connect.Codebeamer.Components.OpenApi.Extensions;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector;

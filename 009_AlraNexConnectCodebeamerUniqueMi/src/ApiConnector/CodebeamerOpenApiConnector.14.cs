@@ -4,8 +4,6 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.Authentication.Api;
-using AlraNex.Connect.Common.Utilities;
-using MelteBex.Tool;
 using ConfigurationManager = System.Configuration.ConfigurationManager;
 using IApiClient = AlraNex.Connect.Common.ApiConnector.Contracts.IApiClient;
 using IOpenApiConfiguration = AlraNex.Connect.Common.Authentication.Api.IOpenApiConfiguration;

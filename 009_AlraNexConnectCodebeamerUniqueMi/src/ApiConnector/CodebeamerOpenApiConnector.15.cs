@@ -1,12 +1,8 @@
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ApiConnector.Model;
 using AlraNex.Connect.Common.ApiConnector.Reader;
 using AlraNex.Connect.Common.ApiConnector.Writer;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.IdMapping;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Internal;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Objects;
 using MelteBex.Components.Codebeamer.OpenApi.Api.Extension;
 using MelteBex.Components.Codebeamer.OpenApi.Model;
 using MelteBex.Components.Codebeamer.OpenApi.Model.Extension;
@@ -22,7 +18,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     /// Moves one tracker item under parentId; the client is built per call from a fresh
     /// configuration from the authentication provider.
     /// </summary>
-    public override async Task SortItemAsync(int itemId, int parentId)
+    public async Task SortItemAsync(int itemId, int parentId)
     {
         var configuration = await _authenticationProvider.GetOpenApiConfigurationAsync().ConfigureAwait(false);
         var codebeamerClient = new TrackerItemExApi(configuration);
@@ -37,7 +33,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
             await ApiCall.ExecuteAsync(() => codebeamerClient.MoveItemAsync(parentId, itemRef)).ConfigureAwait(false);
     }
 
-    public override async Task SyncSortOrderAndHierarchyAsync(SaveOptions saveOptions)
+    public override async Task SyncSortAndHierarchyAsync(CancellationToken cancellationToken = default)
     {
         // Delegates the whole sort-order and hierarchy sync to the service, always passing true.
         await _sortAndHierarchyService.SyncSortOrderAndHierarchyAsync(true, saveOptions);

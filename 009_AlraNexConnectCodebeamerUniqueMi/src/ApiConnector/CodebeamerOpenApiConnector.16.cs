@@ -6,7 +6,6 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Client;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ApiConnector.Exceptions;
 using AlraNex.Connect.Common.ApiConnector.Writer;
 using AlraNex.Connect.Common.Authentication.Api;
 using MelteBex.UniqueMint.Adapters;
@@ -18,10 +17,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using static AlraNex.Connect.Codebeamer.Components.OpenApi.Api.FieldApi;
-using static AlraNex.Connect.Codebeamer.Components.OpenApi.Api.IssueAggregatorApi;
-using static AlraNex.Connect.Codebeamer.Components.OpenApi.Api.TrackerApi;
-using static AlraNex.Connect.Codebeamer.Components.OpenApi.Api.TrackerItemApi;
 
 #endregion Imports
 
@@ -34,7 +29,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// create, update, diagram images and deletes. Diagram images run after creates and updates
         /// because they take tasks from both lists.
         /// </summary>
-        private async Task SyncWriteTasksAsync(IReaderData<int> readerData, PreparedWriteTasks preparedWoTasks, CancellationToken cancellationToken, SaveOptions option)
+        public override async Task SyncWriteTasksAsync(PreparedWriteTasks preparedWoTasks, IReaderData<int> readerData, CancellationToken cancellationToken = default)
         {
             _logger.Info("SyncWriteTasksAsync() - entering...");
 

@@ -7,7 +7,6 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Model.Extension;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
-using MelteBex.UniqueMint.Contracts.Exceptions;
 using NLog;
 using System.Collections.Concurrent;
 using System.Diagnostics;

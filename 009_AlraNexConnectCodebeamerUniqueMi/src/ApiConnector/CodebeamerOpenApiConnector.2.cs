@@ -23,8 +23,6 @@ using CodebeamerTrackerItem = AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiC
 using Newtonsoft.Json;
 using System.IO;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Extensions;
-using MelteBex.MyUml.ObjectSynchronize;
 using System.Net.Http;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
@@ -503,7 +501,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             throw new ApiConnectorException("Item type '" + apiItem.TypeName + "' not found.");
         }
 
-        protected override Task<IItemType<int>> CreateItemTypeAsync(int rootId, int itemTypeId)
+        protected override Task<IItemType<int>> CreateItemTypeAsync(int rootId, int itemTypeId, CancellationToken cancellationToken)
         {
             CodebeamerItemType value = new CodebeamerItemType(rootId, itemTypeId, new List<IItemField<int>>());
             return Task.FromResult<IItemType<int>>(value);
@@ -513,7 +511,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// Builds the OpenApi configuration on first use, then loads project info before relations,
         /// because relation loading is optional and controlled by configuration.
         /// </summary>
-        protected override async Task<IApiConnector<int>> GetApiConnectorAsync(int trackerId)
+        protected override async Task<IApiConnector<int>> GetApiConnectorAsync(int trackerId, CancellationToken cancellationToken)
         {
             Trace? logger = Logger as Trace;
             logger.Call("GetApiConnectorAsync", "trackerId", trackerId);
@@ -536,7 +534,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// over because the update sends the full list; any previous value of the guid field is
         /// dropped first so it appears once.
         /// </summary>
-        protected override async Task<bool> CreateEALinkAsync(int itemId, string eaGuid)
+        protected override async Task<bool> CreateEALinkAsync(int itemId, string eaGuid, CancellationToken cancellationToken)
         {
             IOpenApiConfiguration configuration = await _authenticationProvider.GetOpenApiConfigurationAsync();
             Trace? logger = Logger as Trace;
@@ -613,7 +611,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// parallel. Results flagged true are skipped; for the others each listed transition is
         /// logged as an error. The returned roles come from the base class.
         /// </summary>
-        public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync()
+        public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken cancellationToken)
         {
             Trace? logger = Logger as Trace;
             logger.Call("GetAllLinkRolesAsync called.");

@@ -8,7 +8,6 @@ using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Diagrams;
-using AlraNex.Connect.Common.ApiConnector.Exceptions;
 using AlraNex.Connect.Common.Authentication;
 using MelteBex.UniqueMint;
 using MelteBex.UniqueMint.Contracts;

@@ -8,7 +8,6 @@ using MelteBex.UniqueMint.Contracts.Adapters;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.Authentication;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Serialization;
 using System.Threading.Tasks;
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using NLog;

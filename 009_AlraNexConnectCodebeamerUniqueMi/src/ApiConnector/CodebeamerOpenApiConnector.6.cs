@@ -7,27 +7,18 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using Common.CodebeamerConfiguration;
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Attachment;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Authentication;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.RestApi;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.QueryCodebeamer;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.TrackerItemFields;
 using Flurl.Http;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ApiConnector.CrossConnect;
 using AlraNex.Connect.Common.ApiConnector.Description;
 using AlraNex.Connect.Common.ApiConnector.Models;
-using AlraNex.Connect.Common.Tools.FileSaveExtension;
 using MelteBex.UniqueMint.Contracts;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
-using RelationshipKind = MelteBex.UniqueMint.Contracts.RelationshipKind;
 using AlraNex.Connect.Common.Authentication.Api;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
@@ -42,7 +33,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// tracker resolved from the owner element, or in RootId when none is resolved. Returns the
         /// new item's Id; any exception is logged and rethrown.
         /// </summary>
-        public new async Task<int> CreateAsync(IWriteTask task, IReaderData<int> readerData)
+        protected override async Task<int> ExecuteCreateTaskAsync(IWriteTask task, IReaderData<int> readerData, CancellationToken cancellationToken)
         {
             try
             {
@@ -241,7 +232,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// Resolves the tracker item of this element and deletes it. A negative Id means the item
         /// was not found: it is logged and the method returns without deleting or throwing.
         /// </summary>
-        public new async Task DeleteAsync(IWriteTask task, IReaderData<int> readerData)
+        protected override async Task ExecuteDeleteTaskAsync(IWriteTask task, IReaderData<int> readerData, CancellationToken cancellationToken)
         {
             try
             {

@@ -6,7 +6,6 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Description;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Common;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication.Api;

@@ -1,11 +1,9 @@
 using System.Text;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Enums;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
-using AlraNex.Connect.Codebeamer.Components.OpenApi.Configuration;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
@@ -157,7 +155,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             }
         }
 
-        public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync()
+        public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken cancellationToken)
         {
             try
             {

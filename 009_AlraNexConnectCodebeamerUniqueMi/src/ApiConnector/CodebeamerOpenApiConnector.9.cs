@@ -13,7 +13,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
 
     public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector {
 
-        public async Task<IProject<int>[]> GetProjectsAsync() {
+        public override async Task<IProject<int>[]> GetProjectsAsync(CancellationToken cancellationToken) {
             var openApiConfiguration = await this._authenticationProvider.GetOpenApiConfigurationAsync();
             var api = new ProjectApi(openApiConfiguration);
             var values = new List<IProject<int>>();
@@ -29,7 +29,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
             return values.ToArray();
         }
 
-        public async Task<IProjectComponent<int>[]> GetMasterTrackersAsync(int projectId) {
+        public override async Task<IProjectComponent<int>[]> GetProjectComponentsAsync(int projectId, CancellationToken cancellationToken) {
             var openApiConfiguration = await this._authenticationProvider.GetOpenApiConfigurationAsync();
             var api = new ProjectApi(openApiConfiguration);
             var values = new List<IProjectComponent<int>>();
@@ -46,7 +46,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
             return values.ToArray();
         }
 
-        public async Task<IReadOnlyDictionary<string, IItemType<int>>> GetItemTypesAsync() {
+        public override async Task<IReadOnlyDictionary<string, IItemType<int>>> GetItemTypesAsync(CancellationToken cancellationToken) {
             // Item types are loaded from the root only when nothing is loaded yet. After that, the
             // same cached dictionary is returned without reloading.
             if (this._itemTypesById.Count == 0) {

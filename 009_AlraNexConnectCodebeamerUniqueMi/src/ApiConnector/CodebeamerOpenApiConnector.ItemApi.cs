@@ -5,13 +5,14 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
+using AlraNex.Connect.Common.Connector.Contract;
 using MelteBex.UniqueMint.Contracts;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
 
 partial class CodebeamerOpenApiConnector
 {
-    public async Task ReadItemsByProjectIdAsync(int tracker, int? baselineId, int? streamId, string defaultGuid, ConnectorProgress progress, CancellationToken cancellationToken)
+    protected override async Task ReadItemsByProjectIdAsync(int tracker, int? baselineId, int? streamId, string defaultGuid, IConnectorProgress progress, CancellationToken cancellationToken)
     {
         _logger.Info($"ReadItemsByProjectIdAsync({tracker}, {baselineId}, {streamId}, {defaultGuid}) - entering...");
         var sw = Stopwatch.StartNew();

@@ -1,6 +1,5 @@
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Common.ApiConnector.Description;
-using AlraNex.Connect.Common.Base;
 using AlraNex.Connect.Common.Extensions;
 using MelteBex.UniqueMint.Contracts.Extensions;
 using System.Globalization;

@@ -5,6 +5,7 @@ using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Extensions;
 
+using MelteBex.DataModels.UniqueMint.MetaData;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Extensions;
 

@@ -10,6 +10,7 @@ using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Extensions;
 using AlraNex.Connect.Common.ApiConnector.Models;
 using AlraNex.Connect.Common.Extensions;
+using MelteBex.DataModels.UniqueMint.MetaData;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Extensions;
 using NLog;

@@ -14,6 +14,7 @@ using MelteBex.Components.Codebeamer.OpenApi.Model.Extension;
 using System.Diagnostics;
 using AlraNex.Connect.Common.Authentication.Api;
 using AlraNex.Connect.Common.Settings;
+using AlraNex.Connect.Common.Connector.Contract;
 using NLog;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
@@ -29,7 +30,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
         private IAuthenticationProvider _codebeamerAuthenticationProvider;
         private CodebeamerApiSetting _codebeamerSettings;
 
-        public CodebeamerSortAndHierarchyService(CodebeamerOpenApiConnector codebeamerOpenApiConnector, IAuthenticationProvider authenticationProvider, string ordinalTagName) : base(codebeamerOpenApiConnector.Settings.SortOptions, ordinalTagName)
+        public CodebeamerSortAndHierarchyService(CodebeamerOpenApiConnector codebeamerOpenApiConnector, IAuthenticationProvider authenticationProvider, string ordinalTagName, IExtendedProgressBarScope progressBarScope = null) : base(codebeamerOpenApiConnector.Settings.SortOptions, ordinalTagName, progressBarScope)
         {
             _codebeamerApiConnector = codebeamerOpenApiConnector;
             _codebeamerAuthenticationProvider = authenticationProvider;
@@ -44,7 +45,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
         /// <summary>
         /// Called after sort and hierarchy was done... we update the sortorder and parent/child relations here
         /// </summary>
-        protected override async Task SetSortOrderAndParentsByItemIdAsync(int parentId, bool updateTarget, SaveOptionsProgress progress)
+        protected override async Task SetSortOrderAndParentsByItemIdAsync(int parentId, bool updateTarget, CancellationToken cancellationToken, ConnectorProgressScope progress = null)
         {
             // -1 marks "no parent", so there is nothing to sort or reparent.
             if (parentId == -1)
@@ -74,7 +75,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
                 {
                     // The root call adds one to the progress total, which balances the extra
                     // IncreaseProgress that this call makes for the root itself.
-                    progress.Init(progress.Description, (int)progress.TotalCount + 1);
+                    progress?.SetProgress(progress.ProgressIndex, progress.TotalCount + 1);
 
                     // The root's current children are read live from the server. Other parents use
                     // the cached ChildIdList instead.
@@ -170,10 +171,10 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
                 // walks the whole owned tree.
                 foreach (var sortedChild in sortedChildren)
                 {
-                    await SetSortOrderAndParentsByItemIdAsync(sortedChild.Id, updateTarget, progress).ConfigureAwait(false);
+                    await SetSortOrderAndParentsByItemIdAsync(sortedChild.Id, updateTarget, cancellationToken, progress).ConfigureAwait(false);
                 }
 
-                progress.IncreaseProgress();
+                _connectorProgress.StepDone();
             }
             catch (Exception e)
             {
@@ -309,12 +310,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
         /// Deleted items are handled by running the normal sort-and-parent pass on the configured
         /// obsolete-items parent. It does nothing when the feature is disabled.
         /// </summary>
-        protected override async Task MoveDeletedToObsoleteItemsAsync(bool updateTarget, SaveOptionsProgress progress)
+        protected override async Task MoveDeletedToObsoleteItemsAsync(bool updateTarget, CancellationToken cancellationToken, ConnectorProgressScope progress = null)
         {
             if (_codebeamerSettings.IsObsoleteItemsEnabled)
             {
                 _logger.Info($"MoveDeletedToObsoleteItemsAsync({updateTarget}) - move deleted items below item with id {_codebeamerSettings.ObsoleteItemsId}");
-                await SetSortOrderAndParentsByItemIdAsync(_codebeamerSettings.ObsoleteItemsId, updateTarget, progress).ConfigureAwait(false);
+                await SetSortOrderAndParentsByItemIdAsync(_codebeamerSettings.ObsoleteItemsId, updateTarget, cancellationToken, progress).ConfigureAwait(false);
             }
         }
     }
