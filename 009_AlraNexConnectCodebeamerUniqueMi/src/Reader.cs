@@ -40,7 +40,7 @@ public class Reader : ApiReader<int>, IModelReader
         {
             var stopwatch = Stopwatch.StartNew();
             _logger.Info("GetRootIdentifiers() - entering...");
-            _logger.Info($"GetRootIdentifiers() - Memory available: {BytesToString(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes)}");
+            _logger.Info($"GetRootIdentifiers() - Working set: {BytesToString(Environment.WorkingSet)}");
             _logger.Info($"GetRootIdentifiers() - IsServerGC: {System.Runtime.GCSettings.IsServerGC}");
             _logger.Info($"GetRootIdentifiers() - Memory used: {BytesToString(GC.GetTotalMemory(true))}");
 
@@ -72,7 +72,7 @@ public class Reader : ApiReader<int>, IModelReader
             _logger.Info($"GetRootIdentifiers() - Memory used: {BytesToString(GC.GetTotalMemory(true))}");
             // Forces a full blocking collection after loading so the logged memory figure reflects
             // only data still held.
-            GC.Collect(2, GCCollectionMode.Aggressive);
+            GC.Collect(2, GCCollectionMode.Forced);
             GC.WaitForFullGCComplete();
             _logger.Info($"GetRootIdentifiers() - Memory used after GC: {BytesToString(GC.GetTotalMemory(true))}");
 

@@ -334,7 +334,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter
                     var optionReferences = new List<AbstractReference>();
                     // Entries are trimmed and empty ones dropped, so "A, ,B" looks up only "A" and
                     // "B", and null gives no options.
-                    var options = value?.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries) ?? Array.Empty<string>();
+                    var options = value?.Split(',').Select(o => o.Trim()).Where(o => o.Length > 0).ToArray() ?? Array.Empty<string>();
                     foreach (var option in options)
                     {
                         var choiceOptionReference = GetOption(field, option, writeInformation.IsCreate);

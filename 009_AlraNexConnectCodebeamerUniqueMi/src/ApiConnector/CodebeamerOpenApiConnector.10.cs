@@ -23,7 +23,7 @@ public partial class CodebeamerOpenApiConnector
     IOpenApiConfiguration openApiConfiguration = await _authenticationProvider.GetOpenApiConfigurationAsync();
     var api = new TrackerApi(openApiConfiguration);
 
-    ReferenceSearchResult? result = await ApiCall.ExecuteAsync(() => api.BranchDownV31Async(trackerId.ToString())).ConfigureAwait(false);
+    ReferenceSearchResult? result = await ApiCall.ExecuteAsync(() => api.GetTrackerBaselinesAsync(trackerId)).ConfigureAwait(false);
 
     var res = new List<CodebeamerBaseline>();
     // A null result gives an empty list, which is still written to the JSON file.
@@ -44,7 +44,7 @@ public partial class CodebeamerOpenApiConnector
 
     try
     {
-      using LockProvider<int>.LockProviderScope scope = await fs.WaitAsync(id).ConfigureAwait(false);
+      using LockProvider<int>.LockProviderScope scope = _lockProvider.Wait(id);
 
       _logger.Info($"LoadItemByIdAsync({id}) - entered loadlock.");
       // Check again inside the lock, because another caller may have loaded and cached the item
@@ -52,7 +52,7 @@ public partial class CodebeamerOpenApiConnector
       if (_itemsById.TryGetValue(id, out cached))
         return cached;
 
-      TrackerItem? trackerItem = await LoadTrackerItemByIdAsync(id).ConfigureAwait(false);
+      TrackerItem? trackerItem = await LoadTrackerItemAsync(id).ConfigureAwait(false);
       return trackerItem is null ? null : AddNewItem(trackerItem);
     }
     catch (Exception ex)
@@ -76,12 +76,12 @@ public partial class CodebeamerOpenApiConnector
     {
       // Only trackers that have an "isMasterConfiguration" field are treated as branches; all
       // others, and any failed lookup of the master, keep the original id.
-      if ((await LoadTrackerTypeFieldsAsync(originalTrackerId).ConfigureAwait(false)).Any(_ => _.Name == "isMasterConfiguration"))
+      if ((await LoadAbstractFieldsByTrackerIdAsync(originalTrackerId).ConfigureAwait(false)).Any(_ => _.Name == "isMasterConfiguration"))
       {
-        int masterTracker = await FindTrackerItemWithMasterTrackerItemId(originalTrackerId).ConfigureAwait(false);
+        int masterTracker = await FindMasterTrackerItemIdAsync(originalTrackerId).ConfigureAwait(false);
         if (masterTracker != -1)
         {
-          TrackerItem? masterTrackerItem = await LoadTrackerItemByIdAsync(masterTracker).ConfigureAwait(false);
+          TrackerItem? masterTrackerItem = await LoadTrackerItemAsync(masterTracker).ConfigureAwait(false);
           int? masterTrackerId = masterTrackerItem?.Tracker?.Id;
           if (masterTrackerId is not null)
           {
@@ -116,7 +116,7 @@ public partial class CodebeamerOpenApiConnector
 
     // The producer task is not awaited; the consumer drives completion by reading until the
     // channel is closed.
-    _ = Task.Factory.StartNew(() => producer.Run());
+    _ = Task.Factory.StartNew(() => producer.LoadAsync());
     await consumer.ConsumeAsync(loadedItemsById, loadedItemsByKey);
     _itemsById = loadedItemsById.ToImmutable();
     _itemsByKey = loadedItemsByKey.ToImmutable();
@@ -129,7 +129,7 @@ public partial class CodebeamerOpenApiConnector
       IOpenApiConfiguration openApiConfiguration = await _authenticationProvider.GetOpenApiConfigurationAsync();
       var api = new TrackerApi(openApiConfiguration);
 
-      Tracker? res = await ApiCall.ExecuteAsync(() => api.GetTrackerV31Async(trackerId)).ConfigureAwait(false);
+      Tracker? res = await ApiCall.ExecuteAsync(() => api.GetTrackerAsync(trackerId)).ConfigureAwait(false);
 
       await SerializeToJsonFileAsync(res, $"tracker_{trackerId}");
       return res;
@@ -137,7 +137,7 @@ public partial class CodebeamerOpenApiConnector
     catch (ApiException ex)
     {
       _logger.Error(ex, $"LoadTrackerById({trackerId}) - ApiException error.");
-      if (z(ex, out ApiExceptionInfo? ae))
+      if (TryGetApiExceptionInfo(ex, out ApiExceptionInfo? ae))
       {
         string? msg = ae.message;
         switch (msg)

@@ -26,17 +26,17 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     return trackerItem;
   }
 
-  public async Task LoadTrackerItemsByTrackerIdAsync(int trackerId, int? releaseId, int? baselineId, ImmutableDictionary<int, IItem<int>>.Builder itemsById, ImmutableDictionary<string, IItem<int>>.Builder itemsByName)
+  public async Task LoadTrackerItemsByTrackerIdAsync(int trackerId, int? baselineId, int? streamId, ImmutableDictionary<int, IItem<int>>.Builder itemsById, ImmutableDictionary<string, IItem<int>>.Builder itemsByName)
   {
     // Capacity 4 with Wait makes the producer block once four pages are queued, so memory stays
     // bounded by how far the consumer lags behind.
     var channel = Channel.CreateBounded<(int?, List<TrackerItem>)>(new BoundedChannelOptions(4) { FullMode = BoundedChannelFullMode.Wait });
-    var producer = new LoadItemsByTrackerProducer(_authenticationProvider, trackerId, releaseId, baselineId, channel.Writer);
+    var producer = new LoadItemsByTrackerProducer(_authenticationProvider, trackerId, baselineId, streamId, channel.Writer);
     LoadItemsConsumer loadItemsConsumer = new LoadItemsConsumer(_itemTypesByName, this, channel.Reader);
 
     // The producer task is not awaited; the consumer's loop over the reader is what decides when
     // this method returns.
-    _ = Task.Factory.StartNew(() => producer.ProduceAsync());
+    _ = Task.Factory.StartNew(() => producer.LoadAsync());
 
     await loadItemsConsumer.ConsumeAsync(itemsById, itemsByName);
   }
@@ -57,7 +57,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
       do
       {
-        var trackerItemSearchResult = await ApiCall.ExecuteAsync(() => itemApi.GetTrackerItemsByQueryAsync(queryString: query, page: searchPage)).ConfigureAwait(false);
+        var trackerItemSearchResult = await ApiCall.ExecuteAsync(() => itemApi.FindTrackerItemsAsync(queryString: query, page: searchPage)).ConfigureAwait(false);
 
         int totalTrackerItemCount = trackerItemSearchResult.Total;
         // Counts items loaded so far including this page, before they are appended; e.g. 100 held
@@ -109,7 +109,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
   {
     var openApiConfig = await _authenticationProvider.GetOpenApiConfigurationAsync();
     var trackerApi = new TrackerApi(openApiConfig);
-    var abstractFields = await ApiCall.ExecuteAsync(() => trackerApi.GetAbstractFieldsAsync(trackerId)).ConfigureAwait(false);
+    var abstractFields = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerSchemaAsync(trackerId)).ConfigureAwait(false);
 
     await SerializeToJsonFileAsync(abstractFields, $"trackerAbstractFields_{trackerId}");
     return abstractFields;

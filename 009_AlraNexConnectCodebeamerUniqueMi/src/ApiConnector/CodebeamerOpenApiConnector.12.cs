@@ -28,7 +28,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
         // The client call takes the field id first and the tracker type id second, which is the
         // reverse of this method's parameters.
-        AbstractField? field = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerTypeField(fieldId, trackerTypeId));
+        AbstractField? field = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerFieldAsync(trackerTypeId, fieldId));
 
         await SerializeToJsonFileAsync(field, $"trackertypefield_{fieldId}");
 
@@ -44,7 +44,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
         var trackerApi = new TrackerApi(configuration);
 
-        List<FieldReference> fields = await ApiCall.ExecuteAsync(() => trackerApi.GetFields(trackerId));
+        List<FieldReference> fields = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerFieldsAsync(trackerId));
 
         // The file name does not include trackerId, so results for different trackers are written
         // under the same name.
@@ -59,7 +59,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
         var trackerApi = new TrackerApi(configuration);
 
-        List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(trackerApi.GetTrackerTypes);
+        List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerTypesAsync());
 
         await SerializeToJsonFileAsync(trackerTypes, "trackertypes");
 
@@ -79,7 +79,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
             var trackerApi = new TrackerApi(configuration);
 
-            List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(trackerApi.GetTrackerTypes);
+            List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerTypesAsync());
 
             await SerializeToJsonFileAsync(trackerTypes, "trackertypes");
 

@@ -23,18 +23,18 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     private async Task<bool> LockItemAsync(int cbId, string eaGuid, string itemName, string trackerName)
     {
         var openApiConfiguration = await _authenticationProvider.GetOpenApiConfigurationAsync(CancellationToken.None);
-        var codebeamerRestApiClient = new CodebeamerRestApiClient(_authenticationProvider, timeoutMilliseconds: 100000, restReadTimeout: 50);
+        var codebeamerRestApiClient = new CodebeamerRestApiClient(_authenticationProvider, 100000, 50);
 
         try
         {
             // Lock status is read before any lock is attempted, so an item this user already holds
             // is accepted as it is and is not locked a second time.
-            var getItemLockInfo = await ApiCall.ExecuteAsync(async () => await codebeamerRestApiClient.GetItemLockInfoAsync(cbId));
+            var getItemLockInfo = await ApiCall.ExecuteAsync(async () => await codebeamerRestApiClient.GetLockInfoAsync(cbId));
 
             // A lock held by the configured user counts as our own and is not an error. A lock
             // with no user name on record still differs from the username, so it is reported as
             // held by someone else.
-            if (getItemLockInfo.locked && openApiConfiguration.Username != getItemLockInfo.lockInfo?.User?.Name)
+            if (getItemLockInfo.exists && openApiConfiguration.Username != getItemLockInfo.lockInfo?.User?.Name)
             {
                 _logger.Warn($"Item with id {cbId} (ea_guid: {eaGuid}) is locked by: {getItemLockInfo.lockInfo?.User?.Name}");
 
@@ -44,14 +44,14 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
             // Locked items reach this point only when the lock is ours, so a lock request is sent
             // only for items nobody holds.
-            if (!getItemLockInfo.locked)
+            if (!getItemLockInfo.exists)
             {
-                var lockResponse = await ApiCall.ExecuteAsync(async () => await codebeamerRestApiClient.LockItemAsync(cbId));
+                var lockResponse = await ApiCall.ExecuteAsync(async () => await codebeamerRestApiClient.LockAsync(cbId, LockDuration));
                 if (!lockResponse.success)
                 {
-                    _logger.Warn($"Item with id {cbId} (ea_guid: {eaGuid}) cannot by locked: {lockResponse.message}");
+                    _logger.Warn($"Item with id {cbId} (ea_guid: {eaGuid}) cannot by locked: {lockResponse.systeMessage}");
 
-                    AddSyncResult(new SyncItemResult<int>(cbId, eaGuid, itemName, trackerName, $"Item cannot by locked: {lockResponse.message}", SyncOperation.Update, SyncResult.Error));
+                    AddSyncResult(new SyncItemResult<int>(cbId, eaGuid, itemName, trackerName, $"Item cannot by locked: {lockResponse.systeMessage}", SyncOperation.Update, SyncResult.Error));
                     return false;
                 }
             }
@@ -90,13 +90,13 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
                 return id;
             }
 
-            var restClient = new CodebeamerRestApiClient(_authenticationProvider, timeoutMilliseconds: 100000, restReadTimeout: 50);
+            var restClient = new CodebeamerRestApiClient(_authenticationProvider, 100000, 50);
             // One search loads every item of the tracker and caches all of their GUIDs. Later
             // lookups in the same tracker are then served from memory.
-            var resp = await ApiCall.ExecuteAsync(async () => await restClient.SearchRefireldsAsync(100000, $"tracker.id in ({trackerKey})"));
+            var resp = await LoadTrackerItemsByTrackerIdAsync(trackerId, null);
             foreach (var item in resp)
             {
-                var field = item.CustomFields.FirstOrDefault(m => m.Name == CodebeamerAttributes.EaGuidFieldName);
+                var field = item.CustomFields?.OfType<TextFieldValue>().FirstOrDefault(m => m.Name == "ea_guid");
                 if (field is not null && !string.IsNullOrEmpty(field.Value))
                 {
                     // Keys join the GUID and the tracker id, so the same GUID in two trackers gets
@@ -139,7 +139,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
                 return;
             }
 
-            var schema = await LoadTrackerSchemaAsync(trackerId).ConfigureAwait(false);
+            var schema = await LoadAbstractFieldsByTrackerIdAsync(trackerId).ConfigureAwait(false);
             _fieldsWithTypes = new(schema);
             _trackerItemFieldsForWrite = new(_fieldsWithTypes);
             // Type names are matched case-insensitively. If two trackers differ only in case,
@@ -147,7 +147,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
             var trackerTypes = ImmutableDictionary.CreateBuilder<string, IItemType<int>>(StringComparer.OrdinalIgnoreCase);
             var typesById = ImmutableDictionary.CreateBuilder<int, IItemType<int>>();
 
-            var trackersByName = await LoadTrackerTypesAsync();
+            var trackersByName = await GetTrackerTypesAsync();
 
             var customItemType = new List<IItemField<int>>();
             foreach (var fn in schema.OrderBy(m => m.Name))
@@ -212,7 +212,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
                 continue;
             }
 
-            var parentTracker = await GetTrackerAsync(childItem.TrackerId);
+            var parentTracker = await GetCodebeamerItemByIdAsync(childItem.TrackerId);
             if (parentTracker is not null)
             {
                 childItem.SetParent(parentTracker);

@@ -3,6 +3,7 @@
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client;
+using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
@@ -11,6 +12,8 @@ using AlraNex.Connect.Common.Authentication.Api;
 using MelteBex.UniqueMint.Adapters;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Adapters;
+using MelteBex.UniqueMint.Extensions;
+using MelteBex.UniqueMint.Metamodel;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,14 +47,14 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 _hasObsoletedByFields = false;
 
                 // validate mandatory fields
-                if (_trackerDescription.GetField("my_uml_type") == null)
+                if (_fieldsWithTypes.GetField("my_uml_type") == null)
                 {
                     // Both 'my_uml_type' and 'ea_guid' must exist in the tracker. If either is
                     // missing, nothing is written.
                     throw new InvalidDataException($"Field description of tracker {RootId} does not contain field 'my_uml_type'.");
                 }
 
-                if (_trackerDescription.GetField("ea_guid") == null)
+                if (_fieldsWithTypes.GetField("ea_guid") == null)
                 {
                     throw new InvalidDataException($"Field description of tracker {RootId} does not contain field 'ea_guid'.");
                 }
@@ -68,20 +71,19 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
                 // Permissions are read for the configured user on this tracker before any item is
                 // written.
-                await _permissionService.ReadPermissionsAsync(username, RootId);
+                _trackerPermissions = await new CodebeamerRestApiClient(_authenticationProvider).GetTrackerPermissionsAsync(RootId);
 
                 _logger.Trace($"SyncWriteTasksAsync() - create tasks: {preparedWoTasks.CreateTasks.Count}");
-                _logger.Info($"SyncWriteTasksAsync() - UseParallelOnSyncItems: {Options.UseParallelOnSyncItems}");
+                _logger.Info($"SyncWriteTasksAsync() - UseParallelOnSyncItems: {_cbSettings.UseParallelOnSyncItems}");
 
                 // create items
-                var operation = new SaveOptionsProgress(option);
-                operation.Init("create items", preparedWoTasks.CreateTasks.Count);
+                var operation = _connectorProgress.CreateScope("create items", preparedWoTasks.CreateTasks.Count);
 
-                if (Options.UseParallelOnSyncItems)
+                if (_cbSettings.UseParallelOnSyncItems)
                 {
                     var parallelOptions = new ParallelOptions
                     {
-                        MaxDegreeOfParallelism = Options.MaxConcurrentTasks
+                        MaxDegreeOfParallelism = _cbSettings.MaxConcurrentTasks
                     };
 
                     // Creates run one depth level at a time, in ascending depth order, so every
@@ -99,8 +101,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         await Parallel.ForEachAsync(orderedDepths[depth], parallelOptions, async (writeTask, ct) =>
                         {
                             _logger.Info("execute {0}: {1}; ID={2}", writeTask.CommandType, writeTask.MetaInfo, writeTask.IntermediateObjectGuid.Id);
-                            var cbId = await ExecuteCreateTaskAsync(writeTask, readerData).ConfigureAwait(false);
-                            await _sortAndHierarchyService.AddItemAsync(writeTask);
+                            var cbId = await ExecuteCreateTaskAsync(writeTask, readerData, cancellationToken).ConfigureAwait(false);
+                            await _sortAndHierarchyService.AddItemAsync(writeTask, cancellationToken);
                         });
                     }
                 }
@@ -117,8 +119,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                             var wt = tasks.Current;
 
                             _logger.Info("execute {0}: {1}; ID={2}", wt.CommandType, wt.MetaInfo, wt.IntermediateObjectGuid.Id);
-                            var cbId = await ExecuteCreateTaskAsync(wt, readerData).ConfigureAwait(false);
-                            await _sortAndHierarchyService.AddItemAsync(wt);
+                            var cbId = await ExecuteCreateTaskAsync(wt, readerData, cancellationToken).ConfigureAwait(false);
+                            await _sortAndHierarchyService.AddItemAsync(wt, cancellationToken);
                             operation.IncreaseProgress();
                         }
                     }
@@ -131,7 +133,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 _logger.Trace($"SyncWriteTasksAsync() - update tasks: {preparedWoTasks.UpdateTasks.Count}");
 
                 // update items
-                operation.Init("update items", preparedWoTasks.UpdateTasks.Count);
+                operation.SetProgress(0, preparedWoTasks.UpdateTasks.Count);
 
                 // Can't update in parallel, since some custom fields (i.e. description) are not thread-safe and return the same instances of Value classes.
                 var updateTasks = preparedWoTasks.UpdateTasks.OfType<IPropertyWriteTask>().GetEnumerator();
@@ -144,16 +146,16 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         _logger.Info("execute {0}: {1}; ID={2}", wt.CommandType, wt.MetaInfo, wt.IntermediateObjectGuid.Id);
                         // A negative id means no tracker item was found for the update task. The
                         // negative value is logged as the error code and the task is skipped.
-                        var (cbId, _) = await GetTrackerItemIdAsync(wt.IntermediateObjectGuid.Id, readerData).ConfigureAwait(false);
+                        var (cbId, _) = await GetCbIdAsync(wt.IntermediateObjectGuid.Id, readerData).ConfigureAwait(false);
 
                         if (cbId >= 0)
-                            await ExecuteUpdateTaskAsync(cbId, wt, readerData).ConfigureAwait(false);
+                            await ExecuteUpdateTaskAsync(cbId, wt, readerData, cancellationToken).ConfigureAwait(false);
                         else
                             _logger.Error($"Id of the codeBeamer item to update {wt.IntermediateObjectGuid.Id} not found (Error code: {cbId}).");
 
                         // The item is still registered with the hierarchy service when the update
                         // was skipped.
-                        await _sortAndHierarchyService.AddItemAsync(wt);
+                        await _sortAndHierarchyService.AddItemAsync(wt, cancellationToken);
                         operation.IncreaseProgress();
                     }
                 }
@@ -163,12 +165,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 }
 
                 // update diagrams
-                var diagramTasksCount = preparedWoTasks.CreateTasks.Union(preparedWoTasks.UpdateTasks).Where(x => x.MetaInfo.Type == "UML:Diagram").Count();
+                var diagramTasksCount = preparedWoTasks.CreateTasks.Union(preparedWoTasks.UpdateTasks).Where(x => x.MetaInfo.GetUmlType().IsOrInheritsFrom(UmlDataType.UmlDiagramReference)).Count();
 
                 if (diagramTasksCount > 0)
                 {
-                    operation.Init("update diagrams", diagramTasksCount);
-                    var diagramTasks = preparedWoTasks.CreateTasks.Union(preparedWoTasks.UpdateTasks).Where(x => x.MetaInfo.Type == "UML:Diagram").GetEnumerator();
+                    operation.SetProgress(0, diagramTasksCount);
+                    var diagramTasks = preparedWoTasks.CreateTasks.Union(preparedWoTasks.UpdateTasks).Where(x => x.MetaInfo.GetUmlType().IsOrInheritsFrom(UmlDataType.UmlDiagramReference)).GetEnumerator();
 
                     try
                     {
@@ -189,9 +191,9 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 }
 
                 // delete items
-                if (Options.ObsoleteItemsId > -1)
+                if (_cbSettings.ObsoleteItemsId > -1)
                 {
-                    operation.Init("delete items", preparedWoTasks.DeleteTasks.Count);
+                    operation.SetProgress(0, preparedWoTasks.DeleteTasks.Count);
 
                     _logger.Trace($"delete tasks: {preparedWoTasks.DeleteTasks.Count}");
                     var tasks = preparedWoTasks.DeleteTasks.GetEnumerator();
@@ -203,7 +205,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                             var wt = tasks.Current;
 
                             _logger.Info("execute {0}: {1}; ID={2}", wt.CommandType, wt.MetaInfo, wt.IntermediateObjectGuid.Id);
-                            await ExecuteDeleteTaskAsync(wt, readerData).ConfigureAwait(false);
+                            await ExecuteDeleteTaskAsync(wt, readerData, cancellationToken).ConfigureAwait(false);
 
                             operation.IncreaseProgress();
                         }
@@ -218,7 +220,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     _logger.Trace("delete tasks disabled - ObsoleteItems not present");
                 }
 
-                operation.Done();
+                operation.Dispose();
             }
             catch (Components.OpenApi.Client.ApiException e) when (e.ErrorCode == 429)
             {
@@ -249,7 +251,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             {
                 // The field definition is looked up per item, so the status field is resolved for
                 // the tracker that this item belongs to.
-                var fieldDefinition = FindDetailedTrackerItemProperty("status", trackerItemApi.GetTrackerField(CbId(itemId)));
+                var fieldDefinition = _trackerItemFieldsForWrite.SetStatus(obsoleteLabel);
 
                 if (fieldDefinition.FieldNotFound == true)
                 {
@@ -258,9 +260,9 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
                 // The label is turned into a field value based on the field definition, so it has
                 // to match what that status field accepts.
-                var value = CreateFieldValue(fieldDefinition, obsoleteLabel);
+                var value = fieldDefinition.Value;
 
-                return new WriteInformation(value);
+                return new WriteInformation { Value = value };
             });
 
             if (writeInfo.FieldNotFound)
@@ -278,7 +280,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             };
 
             // Now you can use the client to update the tracker item field
-            await ApiCall.ExecuteAsync(() => trackerItemApi.UpdateTrackerItemFieldAsync(CbId(itemId), updateTrackerItemField)).ConfigureAwait(false);
+            await ApiCall.ExecuteAsync(() => trackerItemApi.UpdateCustomFieldTrackerItemAsync(itemId, updateTrackerItemField)).ConfigureAwait(false);
 
             return true;
         }

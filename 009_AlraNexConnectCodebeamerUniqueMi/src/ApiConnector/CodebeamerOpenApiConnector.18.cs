@@ -11,6 +11,7 @@ using NLog;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Net;
+using System.Net.Http;
 using System.Threading.Channels;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
@@ -22,20 +23,20 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 		{
 			// Starts as Unknown with an empty message; a call that returns null without throwing
 			// leaves it Unknown rather than Success.
-			var result = new ValidationResult(ValidationResult.ConnectionState.Unknown, "");
+			var result = new ValidationResult(ValidationResult.ConnectionState.None, "");
 
 			try
 			{
 				var configuration = await _authenticationProvider.GetOpenApiConfigurationAsync(cancel);
 
-				var client = new CodebeamerRestApiClient(_authenticationProvider, timeoutMs : 100000, maxParallelCalls : 50);
+				var client = new CodebeamerRestApiClient(_authenticationProvider, 100000, 50);
 
 				// Asking for the current user is the probe: any non-null answer proves the
 				// credentials were accepted.
-				var usersResult = await client.GetUsersAsync(currentuser : true, cancel);
+				var usersResult = await client.GetUsersAsync(true, cancel);
 
 				if (usersResult != null)
-					result.State = ValidationResult.ConnectionState.Success;
+					result.State = ValidationResult.ConnectionState.Successful;
 			}
 			catch (OperationCanceledException)
 			{
@@ -62,12 +63,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 						case HttpRequestError.NameResolutionError:
 						case HttpRequestError.ConnectionError:
 							{
-								result.State = ValidationResult.ConnectionState.UriheaderError;
+								result.State = ValidationResult.ConnectionState.InvalidUrlHost;
 								break;
 							}
 						default:
 							{
-								result.State = ValidationResult.ConnectionState.OtherError;
+								result.State = ValidationResult.ConnectionState.GeneralError;
 								break;
 							}
 					}
@@ -81,27 +82,27 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 						case (int)HttpStatusCode.Unauthorized:
 							// For OIDC a 401 is split by token expiry, so the caller can tell a
 							// stale token apart from a rejected one.
-							if (_authenticationProvider.AuthenticationType == AuthenticationType.OIDC)
+							if (_authenticationProvider.AuthenticationType == AuthenticationType.OpenIdConnect)
 							{
 								if (_authenticationProvider.ConfigAccessToken.IsAccessTokenExpired)
 								{
-									result.State = ValidationResult.ConnectionState.ExpiredToken;
+									result.State = ValidationResult.ConnectionState.TokenExpired;
 									result.Message = ApiConnector<int, ChoiceOptionReference>.EXPIRED_TOKEN;
 								}
 								else
 								{
-									result.State = ValidationResult.ConnectionState.InvalidToken;
+									result.State = ValidationResult.ConnectionState.TokenInvalid;
 									result.Message = ApiConnector<int, ChoiceOptionReference>.INVALID_TOKEN;
 								}
 							}
 							else
 							{
-								result.State = ValidationResult.ConnectionState.InvalidUsernameOrPassword;
+								result.State = ValidationResult.ConnectionState.InvalidCredentials;
 								result.Message = ApiConnector<int, ChoiceOptionReference>.WRONG_USERNAME_OR_PASSWORD;
 							}
 							break;
 						case (int)HttpStatusCode.NotFound:
-							result.State = ValidationResult.ConnectionState.InvalidUrl;
+							result.State = ValidationResult.ConnectionState.InvalidUrlPath;
 							// The message carries the configured URL itself so the user sees which
 							// address returned 404.
 							result.Message = _authenticationProvider.ApiUrl;
@@ -111,17 +112,17 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 							// case-insensitively to recognise URL and host problems.
 							if (e.Message.Contains("wrong_url", StringComparison.OrdinalIgnoreCase))
 							{
-								result.State = ValidationResult.ConnectionState.InvalidUrl;
+								result.State = ValidationResult.ConnectionState.InvalidUrlPath;
 								result.Message = ApiConnector<int, ChoiceOptionReference>.WRONG_URL;
 							}
 							else if (e.Message.Contains("invalid_host", StringComparison.OrdinalIgnoreCase))
 							{
-								result.State = ValidationResult.ConnectionState.UriheaderError;
+								result.State = ValidationResult.ConnectionState.InvalidUrlHost;
 								result.Message = ApiConnector<int, ChoiceOptionReference>.WRONG_URL;
 							}
 							else
 							{
-								result.State = ValidationResult.ConnectionState.OtherError;
+								result.State = ValidationResult.ConnectionState.GeneralError;
 								result.Message = e.Message;
 							}
 							break;
@@ -131,7 +132,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 			catch (Exception e)
 			{
 				_logger.Error(e, "ValidateCredentials - General exception occured");
-				result.State = ValidationResult.ConnectionState.OtherError;
+				result.State = ValidationResult.ConnectionState.GeneralError;
 				result.Message = e.Message;
 			}
 

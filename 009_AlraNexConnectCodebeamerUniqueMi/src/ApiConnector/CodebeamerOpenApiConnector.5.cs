@@ -28,15 +28,15 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         // Holds the target parent id, or a negative error code from ParentHierarchy; a negative
         // value is logged but still passed on below.
         var parentHierarchyError = -1;
-        if (item.CommandType == TaskType.DeleteObjectById)
+        if (item.CommandType == TaskType.Delete)
         {
             // Deleted items are always re-parented into the configured obsolete folder instead of
             // being resolved through the hierarchy.
-            parentHierarchyError = _trackerConfiguration.ObsoleteItemsId;
+            parentHierarchyError = _cbSettings.ObsoleteItemsId;
         }
         else
         {
-            var parentHierarchyResult = await ParentHierarchy(item.IntermediateObjectOwnerGuid.Id, reader)
+            var parentHierarchyResult = await GetCbIdAsync(item.IntermediateObjectOwnerGuid.Id, reader)
                 .ConfigureAwait(false);
             parentHierarchyError = parentHierarchyResult.Item1;
 
@@ -55,7 +55,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         // alone.
         if (parentId != parentHierarchyError)
         {
-            _sortAndHierarchyService.UpdateItem(item, parentId, parentHierarchyError);
+            _sortAndHierarchyService.UpdateItem(item, parentId, parentHierarchyError, default);
         }
     }
     /// <summary>
@@ -80,7 +80,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         var association_api = new AssociationApi(config);
 
         //link tracker item with 'id' to the generated EA link
-        var trackerItemReference = new AbstractReference(id, null, "TrackerItemReference", 0);
+        var trackerItemReference = new TrackerItemReference(id, null, "TrackerItemReference", 0);
         // Association type 9 is sent as the fixed type for the hyperlink association.
         var associationType = new AssociationTypeReference(9, null, "AssociationTypeReference");
         var newHyperlinkParty = new Association(0, false, default, null, null, null, trackerItemReference, 0,
@@ -91,7 +91,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         // The call runs through ApiCall.ExecuteAsync; true is returned only after it completes
         // without throwing.
         await ApiCall.ExecuteAsync(async () =>
-            await association_api.AddHyperlink(newHyperlinkParty).ConfigureAwait(false)).ConfigureAwait(false);
+            await association_api.CreateAssociationAsync(newHyperlinkParty).ConfigureAwait(false)).ConfigureAwait(false);
         return true;
     }
 
@@ -114,9 +114,9 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     {
         // Obsolete handling runs only when an obsolete folder is configured; with -1 the item is
         // left untouched.
-        if (_trackerConfiguration.ObsoleteItemsId > -1)
+        if (_cbSettings.ObsoleteItemsId > -1)
         {
-            var trackerItem = await LoadTrackerItemByIdAsync(trackerItemId).ConfigureAwait(false);
+            var trackerItem = await LoadTrackerItemAsync(trackerItemId).ConfigureAwait(false);
 
             if (trackerItem != null)
             {
@@ -136,7 +136,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
                     //change status to obsolete
                     var changedTrackerItemStatus =
-                        await SetTrackerItemStatus(trackerItemId).ConfigureAwait(false);
+                        await CreateUpdateItemField(trackerItemId, WORKITEM_STATUS_OBSOLETE).ConfigureAwait(false);
 
                     if (changedTrackerItemStatus)
                     {
@@ -161,7 +161,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
                     // The folder id is re-read from configuration here; the outer check already
                     // requires it to be above -1.
-                    var obsoleteItemsId = _trackerConfiguration.ObsoleteItemsId;
+                    var obsoleteItemsId = _cbSettings.ObsoleteItemsId;
                     if (obsoleteItemsId == -1)
                     {
                         _logger.Error($"Parent of codeBeamer item {itemKey} not found.");

@@ -44,11 +44,11 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
                 var item = new TrackerItem();
 
-                var properties = io.PropertyBag.Where(p => p.Length > 0 && p.IsTaggedValue);
+                var properties = io.PropertyBag.Where(p => p.Name.Length > 0 && p.Namespace == "CB");
 
                 foreach (var property in properties)
                 {
-                    var field = GetTrackerItemField(property, out int fieldId, out string fieldName);
+                    var field = GetFieldForProperty(property, out int fieldId, out string fieldName);
 
                     if (field == null)
                     {
@@ -65,7 +65,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         continue;
                     }
 
-                    var itemFieldForWrite = _trackerItemFieldsForWrite.ConvertForWriteFormat(field.Id, property.Value, false);
+                    var itemFieldForWrite = _trackerItemFieldsForWrite.SetItemField(field.Id, property.Value, false);
 
                     // A value missing from the lookup is reported as a MissingChoiceOption sync
                     // result, but an empty property value is ignored silently. The property is
@@ -84,7 +84,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                                 umlType = io.MetaInfo.GetInfoTag("UmlType");
                             }
 
-                            AddSyncResult(new SyncItemResult<int>(0, io.Identifier.Id, itemName, umlType, $"Field '{itemFieldForWrite.FieldName}': Lookup Option '{property.Value}' not available;", SyncOperation.Create, SyncResult.MissingChoiceOption));
+                            AddSyncResult(new SyncItemResult<int>(0, io.Identifier.Id, itemName, umlType, $"Field '{itemFieldForWrite.FieldName}': Lookup Option '{property.Value}' not available;", SyncOperation.Create, SyncResult.Warning));
                         }
                     } else if (itemFieldForWrite.ValueNotSupported)
                     {
@@ -163,7 +163,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 // create fails with InvalidDataException instead of creating an item without it.
                 if (WriteTrackerItemField(io.Identifier, 0, itemName, trackerName, FieldNameToId("ea_guid")))
                 {
-                    WriteInformation eaGuid = _trackerItemFieldsForWrite.ConvertForWriteFormat(FieldNameToId("ea_guid"), io.Identifier.Id, false);
+                    WriteInformation eaGuid = _trackerItemFieldsForWrite.SetItemField(FieldNameToId("ea_guid"), io.Identifier.Id, false);
 
                     if (eaGuid?.Value is AbstractFieldValue fieldValue)
                     {
@@ -186,7 +186,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 }
 
                 var intermediateObjectDescription = task.IntermediateObjectOwnerGuid.Id;
-                var trackerDescription = await GetRootItemIdAndDescription(intermediateObjectDescription, readerData).ConfigureAwait(false);
+                var trackerDescription = await GetCbIdAsync(intermediateObjectDescription, readerData).ConfigureAwait(false);
                 var configuration = await _authenticationProvider.GetOpenApiConfigurationAsync();
                 var trackerItemsApi = new TrackerItemApi(configuration);
 
@@ -197,7 +197,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 if (trackerDescription.Item1 > 0 && trackerDescription.Item1 != RootId)
                 {
                     item = await ApiCall.ExecuteAsync(async () =>
-                        await trackerItemsApi.CreateTrackerItemWithUnknownTrackerAsync(trackerDescription.Item1, item)).ConfigureAwait(false);
+                        await trackerItemsApi.CreateTrackerItemAsync(RootId, item, trackerDescription.Item1)).ConfigureAwait(false);
                 } else {
                     item = await ApiCall.ExecuteAsync(async () =>
                         await trackerItemsApi.CreateTrackerItemAsync(RootId, item)).ConfigureAwait(false);
@@ -210,12 +210,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     var newItem = AddNewItem(item);
                     readerData.MapExternalIdToEaGuid(newItem.Id, task.IntermediateObjectGuid.Id);
                     newItemId = item.Id;
-                    AddSyncResult(new SyncItemResult<int>(newItem.Id, io.Identifier.Id, newItem.Name, newItem.ItemType.Name, SyncOperation.Create, SyncResult.Synchronized));
+                    AddSyncResult(new SyncItemResult<int>(newItem.Id, io.Identifier.Id, newItem.Name, newItem.ItemType.Name, SyncOperation.Create, SyncResult.Success));
                 }
 
                 // The model link is created only after a positive Id is known.
                 if (newItemId > 0)
-                    await CreateEALinkAsync(newItemId, task.IntermediateObjectGuid.Id).ConfigureAwait(false);
+                    await CreateEALinkAsync(newItemId, task.IntermediateObjectGuid.Id, cancellationToken).ConfigureAwait(false);
 
                 // item is dereferenced here, so a null result from the API surfaces as an
                 // exception through the catch below.
@@ -237,7 +237,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             try
             {
                 var intermediateObjectDescription = task.IntermediateObjectGuid.Id;
-                var (itemId, _) = await GetRootItemIdAndDescription(intermediateObjectDescription, readerData).ConfigureAwait(false);
+                var (itemId, _) = await GetCbIdAsync(intermediateObjectDescription, readerData).ConfigureAwait(false);
 
                 // Zero is not treated as not found and is passed on to DeleteItem.
                 if (itemId < 0)
@@ -246,7 +246,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     return;
                 }
 
-                await DeleteItem(itemId, intermediateObjectDescription, readerData, task).ConfigureAwait(false);
+                await SetTrackerItemObsoleteAsync(itemId, intermediateObjectDescription, task, readerData).ConfigureAwait(false);
             }
             catch (Exception e)
             {

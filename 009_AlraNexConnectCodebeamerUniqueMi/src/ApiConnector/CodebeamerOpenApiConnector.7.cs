@@ -24,7 +24,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// description to reference it. Throws ApiConnectorException when no tracker item can be
         /// resolved, and returns without uploading when the image file is missing.
         /// </summary>
-        protected override async Task ExecuteDiagramImageUpdateAsync(IWriteTask diagramWriteTask, IReaderData<int> readerData)
+        protected async Task ExecuteDiagramImageUpdateAsync(IWriteTask diagramWriteTask, IReaderData<int> readerData)
         {
             var stopWatch = Stopwatch.StartNew();
 
@@ -34,13 +34,13 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
                 TrackerItem workItem = null;
 
-                (int externalId, IEnumerable<string> allProjectIds) = await GetExternalIdAndAllProjectIdsFromRepositoryIdAndIntermediateIdAsync(diagramWriteTask.IntermediateObjectGuid.Id, readerData).ConfigureAwait(false);
+                (int externalId, IEnumerable<string> allProjectIds) = await GetCbIdAsync(diagramWriteTask.IntermediateObjectGuid.Id, readerData).ConfigureAwait(false);
 
                 // An external id of zero or below means no tracker item is mapped, so the lookup
                 // is skipped and the null check below throws.
                 if (externalId > 0)
                 {
-                    workItem = await LoadTrackerItemByIdAsync(externalId).ConfigureAwait(false);
+                    workItem = await LoadTrackerItemAsync(externalId).ConfigureAwait(false);
                 }
 
                 if (workItem == null)
@@ -66,7 +66,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     // present.
                     var descriptionKey = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(IsDiagramName).Value ?? workItem.Name;
                     var descriptionValue = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(IsDiagramDescription).Value;
-                    var creationDate = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(p => p.Key.Contains("date", StringComparison.OrdinalIgnoreCase)).Value.ToDate();
+                    var creationDate = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(p => p.Name.Contains("date", StringComparison.OrdinalIgnoreCase)).Value.ToDate();
 
                     // Parsers are cached per tracker item id, so the description value only seeds
                     // a parser on the first diagram seen for that item.
@@ -79,7 +79,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     IOpenApiConfiguration openApiConfiguration = await _authenticationProvider.GetOpenApiConfigurationAsync();
                     var trackerItemsAttachmentApi = new TrackerItemsAttachmentApi(openApiConfiguration);
 
-                    AttachmentSearchResult result = await ApiCall.ExecuteAsync(async () => await trackerItemsAttachmentApi.FindAllAttachmentsOfItemAsync(workItem.Id).ConfigureAwait(false));
+                    AttachmentSearchResult result = await ApiCall.ExecuteAsync(async () => await trackerItemsAttachmentApi.GetTrackerItemAttachmentsAsync(workItem.Id).ConfigureAwait(false));
 
                     // Matching is case-insensitive on the file name, and an attachment is reused
                     // only when its SHA-512 equals the local image hash.
@@ -96,7 +96,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                                 // Every attachment whose name starts with the diagram guid is
                                 // removed before the new copy goes up, so stale copies do not pile
                                 // up.
-                                await ApiCall.ExecuteAsync(async () => await trackerItemsAttachmentApi.DeleteAttachmentByIdAsync(attachmentOfDiagram.Id).ConfigureAwait(false)).ConfigureAwait(false);
+                                await ApiCall.ExecuteAsync(async () => await trackerItemsAttachmentApi.DeleteTrackerItemAttachmentAsync(workItem.Id, attachmentOfDiagram.Id).ConfigureAwait(false)).ConfigureAwait(false);
                             }
 
                             // https://codebeamer.com/cb/wiki/929096
@@ -106,7 +106,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                             using var fileStream = new System.IO.FileStream(diagramGuid.FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                             // The attachment is named by the diagram guid, which is the prefix the
                             // delete loop above matches on.
-                            _ = await ApiCall.ExecuteAsync(async () => await trackerItemsAttachmentApi.UploadAttachmentAsync(workItem.Id, attachmentName: diagramGuid.DiagramGuid, fileStream).ConfigureAwait(false)).ConfigureAwait(false);
+                            _ = await ApiCall.ExecuteAsync(async () => await trackerItemsAttachmentApi.UploadTrackerItemAttachmentAsync(workItem.Id, fileStream).ConfigureAwait(false)).ConfigureAwait(false);
                         }
                         catch (Exception e)
                         {

@@ -49,7 +49,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     if (!_trackerWithEA_Guids.TryGetValue(projectId, out HashSet<int>? trackerIds))
                     {
                         trackerIds = await ApiCall.ExecuteAsync(() =>
-                                             client.FindTrackerWithFieldDefinitionAsync(projectId, fieldName: "ea_guid", AbstractFieldType.TextField));
+                                             client.GetTrackersWithSpecificFieldAsync(projectId, "ea_guid"));
                         _trackerWithEA_Guids[projectId] = trackerIds;
                     }
 
@@ -64,7 +64,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         queryTerms.AppendFormat("'{0}.{1}'='{2}'", trackerId, "ea_guid", eaGuid);
                     }
                     var searchedItems = await ApiCall.ExecuteAsync(() =>
-                                             client.FindItemByFilterAsync(queryTerms.ToString()));
+                                             client.QueryTrackerItemsAsync(queryTerms.ToString()));
                     if (searchedItems.Count == 0) { id = -1; } // no item found       
                     else if (searchedItems.Count > 1)
                     {
@@ -106,7 +106,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             {
                 // The loop ends once the running item count reaches the reported total, or at the
                 // first item that resolves, whichever comes first.
-                TrackerItemSearchResult result = await ApiCall.ExecuteAsync(() => trackerItemApi.FindTrackerItemsAsync(page: page, trackerItemSearchRequest: new TrackerItemSearchRequest(queryString: query)))
+                TrackerItemSearchResult result = await ApiCall.ExecuteAsync(() => trackerItemApi.FindTrackerItemsAsync(query, page: page))
                                                         .ConfigureAwait(false);
 
                 total = result.Total;
@@ -138,7 +138,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         {
             try
             {
-                CodebeamerTracker? tracker = await GetTrackerAsync(trackerId);
+                CodebeamerTracker? tracker = await GetCodebeamerItemByIdAsync(trackerId);
                 // An unknown tracker gives an empty list instead of an error; other failures are
                 // logged and rethrown.
                 if (tracker is null)
@@ -146,7 +146,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     return new List<CodebeamerBaseline>();
                 }
 
-                return await LoadBaselinesByTrackerIdAsync(trackerId);
+                return await GetBaselinesByTrackerAsync(trackerId);
             }
             catch (Exception e)
             {
@@ -159,11 +159,11 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         {
             try
             {
-                List<AbstractField>? trackerFields = await LoadTrackerSchemaAsync(RootId);
+                List<AbstractField>? trackerFields = await LoadAbstractFieldsByTrackerIdAsync(RootId);
                 // Only choice fields whose domain is User count as link roles; the result is a
                 // set, so repeated names collapse to one.
                 HashSet<string> enumSet = trackerFields.OfType<TrackerItemChoiceField>()
-                    .Where(c => c.Domain == AbstractField.DomainEnum.User)
+                    .Where(c => c.Domain == "User")
                     .Select(c => c.Name).ToHashSet();
                 return Result<HashSet<string>>.Ok(enumSet);
             }
@@ -189,7 +189,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 // same id reuses it instead of creating a second one.
                 TryAddApiConnector(id, connector);
 
-                await connector.LoadAllDataAsync(maxResults: 0);
+                await connector.LoadAllDataAsync(null);
             }
 
             return connector;

@@ -33,7 +33,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
             var openApiConfiguration = await this._authenticationProvider.GetOpenApiConfigurationAsync();
             var api = new ProjectApi(openApiConfiguration);
             var values = new List<IProjectComponent<int>>();
-            var trackerReferences = await ApiCall.ExecuteAsync(async () => await api.GetProjectTrackersAsync(projectId));
+            var trackerReferences = await ApiCall.ExecuteAsync(async () => await api.GetTrackersAsync(projectId));
             foreach (var trackerReference in trackerReferences) {
                 var projectComponent = new ProjectComponent<int> {
                     Id = trackerReference.Id,
@@ -50,17 +50,17 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
             // Item types are loaded from the root only when nothing is loaded yet. After that, the
             // same cached dictionary is returned without reloading.
             if (this._itemTypesById.Count == 0) {
-                await this.LoadItemTypesAsync(this.RootId);
+                await this.LoadTypesAsync(this.RootId);
             }
 
             return this._itemTypesByName;
         }
 
         public async Task<IReadOnlyDictionary<string, HashSet<string>>> GetChoiceValuesAsync() {
-            var abstractField = await this.LoadTrackerSchemaAsync(this.RootId);
+            var abstractField = await this.LoadAbstractFieldsByTrackerIdAsync(this.RootId);
             // Duplicate field names make ToDictionary throw. Option labels are deduplicated by the
             // hash set.
-            return abstractField.OfType<OptionChoiceField>().ToDictionary(choiceField => choiceField.Name, choiceField => choiceField.Options.Select(choiceOption => choiceOption.Label).ToHashSet());
+            return abstractField.OfType<OptionChoiceField>().ToDictionary(choiceField => choiceField.Name, choiceField => choiceField.Options.Select(choiceOption => choiceOption.Name).ToHashSet());
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
         /// unknown.
         /// </summary>
         public async Task<CodebeamerTracker?> GetCodebeamerItemByIdAsync(int itemId) {
-            var tracker = await this.LoadTrackerByIdAsync(itemId);
+            var tracker = await this.LoadTrackerById(itemId);
 
             if (tracker == null) {
                 _logger.Error("Tracker with id " + itemId + " not found!");
@@ -77,8 +77,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
 
             // Item types are loaded for this item before the type lookup, so the lookup below can
             // find its type.
-            await this.LoadItemTypesAsync(itemId).ConfigureAwait(false);
-            var masterTrackerId = await this.LoadMasterTrackerIdAsync(itemId);
+            await this.LoadTypesAsync(itemId).ConfigureAwait(false);
+            var masterTrackerId = await this.GetBranchedFromTrackerAsync(itemId);
 
             if (!this._itemTypesByName.TryGetValue(tracker.Type.Name, out var itemType)) {
                 _logger.Error("Tracker type " + tracker.Type.Name + " does not exit!");
@@ -109,10 +109,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
                 // reassigning the field.
                 if (!this._cbIdExistsCache.TryGetValue(intEaId, out var value)) {
                     var api = new CodebeamerRestApiClient(this._authenticationProvider, 100000, 50);
-                    value = await ApiCall.ExecuteAsync(() => {
-                        var response = api.ExecuteTrackerItemExists(intEaId);
-                        return Task.FromResult(response.Data);
-                    });
+                    value = await ApiCall.ExecuteAsync(() => api.TrackerItemExistsAsync(intEaId));
                     this._cbIdExistsCache = this._cbIdExistsCache.Add(intEaId, value);
                 }
 
@@ -131,7 +128,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
             string? eaGuid = null;
             string? projectIdString = null;
             string? trackerIdString = null;
-            if (!ReferenceTargetExternalGuid.TryParse(eaId, ref eaGuid, ref projectIdString, ref trackerIdString)) {
+            if (!ReferenceTargetExternalGuid.TryParse(eaId, out eaGuid, out projectIdString, out trackerIdString)) {
                 _logger.Warn("GetCbIdAsync(" + eaId + ") - cannot parse eaId");
                 return (-1, Array.Empty<string>());
             }
@@ -140,7 +137,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
             // Otherwise the tracker part must be numeric, even if only the project part is
             // present; if it is not, the result is -1.
             if (string.IsNullOrEmpty(projectIdString) && string.IsNullOrEmpty(trackerIdString)) {
-                var (knownItemId, knownProjects) = await this.GetItemIdCachedOrFetchIt(this._currentProjectId, eaGuid).ConfigureAwait(false);
+                var (knownItemId, knownProjects) = await this.FindTargetItemIdAsync(this._currentProjectId, eaGuid).ConfigureAwait(false);
                 itemId = knownItemId;
                 projects = knownProjects.ToArray();
             }
@@ -151,7 +148,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector {
                     return (-1, Array.Empty<string>());
                 }
 
-                itemId = await this.GetCbItemIdWithQueryAsync(trackerId, eaGuid).ConfigureAwait(false);
+                itemId = await this.LoadIdForEaGuidAsync(trackerId, eaGuid).ConfigureAwait(false);
             }
 
             // Only positive ids are recorded, so a failed lookup never adds a mapping for the

@@ -19,9 +19,9 @@ partial class CodebeamerOpenApiConnector
         try
         {
             _rootEaGuid = defaultGuid;
-            var loadedTracker = await LoadTrackerByIdAsync(tracker).ConfigureAwait(false);
+            var loadedTracker = await LoadTrackerById(tracker).ConfigureAwait(false);
             _logger.Info($"LoadTrackerItemsByTrackerIdAsync({tracker}, {baselineId}) - Tracker loaded ({sw.Elapsed.TotalSeconds:0.00}s). ");
-            progress.AddStep();
+            progress.StepDone();
             // A missing tracker is logged and turned into an ApiConnectorException, so callers
             // never get a partly loaded result.
             if (loadedTracker == null)
@@ -33,7 +33,7 @@ partial class CodebeamerOpenApiConnector
             // loads types by project, so this order must stay.
             _currentProjectId = loadedTracker.Project.Id;    // Needed since the project id is used to load the types
 
-            await LoadAllItemTypesAsync(tracker).ConfigureAwait(false);
+            await LoadTypesAsync(tracker).ConfigureAwait(false);
 
             var itemsById = ImmutableDictionary.CreateBuilder<int, IItem<int>>();
             var itemsByKey = ImmutableDictionary.CreateBuilder<string, IItem<int>>();
@@ -47,17 +47,17 @@ partial class CodebeamerOpenApiConnector
                 _trackerItemType = trackerType;
                 // This call is awaited without ConfigureAwait(false), unlike the others, so it
                 // resumes on the captured context.
-                var trackerMasterId = await LoadMasterTrackerIdAsync(tracker);
-                progress.AddStep();
+                var trackerMasterId = await GetBranchedFromTrackerAsync(tracker);
+                progress.StepDone();
 
                 ct = new CodebeamerTracker(loadedTracker, trackerMasterId, _rootEaGuid, _baseUri, trackerType);
 
                 itemsById.Add(ct.Id, ct);
                 itemsByKey.Add(ct.Key, ct);
 
-                await LoadTrackerItemsByTrackerIdWithItemRefsAsync(tracker, baselineId, streamId, itemsById, itemsByKey);
+                await LoadTrackerItemsByTrackerIdAsync(tracker, baselineId, streamId, itemsById, itemsByKey);
                 _logger.Info($"LoadTrackerItemsByTrackerIdAsync({tracker}, {baselineId}) - Trackeritems loaded ({sw.Elapsed.TotalSeconds:0.00}s). ");
-                progress.AddStep();
+                progress.StepDone();
                 // The lookups are frozen only after the tracker items are added; AllItems and
                 // SetItemIdValues below read these immutable copies, so later additions need a
                 // rebuild.
@@ -70,14 +70,14 @@ partial class CodebeamerOpenApiConnector
                 await EvaluateAttachmentsAsync(AllItems.OfType<CodebeamerTrackerItem>()).ConfigureAwait(false);
 
                 _logger.Info($"LoadTrackerItemsByTrackerIdAsync({tracker}, {baselineId}) - Attachments evaluated ({sw.Elapsed.TotalSeconds:0.00}s). ");
-                progress.AddStep();
+                progress.StepDone();
 
                 // Resolve outgoing relations manually since this can not be done in the constructor due to missing data
                 foreach (var item in AllItems.OfType<CodebeamerTrackerItem>())
                     item.SetItemIdValues(RootItem, _itemsByKey);
 
                 // Remove all items which do not have an association to any other item
-                var itemsWithAssociation = AllItems.OfType<CodebeamerTrackerItem>().Where(x => x.ParentAssociations is { Length: > 0 } || x.ChildAssociations is { Length: > 0 }).ToList();
+                var itemsWithAssociation = AllItems.OfType<CodebeamerTrackerItem>().Where(x => x.Relations.Any()).ToList();
                 // Only items with parent or child associations are evaluated; the returned ids are
                 // targets not found among the loaded items.
                 var relationIds = await EvaluateAssociationsAsync(itemsWithAssociation);
@@ -87,7 +87,7 @@ partial class CodebeamerOpenApiConnector
                 // Missing targets are fetched before relations are resolved in parallel, so
                 // ResolveRelationAsync can find them; swapping these steps leaves those relations
                 // unresolved.
-                await AddMissingItemsAsync(baselineId, relationIds);
+                await LoadItemsByIdListAsync(relationIds, baselineId);
                 _logger.Info($"LoadTrackerItemsByTrackerIdAsync({tracker}, {baselineId}) - Loaded missing item ids ({sw.Elapsed.TotalSeconds:0.00}s). ");
 
                 // Resolve incoming relations
@@ -96,7 +96,7 @@ partial class CodebeamerOpenApiConnector
 
                 itemsWithAssociation = null;
             }
-            progress.AddStep();
+            progress.StepDone();
         }
         catch (Exception ex)
         {
@@ -122,18 +122,18 @@ partial class CodebeamerOpenApiConnector
         {
             // If the reference can not be resolved (item does not exist), set the reference to -1
             // which will be replaced when saving the data, which will set the reference to null 
-            var (referenceId, mergedFrom) = await GetIdByGuidAsync(intermediateReference.Target.Id, data).ConfigureAwait(false);
+            var (referenceId, mergedFrom) = await GetCbIdAsync(intermediateReference.Target.Id, data).ConfigureAwait(false);
             // -1 means no item has that guid; the token marks the reference as changed so saving
             // clears it to null.
             if (referenceId == -1)
             {
-                SetConcurrencyToken(data, intermediateReference, -1, string.Empty);  // Send to connector by saving sourceReference.IsChanged = true
+                AddUnresolvedReferenceResult(data, intermediateReference, -1, string.Empty);  // Send to connector by saving sourceReference.IsChanged = true
                 _logger.Warn($"Create/Update Reference: Target with id '{intermediateReference.Target.Id}' does not exist (GroupName: '{intermediateReference.GroupName}', Source.Id: {intermediateReference.Source.Id}).");
             }
             else if (referenceId == -2)
             {
                 var sourceTrackers = string.Join(", ", mergedFrom);
-                SetConcurrencyToken(data, intermediateReference, -2, "Found in following trackers: " + sourceTrackers);  // Send to connector by saving sourceReference.IsChanged = true
+                AddUnresolvedReferenceResult(data, intermediateReference, -2, "Found in following trackers: " + sourceTrackers);  // Send to connector by saving sourceReference.IsChanged = true
                 _logger.Warn($"Create/Update Reference: Target guid '{intermediateReference.Target.Id}' is found at least twice on trackers {sourceTrackers} (GroupName: '{intermediateReference.GroupName}', Source.Id: {intermediateReference.Source.Id}).");
             }
             else

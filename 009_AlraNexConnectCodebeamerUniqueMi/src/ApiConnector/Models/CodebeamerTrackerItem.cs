@@ -41,6 +41,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
         private string _key;
         private CodebeamerOpenApiConnector _connector;
 
+        public CodebeamerTrackerItem(TrackerItem trackerItem, CodebeamerOpenApiConnector apiConnector, IItemType itemType, int? streamId = null)
+            : this(trackerItem.Tracker?.Id ?? apiConnector.RootId, apiConnector.BaseUri, apiConnector)
+        {
+            PopulateFromCodebeamerTrackerItem(trackerItem, itemType);
+        }
+
         protected CodebeamerTrackerItem(int trackerId, string baseUrl, CodebeamerOpenApiConnector apiConnector)
             : base(trackerId, baseUrl)
         {
@@ -110,8 +116,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
                 var itemType = fieldValue.ItemTypeField.FieldType;
                 switch (itemType)
                 {
-                    case FieldDataTypes.TrackerItemChoiceOption:
-                    case FieldDataTypes.FreeText:
+                    case FieldDataTypes.Lookup:
+                    case FieldDataTypes.String:
                         AddOrUpdatePropertyNotNull(ioBuilder, fieldValue.Name, fieldValue.Value as string);
                         break;
                     case FieldDataTypes.Integer:
@@ -121,13 +127,13 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
                             AddOrUpdatePropertyNotNull(ioBuilder, fieldValue.Name, userString);
                         }
                         break;
-                    case FieldDataTypes.DateAndTime:
+                    case FieldDataTypes.DateTime:
                         if (fieldValue.Value is DateTime dateTimeValue)
                         {
                             AddOrUpdatePropertyNotNull(ioBuilder, fieldValue.Name, dateTimeValue);
                         }
                         break;
-                    case FieldDataTypes.UserReference:
+                    case FieldDataTypes.User:
                         AddOrUpdatePropertyNotNull(ioBuilder, fieldValue.Name, fieldValue.Value?.ToInvariantString());
                         break;
                     case FieldDataTypes.Text:
@@ -267,7 +273,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
             var fieldName = name.FromStringPool();
             // The id lookup is tried first; the name lookup runs only when no field has that id,
             // and a field type is invented only when both fail.
-            if (!ItemType.TryGetFieldById(id, out var fieldType) && !ItemType.TryGetFieldByName(name, ref fieldType))
+            if (!ItemType.TryGetFieldById(id, out var fieldType) && !ItemType.TryGetFieldByName(name, out fieldType))
             {
                 fieldType = new ItemField<int>() { Name = fieldName };
                 // Only string, int and DateTime get a field type; for other types such as nullable
@@ -276,13 +282,13 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
                 switch (typeof(T).Name)
                 {
                     case "String":
-                        fieldType.FieldType = FieldDataTypes.FreeText;
+                        fieldType.FieldType = FieldDataTypes.String;
                         break;
                     case "Int32":
                         fieldType.FieldType = FieldDataTypes.Integer;
                         break;
                     case "DateTime":
-                        fieldType.FieldType = FieldDataTypes.DateAndTime;
+                        fieldType.FieldType = FieldDataTypes.DateTime;
                         break;
                     default:
                         break;
@@ -521,10 +527,10 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
             {
                 hasAnyRefs = true;
                 var relation = new CodebeamerItemRelation(
-                    SourceItemUri: GetApiUri(Id),
-                    TargetItemUri: GetApiUri(GetItemId(item)),
-                    LinkedSourceByTable: false,
-                    RelationNameOrTableName: $"FieldReference_{GetCodebeamerName(fieldValueId)}".FromStringPool())
+                    sourceKey: GetApiUri(Id),
+                    targetKey: GetApiUri(GetItemId(item)),
+                    isSuspect: false,
+                    relationShipTypeName: $"FieldReference_{GetCodebeamerName(fieldValueId)}".FromStringPool())
                 {
                     TargetCommonItemId = item.CommonItemId,
                     TargetId = item.Id

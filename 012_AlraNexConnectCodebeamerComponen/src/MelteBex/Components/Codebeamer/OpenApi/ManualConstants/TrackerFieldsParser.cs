@@ -14,7 +14,12 @@ public class TrackerFieldsParser
         ["Description"] = 80,
     };
 
-    public List<AbstractField> TrackerFields { get; } = new();
+    public TrackerFieldsParser(IEnumerable<AbstractField> fields = null)
+    {
+        TrackerFields = fields?.ToList() ?? new List<AbstractField>();
+    }
+
+    public List<AbstractField> TrackerFields { get; }
 
     /// <summary>
     /// The field id of a hardcoded name as text; other names are returned unchanged.
