@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.Model;
@@ -10,6 +11,7 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
+using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication.Contracts;
 using AlraNex.Connect.Contract;
 using Newtonsoft.Json;
@@ -150,6 +152,14 @@ namespace AlraNex.Connect.Codebeamer.ServerConnection
             }
             var baselines = await _apiConnector.GetBaselinesByTrackerIdAsync(selectedTracker.Id);
             return baselines;
+        }
+
+        /// <summary>
+        /// The item types of the connector's tracker, with the fields of its schema.
+        /// </summary>
+        protected override Task<IReadOnlyDictionary<string, IItemType<int>>> GetServerItemTypesAsync()
+        {
+            return _apiConnector.GetItemTypesAsync(CancellationToken.None);
         }
 
         public override string GetExternalItemUrl(string projectId, int externalId)

@@ -48,8 +48,8 @@ public abstract partial class DirectServerConnection<TApiConnector, TExternalId>
     {
         try
         {
-            // Allows a search fallback when the direct guid lookup finds nothing.
-            var externalId = await _apiConnector.FindItemExternalIdByGuidAsync(referenceTargetGuid, cancellationToken, allowFallbackToSearch: true);
+            // A guid the server does not know throws, so it is returned with Success false.
+            var externalId = await _apiConnector.FindItemExternalIdByGuidAsync(referenceTargetGuid, cancellationToken, throwException: true);
             return (true, externalId, string.Empty);
         }
         catch (Exception ex)
