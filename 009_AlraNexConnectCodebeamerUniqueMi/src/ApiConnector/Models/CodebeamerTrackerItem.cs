@@ -182,6 +182,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models
             var itemId = GetItemId(MasterParentId, trackerItem);
             var parentId = trackerItem.Parent == null ? (int?)null : GetItemId(trackerItem.Parent);
             Id = itemId;
+            _key = GetApiUri(Id);
             Uri = $"/item/{trackerItem.Id}".FromStringPool();
             if (parentId != null)
             {
