@@ -4,13 +4,9 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.UI;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.Authentication;
-using AlraNex.Connect.Common.Components;
-using AlraNex.Connect.Common.Contracts;
-using AlraNex.Connect.Common.Utils;
 using Newtonsoft.Json;
 using NLog;
 using MessagesTracker = AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestMessages.Tracker;
@@ -32,7 +28,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
         // The client call takes the field id first and the tracker type id second, which is the
         // reverse of this method's parameters.
-        AbstractField? field = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerTypeField(fieldId, trackerTypeId));
+        AbstractField? field = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerFieldAsync(trackerTypeId, fieldId));
 
         await SerializeToJsonFileAsync(field, $"trackertypefield_{fieldId}");
 
@@ -48,7 +44,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
         var trackerApi = new TrackerApi(configuration);
 
-        List<FieldReference> fields = await ApiCall.ExecuteAsync(() => trackerApi.GetFields(trackerId));
+        List<FieldReference> fields = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerFieldsAsync(trackerId));
 
         // The file name does not include trackerId, so results for different trackers are written
         // under the same name.
@@ -63,7 +59,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
         var trackerApi = new TrackerApi(configuration);
 
-        List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(trackerApi.GetTrackerTypes);
+        List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerTypesAsync());
 
         await SerializeToJsonFileAsync(trackerTypes, "trackertypes");
 
@@ -83,7 +79,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
             var trackerApi = new TrackerApi(configuration);
 
-            List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(trackerApi.GetTrackerTypes);
+            List<TrackerTypeReference> trackerTypes = await ApiCall.ExecuteAsync(() => trackerApi.GetTrackerTypesAsync());
 
             await SerializeToJsonFileAsync(trackerTypes, "trackertypes");
 

@@ -1,11 +1,9 @@
 using System.Text;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Enums;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
-using AlraNex.Connect.Codebeamer.Components.OpenApi.Configuration;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
@@ -51,7 +49,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     if (!_trackerWithEA_Guids.TryGetValue(projectId, out HashSet<int>? trackerIds))
                     {
                         trackerIds = await ApiCall.ExecuteAsync(() =>
-                                             client.FindTrackerWithFieldDefinitionAsync(projectId, fieldName: "ea_guid", AbstractFieldType.TextField));
+                                             client.GetTrackersWithSpecificFieldAsync(projectId, "ea_guid"));
                         _trackerWithEA_Guids[projectId] = trackerIds;
                     }
 
@@ -66,7 +64,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         queryTerms.AppendFormat("'{0}.{1}'='{2}'", trackerId, "ea_guid", eaGuid);
                     }
                     var searchedItems = await ApiCall.ExecuteAsync(() =>
-                                             client.FindItemByFilterAsync(queryTerms.ToString()));
+                                             client.QueryTrackerItemsAsync(queryTerms.ToString()));
                     if (searchedItems.Count == 0) { id = -1; } // no item found       
                     else if (searchedItems.Count > 1)
                     {
@@ -108,7 +106,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             {
                 // The loop ends once the running item count reaches the reported total, or at the
                 // first item that resolves, whichever comes first.
-                TrackerItemSearchResult result = await ApiCall.ExecuteAsync(() => trackerItemApi.FindTrackerItemsAsync(page: page, trackerItemSearchRequest: new TrackerItemSearchRequest(queryString: query)))
+                TrackerItemSearchResult result = await ApiCall.ExecuteAsync(() => trackerItemApi.FindTrackerItemsAsync(query, page: page))
                                                         .ConfigureAwait(false);
 
                 total = result.Total;
@@ -140,7 +138,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         {
             try
             {
-                CodebeamerTracker? tracker = await GetTrackerAsync(trackerId);
+                CodebeamerTracker? tracker = await GetCodebeamerItemByIdAsync(trackerId);
                 // An unknown tracker gives an empty list instead of an error; other failures are
                 // logged and rethrown.
                 if (tracker is null)
@@ -148,7 +146,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     return new List<CodebeamerBaseline>();
                 }
 
-                return await LoadBaselinesByTrackerIdAsync(trackerId);
+                return await GetBaselinesByTrackerAsync(trackerId);
             }
             catch (Exception e)
             {
@@ -157,15 +155,15 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             }
         }
 
-        public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync()
+        public override async Task<Result<HashSet<string>>> GetAllLinkRolesAsync(CancellationToken cancellationToken)
         {
             try
             {
-                List<AbstractField>? trackerFields = await LoadTrackerSchemaAsync(RootId);
+                List<AbstractField>? trackerFields = await LoadAbstractFieldsByTrackerIdAsync(RootId);
                 // Only choice fields whose domain is User count as link roles; the result is a
                 // set, so repeated names collapse to one.
                 HashSet<string> enumSet = trackerFields.OfType<TrackerItemChoiceField>()
-                    .Where(c => c.Domain == AbstractField.DomainEnum.User)
+                    .Where(c => c.Domain == "User")
                     .Select(c => c.Name).ToHashSet();
                 return Result<HashSet<string>>.Ok(enumSet);
             }
@@ -191,7 +189,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 // same id reuses it instead of creating a second one.
                 TryAddApiConnector(id, connector);
 
-                await connector.LoadAllDataAsync(maxResults: 0);
+                await connector.LoadAllDataAsync(null);
             }
 
             return connector;
