@@ -16,4 +16,7 @@ public static class Placeholders
     /// <summary>The name of the grouping package: the root's name, or its id when it has none.</summary>
     public static string GetPlaceholderGroupingPackageName(string rootId, string rootName)
         => string.IsNullOrEmpty(rootName) ? rootId ?? string.Empty : rootName;
+
+    /// <summary>The name of a placeholder object that stands for the external element with this id.</summary>
+    public static string GetPlaceholderObjectName(string externalId) => "Placeholder " + externalId;
 }

@@ -29,4 +29,12 @@ public static class StringExtensions
 
         return DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var date) ? date : DateTime.MinValue;
     }
+
+    /// <summary>A date as UTC text "yyyy-MM-ddTHH:mm:ssZ", the form of the element metadata dates; a date without zone counts as UTC.</summary>
+    public static string ToUTCDateString(this string value)
+    {
+        var date = value.ToDate();
+        return (date.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(date, DateTimeKind.Utc) : date.ToUniversalTime())
+            .ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
+    }
 }

@@ -13,8 +13,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Converter
 {
     public class FromUmlConverter : FromUmlMappingConverter
     {
-        public FromUmlConverter(IModelReader sourceRepository, string mappingString, EALinkGenerator eaLinkGenerator)
-            : base(sourceRepository, new Map(new CodebeamerMappingOptions(mappingString), valueConverters), "Tracker", eaLinkGenerator)
+        public FromUmlConverter(IModelReader sourceRepository, string mappingString, EALinkGenerator eaLinkGenerator, CancellationToken cancellationToken = default)
+            : base(sourceRepository, new Map(new CodebeamerMappingOptions(mappingString), valueConverters), "Tracker", eaLinkGenerator, cancellationToken)
         {
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MelteBex.DataModels.MyUml.Uml2;
+using MelteBex.DataModels.UniqueMint.MetaData;
 using MelteBex.UniqueMint;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Contracts.Extensions;
@@ -27,8 +28,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Converter
         /// </summary>
         internal static string EmptyDocumentationValue = "--";
 
-        public ToUmlConverter(IModelReader sourceRepository, string mappingString, bool isExportMapping, IDictionary<string, MatchingRule> usedMatchingRules, EALinkGenerator eaLinkGenerator, bool ignorePlaceholders = false)
-            : base(sourceRepository, new Map(new CodebeamerMappingOptions(mappingString), valueConverters), isExportMapping, "3", usedMatchingRules, eaLinkGenerator, ignorePlaceholders)
+        public ToUmlConverter(IModelReader sourceRepository, string mappingString, bool isExportMapping, IDictionary<string, MatchingRule> usedMatchingRules, EALinkGenerator eaLinkGenerator, bool ignorePlaceholders = false, CancellationToken cancellationToken = default)
+            : base(sourceRepository, new Map(new CodebeamerMappingOptions(mappingString), valueConverters), isExportMapping, "3", usedMatchingRules, eaLinkGenerator, ignorePlaceholders, cancellationToken)
         {
         }
 
@@ -70,7 +71,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Converter
         {
             if (SourceRepository.GetOwner(objectToBeConverted.Identifier) == null)
             {
-                IntermediateObjectBuilder itemTypeObject = CreateObject("model_guid", "Model", AllUmlTypes.Package);
+                IntermediateObjectBuilder itemTypeObject = CreateObject("model_guid", "Model", AllUmlTypes.Package, true);
 
                 resultReferences.AddReference(resultObject.Identifier, itemTypeObject.Identifier, "Owner");
 
