@@ -14,7 +14,7 @@ public class MappingRuleTests
     private const string MappingNamespace = "cb";
     private const string ExternalTypeTag = "CbType";
 
-    private const string MappingXml = @"<map>
+    internal const string MappingXml = @"<map>
   <elementRules>
     <elementRule>
       <matchingRule>
