@@ -51,6 +51,10 @@ public class CodebeamerConverterTests
         Assert.Equal("Tracker", serverView.GetObject("{T}").MetaInfo.GetInfoTag("CbType"));
         Assert.Equal("{T}", serverView.GetOwner("{R1}").Id);
         Assert.Equal("{R2}", Assert.Single(serverView.GetOutReferences("{R1}", "FieldReference_depends")).Target.Id);
+        // A surrogate of EA is no item even where the rule matches.
+        TestModel.Add(eaView, "{S}", "Class", "Surrogate", "{T}", ("IsSurrogate", "true"));
+        eaView.AddReference("{S}", "Stereotype", "{Req::requirement}");
+        Assert.Empty(fromUml.GetElements("{S}"));
 
         // Server to EA: the class with its name and tag, the field reference a dependency with two ends.
         var toUml = new ToUmlConverter(serverView, Mapping, false, new Dictionary<string, MatchingRule>(), null);
