@@ -15,19 +15,14 @@ public class CodeBeamerMappingValidator : MappingValidator<int>
 	{
 	}
 
-	protected override async Task AddValues(Dictionary<string, HashSet<string>> ruleNameValuesDictionary)
+	protected override async Task<ExternalRuleValidator<int>> GetExternalRuleValidatorAsync(CancellationToken cancellationToken = default)
 	{
-		// Dictionary.Add throws on a duplicate key, so a lookup field named like an earlier rule
-		// would fail validation setup.
-		ruleNameValuesDictionary.Add(Map.ObjectType, ["TrackerItem", "Tracker"]);
-		var elements = await _apiConnector.GetItemTypesAsync();
-		ruleNameValuesDictionary.Add(
-			"TypeName",
-			elements.Select(a => a.Value.Name).ToHashSet());
-		var lookupFields = await _apiConnector.GetLookupFieldsWithValuesAsync();
-		foreach (var kvp in lookupFields)
-		{
-			ruleNameValuesDictionary.Add(kvp.Key, kvp.Value);
-		}
+		// Besides the tracker's item types, a rule may name the object types themselves.
+		var validator = new ExternalRuleValidator<int>(
+			await _apiConnector.GetItemTypesAsync(cancellationToken),
+			await _apiConnector.GetLookupFieldsWithValuesAsync(cancellationToken));
+		validator.AddSupportedType("TrackerItem");
+		validator.AddSupportedType("Tracker");
+		return validator;
 	}
 }

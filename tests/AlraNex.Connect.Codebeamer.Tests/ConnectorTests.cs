@@ -1,6 +1,8 @@
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
+using AlraNex.Connect.Codebeamer.UniqueMint.Connector;
+using AlraNex.Connect.Common.Mapping;
 using Xunit;
 
 namespace AlraNex.Connect.Codebeamer.Tests;
@@ -24,5 +26,23 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
         var top = Assert.IsType<CodebeamerTrackerItem>(Assert.Single(root.Children));
         Assert.Equal("Root requirement", top.Name);
         Assert.Equal(new[] { "Child A", "Child B" }, top.Children.Select(c => c.Name).OrderBy(n => n));
+    }
+
+    [Fact]
+    public async Task Mapping_validation_reports_a_mapped_field_the_tracker_lacks()
+    {
+        const string mapping = @"<map><elementRules><elementRule><matchingRule>
+            <myumlProperty name='_objectType' value='Requirement' />
+            <externalProperty name='_objectType' value='Requirement' />
+            <externalProperty name='Status' value='Accepted' />
+            <externalProperty name='Priority' value='High' />
+          </matchingRule></elementRule></elementRules></map>";
+        using var connector = Connector();
+        using var validator = new CodeBeamerMappingValidator(connector);
+
+        var result = await validator.ValidateMappingAsync(new Map(new MappingOptions(mapping, "CB", "CbType", "cb_id", "CreatedByCodeBeamerConversion"), new Dictionary<string, Func<string, string>>()), false);
+
+        var error = Assert.Single(result.Value.Errors);
+        Assert.Equal((MappingValidationResult.ErrorGroup.ItemExternalPropertyNotFound, "Priority"), (error.ErrorGroup, error.Name));
     }
 }

@@ -157,6 +157,8 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
                     Name = fn.Name.FromStringPool(),
                     FieldType = MapFieldFromConnector(fn),
                     FieldTypeName = fn.Type.FromStringPool(),
+                    // Choice fields look their values up under their own id (GetLookupFieldsWithValuesAsync).
+                    LookupTypeId = fn is OptionChoiceField ? fn.Id : default,
                 };
 
                 customItemType.Add(item);

@@ -91,6 +91,13 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         return item;
     }
 
+    /// <summary>
+    /// The options of each choice field of the tracker, by field id.
+    /// </summary>
+    public override async Task<IReadOnlyDictionary<int, HashSet<string>>> GetLookupFieldsWithValuesAsync(CancellationToken cancellationToken)
+        => (await LoadAbstractFieldsByTrackerIdAsync(RootId).ConfigureAwait(false)).OfType<OptionChoiceField>()
+            .ToDictionary(f => f.Id, f => f.Options.Select(o => o.Name).ToHashSet());
+
     protected override Task<IItemType<int>> CreateItemTypeAsync(int rootId, int itemTypeId, CancellationToken cancellationToken)
         => Task.FromResult<IItemType<int>>(new CodebeamerItemType(rootId, itemTypeId, new List<IItemField<int>>()));
 
