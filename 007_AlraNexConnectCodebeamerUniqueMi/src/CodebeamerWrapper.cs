@@ -25,7 +25,8 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 		ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12; //needed for older OSs
 	}
 
-	public CodebeamerWrapper(CodebeamerApiConnector apiConnector, string mappingString, string eaTrackerPackageGuid) : base(eaTrackerPackageGuid, -1, apiConnector, mappingString)
+	public CodebeamerWrapper(CodebeamerApiConnector apiConnector, string mappingString, string eaTrackerPackageGuid, IExtendedProgressBarScope progressBar = null, CancellationToken cancellationToken = default)
+		: base(eaTrackerPackageGuid, -1, apiConnector, mappingString, progressBar, cancellationToken)
 	{ }
 
 	protected override string GetLocationTagValue(IMyPackage contextPackage)
@@ -166,7 +167,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 	/// Positions start at 1 and increase in ordinal order, with ties broken by name; connections
 	/// are skipped and take no position.
 	/// </summary>
-	private static void MapReservedKeywords(IModelView modelViewToModify, List<IMyNamedElement> elements)
+	private void MapReservedKeywords(IModelView modelViewToModify, List<IMyNamedElement> elements)
 	{
 		int i = 1;
 		var orderedElements = elements.OrderBy(a => GetOrdinalOfElement(modelViewToModify, a, true)).ThenBy(a => a.Name);
@@ -176,7 +177,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			if (element is IConnection)
 				continue;
 
-			var alreadyImportedElement = modelViewToModify.GetObject(element.Guid);
+			var alreadyImportedElement = modelViewToModify.GetObject(element.Identifier);
 			var newElement = alreadyImportedElement?.AddOrUpdateTag("EA Specifics 1.0::Pos", i.ToInvariantString());
 			if (newElement != null)
 			{
@@ -193,7 +194,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 	/// Same numbering as MapReservedKeywords, but ordered by ordinal alone and computed with the
 	/// flag set to false.
 	/// </summary>
-	private static void SetFilteredOrder(IModelView modelViewToModify, List<IMyNamedElement> elements)
+	private void SetFilteredOrder(IModelView modelViewToModify, List<IMyNamedElement> elements)
 	{
 		int i = 1;
 		var orderedElements = elements.OrderBy(a => GetOrdinalOfElement(modelViewToModify, a, false));
@@ -203,7 +204,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			if (element is IConnection)
 				continue;
 
-			var alreadyImportedElement = modelViewToModify.GetObject(element.Guid);
+			var alreadyImportedElement = modelViewToModify.GetObject(element.Identifier);
 			var newElement = alreadyImportedElement?.AddOrUpdateTag("EA Specifics 1.0::Pos", i.ToInvariantString());
 			if (newElement != null)
 			{

@@ -3,26 +3,29 @@ using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint;
 using MelteBex.UniqueMint.Extensions;
 using MelteBex.UniqueMint.Contracts.Extensions;
+using AlraNex.Connect.Common.Settings;
+using MelteBex.DataModels.MyUml.Uml2;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Connector;
 
 public class EnterpriseArchitectWrapper : EnterpriseArchitectWrapperBase<int>
 {
 	const string CbIdTag = "cb_id";
-	public EnterpriseArchitectWrapper(string connectionString, string trackerPackageGuid) : base(
+	public EnterpriseArchitectWrapper(string connectionString, string trackerPackageGuid, IFlagSetting flagSetting = null, IExtendedProgressBarScope progressBarScope = null, CancellationToken cancellationToken = default) : base(
 		connectionString,
 		trackerPackageGuid,
-		createdByConversionAction: "CreatedByCodeBeamerConversion",
-		typeTag: "CbType",
-		idTag: "cb_id")
+		nonEaApplicationName: "CreatedByCodeBeamerConversion",
+		externalTypeMetaTag: "CbType",
+		externalIdTag: "cb_id",
+		flagSetting, progressBarScope, cancellationToken)
 	{ }
 
 	public override void Migrate(IExternalWrapper<int> mapperWrapper)
 	{
-		foreach (var currentObject in _modelView.CachedElementsPostorder().OfType<IIntermediateObject>().Where(a => a.GetUmlType() != UmlType.Comment).ToList())
+		foreach (var currentObject in _modelView.CachedElementsPostorder().OfType<IIntermediateObject>().Where(a => a.GetUmlType() != AllUmlTypes.Comment).ToList())
 		{
 			var guid = currentObject.Identifier;
-			var cbId = currentObject.GetTag(CbIdTag)?.Id;
+			var cbId = currentObject.GetTag(CbIdTag)?.Value;
 			var gitlabIdstring = guid.Id;
 			// Ids starting with '{' are internal GUID ids; only a plain integer id is treated as
 			// an external tracker id.

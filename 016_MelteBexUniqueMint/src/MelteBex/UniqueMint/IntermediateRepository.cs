@@ -53,9 +53,19 @@ public class IntermediateRepository : IIntermediateRepository
         }
     }
 
+    /// <summary>The profile models of the technologies in use; converters read into this repository look stereotypes up in them.</summary>
+    public IReadOnlyList<IModelView> TechnologyViews { get; private set; } = Array.Empty<IModelView>();
+
+    /// <summary>Takes the profiles now in the store as the technology views.</summary>
+    public void InitializeTechnologyViews() => TechnologyViews = UmlProfileStore.Profiles.ToList();
+
     public ObjectId Read(IModelReader reader, ReadOptions readOptions)
     {
         readOptions ??= new ReadOptions();
+        if (reader is Converters.ConverterBase converter && !converter.Profiles.Any())
+        {
+            converter.Profiles = TechnologyViews;
+        }
         var builder = ModelState.Empty.ToBuilder();
         var queue = new Queue<Identifier>(reader.GetRootIdentifiers() ?? Enumerable.Empty<Identifier>());
         var visited = new HashSet<Identifier>();

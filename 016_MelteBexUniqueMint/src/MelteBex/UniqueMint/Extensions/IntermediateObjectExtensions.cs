@@ -140,4 +140,34 @@ public static class IntermediateObjectExtensions
             }
         }
     }
+
+    /// <summary>
+    /// The object under a new identifier: added to the view with its references and the references to it, then the old
+    /// identifier deleted (its owned objects now belong to the new one). Null when the view does not hold the object.
+    /// </summary>
+    public static IIntermediateObject ReplaceIdentifier(this IIntermediateObject intermediateObject, IModelView view, Identifier identifier)
+    {
+        var old = intermediateObject.Identifier;
+        if (view.GetObject(old) == null)
+        {
+            return null;
+        }
+
+        var outReferences = view.GetOutReferences(old, null).ToList();
+        var inReferences = view.GetInReferences(old).ToList();
+        var renamed = new IntermediateObject(intermediateObject.MetaInfo, identifier, intermediateObject.PropertyBag.ToArray(), intermediateObject.Tags.ToArray());
+        view.AddObject(renamed);
+        foreach (var reference in outReferences)
+        {
+            view.AddReference(identifier, reference.GroupName, reference.Target);
+        }
+
+        foreach (var reference in inReferences)
+        {
+            view.AddReference(reference.Source, reference.GroupName, identifier);
+        }
+
+        view.DeleteObject(old);
+        return renamed;
+    }
 }
