@@ -11,6 +11,8 @@ using System.Net;
 using MelteBex.UniqueMint;
 using MelteBex.UniqueMint.Adapter.ReadEaProfile;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using AlraNex.Connect.Codebeamer.UniqueMint.Adapter;
+using AlraNex.Connect.Common.Mapping;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Connector;
 
@@ -51,10 +53,17 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			await profileReader.LoadProfilesIntoStoreAsync();
 			(Repository as MelteBex.UniqueMint.IntermediateRepository)?.InitializeTechnologyViews();
 
-			// An empty task; awaiting it keeps any failure inside this try block so it is logged
-			// before rethrowing.
+			// The server model: the tracker read through the connector and converted to UML by the mapping; the
+			// writer saves changes back through the connector. Run as a task so exceptions are caught here.
 			await Task.Run(() =>
 			{
+				var reader = new Reader(_apiConnector, _trackerPackageGuid, _cancellationToken);
+				_readerData = reader.GetReaderData();
+				_mapping = new Map(new CodebeamerMappingOptions(_mappingString), ToUmlConverter.GetValueConverters());
+				var converter = new ToUmlConverter(reader, _mappingString, isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, cancellationToken: _cancellationToken);
+				_modelView = Repository.GetView(Repository.Read(converter, new ReadOptions { CancellationToken = _cancellationToken }));
+				Changes.RevisionOfBaseline = _modelView.CurrentRevision;
+				_writeAdapter = new Writer(_apiConnector, GetConverterAndRun, _readerData, _diagramsOnly, ConfirmChangesHandler, _cancellationToken);
 			}); //await for the task, so exceptions are caught here
 		}
 		catch (Exception ex)

@@ -73,7 +73,7 @@ public class Reader : ApiReader<int>, IModelReader
             // Forces a full blocking collection after loading so the logged memory figure reflects
             // only data still held.
             GC.Collect(2, GCCollectionMode.Forced);
-            GC.WaitForFullGCComplete();
+            GC.WaitForPendingFinalizers();
             _logger.Info($"GetRootIdentifiers() - Memory used after GC: {BytesToString(GC.GetTotalMemory(true))}");
 
 

@@ -2,6 +2,10 @@ using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
 using AlraNex.Connect.Codebeamer.UniqueMint.Connector;
+using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
+using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
+using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
+using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.Mapping;
 using Xunit;
 
@@ -12,8 +16,10 @@ namespace AlraNex.Connect.Codebeamer.Tests;
 /// </summary>
 public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<CodebeamerServerFixture>
 {
+    private static readonly string EaModel = Path.Combine("models", "Model.qea");
+
     private CodebeamerOpenApiConnector Connector(int trackerId = 10)
-        => new(new CodebeamerApiSetting(Path.GetTempPath()) { ExternalId = trackerId.ToString(), EaConnectionString = "Model.eapx" }, server.Basic("admin", "admin"));
+        => new(new CodebeamerApiSetting(Path.GetTempPath()) { ExternalId = trackerId.ToString(), EaConnectionString = EaModel }, server.Basic("admin", "admin"));
 
     [Fact]
     public async Task Import_loads_the_tracker_items_with_their_hierarchy()
@@ -44,5 +50,56 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
 
         var error = Assert.Single(result.Value.Errors);
         Assert.Equal((MappingValidationResult.ErrorGroup.ItemExternalPropertyNotFound, "Priority"), (error.ErrorGroup, error.Name));
+    }
+
+    private const string RequirementsPackage = "{6F1A2B3C-0000-4000-8000-000000000002}";
+    private const string ExportMapping = @"<map><elementRules><elementRule>
+          <matchingRule>
+            <myumlProperty name='_objectType' value='Requirement' />
+            <externalProperty name='_objectType' value='Task' />
+          </matchingRule>
+          <properties><property myuml='Name' external='Name' /><property myuml='MyUmlExt:Body' external='Description' /></properties>
+        </elementRule></elementRules></map>";
+
+    [Fact]
+    public async Task Export_creates_the_package_requirements_in_EA_order_and_a_second_export_updates_them()
+    {
+        using var database = new EaDatabase();
+        await ExportAsync(database);
+
+        var items = await ItemsAsync();
+        var login = Assert.Single(items, i => i.Name == "Login");
+        Assert.Equal("A user logs in with name and password.", login.Description);
+        Assert.Equal(Login, Assert.IsType<TextFieldValue>(Assert.Single(login.CustomFields)).Value);
+        var children = await new CodebeamerRestApiClient(server.Basic("admin", "admin")).GetTrackerChildrenAsync(11);
+        Assert.Equal(new[] { "First task", "Audit log", "Login", "Session timeout" }, children.Select(c => items.Single(i => i.Id == c.Id).Name));
+        var link = new EALinkGenerator(EaModel, false).BuildEALink(Login);
+        var associations = new AssociationApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync());
+        Assert.Contains(login.Id, await Task.WhenAll(Enumerable.Range(login.Id, 10).Select(async id =>
+            await associations.GetAssociationAsync(id).ContinueWith(a => a.Status == TaskStatus.RanToCompletion && a.Result.Url == link ? a.Result.From.Id : 0))));
+
+        database.Query($"UPDATE t_object SET Note = 'Name and password.' WHERE ea_guid = '{Login}'");
+        await ExportAsync(database);
+
+        items = await ItemsAsync();
+        Assert.Equal(4, items.Count);
+        Assert.Equal("Name and password.", items.Single(i => i.Id == login.Id).Description);
+    }
+
+    private const string Login = "{6F1A2B3C-0000-4000-8000-000000000010}";
+
+    private async Task<List<TrackerItem>> ItemsAsync()
+        => (await new TrackerItemApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync()).FindTrackerItemsAsync("tracker.id IN (11)")).Items;
+
+    private async Task ExportAsync(EaDatabase database)
+    {
+        using var connector = Connector(11);
+        using var ea = new EnterpriseArchitectWrapper(database.EaConnectionString, RequirementsPackage);
+        await ea.LoadModelAsync();
+        using var codebeamer = new CodebeamerWrapper(connector, ExportMapping, RequirementsPackage);
+        await codebeamer.LoadModelAsync(true, ea.Repository);
+        ea.Migrate(codebeamer);
+        await codebeamer.TakeChangesFromAsync(ea.Facade, false);
+        await codebeamer.SaveAsync();
     }
 }

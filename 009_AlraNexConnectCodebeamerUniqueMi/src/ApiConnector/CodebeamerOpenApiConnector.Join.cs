@@ -140,7 +140,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
             var field = GetFieldForProperty(property, out var fieldId, out var fieldName);
             if (field == null || !WriteTrackerItemField(updateTask.IntermediateObjectGuid, id, fieldName, RootItem?.Name, fieldId))
                 continue;
-            if (_trackerItemFieldsForWrite.SetItemField(fieldId, property.Value).Value is AbstractFieldValue value)
+            if (_trackerItemFieldsForWrite.SetItemField(_itemsById.GetValueOrDefault(id) as CodebeamerTrackerItem, fieldId, property.Value).Value is AbstractFieldValue value)
                 body.FieldValues.Add(value);
         }
 
