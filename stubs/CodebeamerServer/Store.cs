@@ -85,6 +85,19 @@ namespace CodebeamerServer
 
         private Item GetItem(int id) => _items.TryGetValue(id, out var i) ? i : throw new HttpError(404, "Tracker item is not found.");
 
+        /// <summary>
+        /// Removes the item and everything below it; answers with the item as it was.
+        /// </summary>
+        private JObject Delete(Item item)
+        {
+            var json = ItemJson(item);
+            (item.ParentId == null ? _trackerRoots[item.TrackerId] : _items[item.ParentId.Value].Children).Remove(item.Id);
+            foreach (var id in Subtree(item).ToList()) _items.Remove(id);
+            return json;
+        }
+
+        private IEnumerable<int> Subtree(Item item) => new[] { item.Id }.Concat(item.Children.SelectMany(c => Subtree(_items[c])));
+
         private JObject TrackerType(int id)
         {
             var type = _data["trackerTypes"].OfType<JObject>().FirstOrDefault(t => (int)t["id"] == id);
@@ -203,6 +216,8 @@ namespace CodebeamerServer
                         return UpdateFields(GetItem(N(2)), (JObject)r.Json, r);
                     case "PUT items/#":
                         return UpdateItem(GetItem(N(2)), (JObject)r.Json, r);
+                    case "DELETE items/#":
+                        return Delete(GetItem(N(2)));
                     case "GET items/#/lock":
                         return CurrentLock(GetItem(N(2)));
                     case "PUT items/#/lock":

@@ -1,5 +1,4 @@
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Models;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Credentials;
 using AlraNex.Connect.Codebeamer.UniqueMint.Connector;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
@@ -22,19 +21,6 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
         => new(new CodebeamerApiSetting(Path.GetTempPath()) { ExternalId = trackerId.ToString(), EaConnectionString = EaModel }, server.Basic("admin", "admin"));
 
     [Fact]
-    public async Task Import_loads_the_tracker_items_with_their_hierarchy()
-    {
-        using var connector = Connector();
-        await connector.LoadAllDataAsync("{22222222-0000-0000-0000-000000000010}");
-
-        var root = Assert.IsType<CodebeamerTracker>(connector.RootItem);
-        Assert.Equal("Requirements", root.Name);
-        var top = Assert.IsType<CodebeamerTrackerItem>(Assert.Single(root.Children));
-        Assert.Equal("Root requirement", top.Name);
-        Assert.Equal(new[] { "Child A", "Child B" }, top.Children.Select(c => c.Name).OrderBy(n => n));
-    }
-
-    [Fact]
     public async Task Mapping_validation_reports_a_mapped_field_the_tracker_lacks()
     {
         const string mapping = @"<map><elementRules><elementRule><matchingRule>
@@ -53,19 +39,19 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
     }
 
     private const string RequirementsPackage = "{6F1A2B3C-0000-4000-8000-000000000002}";
-    private const string ExportMapping = @"<map><elementRules><elementRule>
+    private const string Mapping = @"<map><elementRules><elementRule>
           <matchingRule>
             <myumlProperty name='_objectType' value='Requirement' />
-            <externalProperty name='_objectType' value='Task' />
+            <externalProperty name='_objectType' value='TrackerItem' />
           </matchingRule>
-          <properties><property myuml='Name' external='Name' /><property myuml='MyUmlExt:Body' external='Description' /></properties>
+          <properties><property myuml='Name' external='3' /><property myuml='MyUmlExt:Body' external='80' /></properties>
         </elementRule></elementRules></map>";
 
     [Fact]
     public async Task Export_creates_the_package_requirements_in_EA_order_and_a_second_export_updates_them()
     {
         using var database = new EaDatabase();
-        await ExportAsync(database);
+        await SyncAsync(database, true);
 
         var items = await ItemsAsync();
         var login = Assert.Single(items, i => i.Name == "Login");
@@ -79,7 +65,7 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
             await associations.GetAssociationAsync(id).ContinueWith(a => a.Status == TaskStatus.RanToCompletion && a.Result.Url == link ? a.Result.From.Id : 0))));
 
         database.Query($"UPDATE t_object SET Note = 'Name and password.' WHERE ea_guid = '{Login}'");
-        await ExportAsync(database);
+        await SyncAsync(database, true);
 
         items = await ItemsAsync();
         Assert.Equal(4, items.Count);
@@ -91,15 +77,45 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
     private async Task<List<TrackerItem>> ItemsAsync()
         => (await new TrackerItemApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync()).FindTrackerItemsAsync("tracker.id IN (11)")).Items;
 
-    private async Task ExportAsync(EaDatabase database)
+    /// <summary>
+    /// An export (EA to tracker 11) or an import (tracker 10 to EA) of the sample's Requirements package, as the add-in runs them.
+    /// </summary>
+    private async Task SyncAsync(EaDatabase database, bool export)
     {
-        using var connector = Connector(11);
+        using var connector = Connector(export ? 11 : 10);
         using var ea = new EnterpriseArchitectWrapper(database.EaConnectionString, RequirementsPackage);
         await ea.LoadModelAsync();
-        using var codebeamer = new CodebeamerWrapper(connector, ExportMapping, RequirementsPackage);
-        await codebeamer.LoadModelAsync(true, ea.Repository);
+        using var codebeamer = new CodebeamerWrapper(connector, Mapping, RequirementsPackage);
+        await codebeamer.LoadModelAsync(export, ea.Repository);
         ea.Migrate(codebeamer);
-        await codebeamer.TakeChangesFromAsync(ea.Facade, false);
-        await codebeamer.SaveAsync();
+        if (export)
+        {
+            await codebeamer.TakeChangesFromAsync(ea.Facade, false);
+            await codebeamer.SaveAsync();
+        }
+        else
+        {
+            await ea.TakeChangesFromAsync(codebeamer.Facade);
+            await ea.SaveAsync();
+        }
+    }
+
+    [Fact]
+    public async Task Import_creates_the_tracker_items_in_the_package_and_a_second_import_takes_a_change_and_marks_a_deletion()
+    {
+        using var database = new EaDatabase();
+        await SyncAsync(database, false);
+
+        Assert.Equal("Root requirement|The system shall start.|0", database.Query(
+            "SELECT Name || '|' || Note || '|' || ParentID FROM t_object o JOIN t_objectproperties p ON p.Object_ID = o.Object_ID WHERE p.Property = 'cb_id' AND p.Value = '1000'"));
+        Assert.Equal("Child A,Child B", database.Query("SELECT string_agg(Name, ',' ORDER BY Name) FROM t_object WHERE ParentID = (SELECT Object_ID FROM t_object WHERE Name = 'Root requirement')"));
+
+        var api = new TrackerItemApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync());
+        await api.UpdateCustomFieldTrackerItemAsync(1000, new UpdateTrackerItemField { FieldValues = [new WikiTextFieldValue("The system shall start fast.", 80)] });
+        await api.DeleteTrackerItemAsync(1002);
+        await SyncAsync(database, false);
+
+        Assert.Equal("The system shall start fast.", database.Query("SELECT Note FROM t_object WHERE Name = 'Root requirement'"));
+        Assert.Equal("deleted", database.Query("SELECT Stereotype FROM t_object WHERE Name = 'Child B'"));
     }
 }
