@@ -241,8 +241,6 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     private static bool IsApiException(Exception exception, HttpStatusCode statusCode)
         => exception is ApiException apiException && apiException.ErrorCode == (int)statusCode;
 
-    private static bool IsHttpStatusCode(Exception exception, HttpStatusCode statusCode) => IsApiException(exception, statusCode);
-
     private bool TryGetApiExceptionInfo(ApiException exception, out ApiExceptionInfo? info)
     {
         try
