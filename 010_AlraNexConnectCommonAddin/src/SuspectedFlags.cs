@@ -77,7 +77,7 @@ namespace AlraNex.Connect.Common.Addin
                 {
                     // Unlike the element path, the connector from this id lookup is passed on
                     // without a null check.
-                    Connector con = _repository.GetConnectorById(id);
+                    MelteBex.Components.EAAddinFramework.Contracts.Types.Connector con = _repository.GetConnectorById(id);
                     RemoveSuspectedFlags(con, from);
                 }
             }
@@ -121,7 +121,7 @@ namespace AlraNex.Connect.Common.Addin
             string from = $"Element '{element.Name}' (ID:{element.Id})";
             foreach (GuidItem cs in element.Connectors?.Items)
             {
-                Connector con = _repository.GetConnectorByGuid(cs.Guid);
+                MelteBex.Components.EAAddinFramework.Contracts.Types.Connector con = _repository.GetConnectorByGuid(cs.Guid);
                 // Each connector is listed on both of its ends; keeping only the supplier end
                 // handles it once per element walk.
                 if (con.SupplierID != element.Id)
@@ -133,16 +133,16 @@ namespace AlraNex.Connect.Common.Addin
             }
         }
 
-        private void RemoveSuspectedFlags(Connector con, string from)
+        private void RemoveSuspectedFlags(MelteBex.Components.EAAddinFramework.Contracts.Types.Connector con, string from)
         {
-            var set = new ConnectorSet(con, _repository);
+            var set = new ConnectorElement(con, _repository);
             // The output line is written only when the stereotype was present and its removal
             // reports success.
-            if (set.HasBaseStereotype(SUSPECTED_STRING))
+            if (set.HasStereotype(SUSPECTED_STRING))
             {
-                if (set.RemoveBaseStereotype(SUSPECTED_STRING))
+                if (set.RemoveStereotype(SUSPECTED_STRING))
                 {
-                    this._eaOutputService.WriteOutput(set.ConnectorId, $"{from}; removed suspected flag from connector: '{set.ConnectorName}' (Id:{set.ConnectorId})");
+                    this._eaOutputService.WriteOutput(set.Id, $"{from}; removed suspected flag from connector: '{set.Name}' (Id:{set.Id})");
                 }
             }
         }

@@ -272,6 +272,12 @@ namespace EnterpriseArchitect
             Execute("DELETE FROM t_package WHERE Package_ID = @p0", package.Id);
         }
 
+        void IRepositoryRemove.Diagram(Diagram diagram)
+        {
+            Execute("DELETE FROM t_diagramlinks WHERE DiagramID = @p0", diagram.Id);
+            Execute("DELETE FROM t_diagram WHERE Diagram_ID = @p0", diagram.Id);
+        }
+
         private void RemoveConnector(int id)
         {
             Execute("DELETE FROM t_diagramlinks WHERE ConnectorID = @p0", id);

@@ -25,6 +25,8 @@ namespace Telerik.Windows.Controls
     public class RadPasswordBox : Control
     {
         public string Password { get; set; }
+
+        public void Clear() => Password = string.Empty;
     }
 
     /// <summary>A text editor whose highlighting and folding come from registered taggers.</summary>

@@ -16,7 +16,7 @@ namespace AlraNex.Connect.Common.Addin.Base {
   /// Works out the enabled state of each menu entry for one selection; the selected package and its
   /// mapped ancestor are resolved once in the constructor and reused for every menu query.
   /// </summary>
-  internal class MenuStateService {
+  internal class MenuItemStateEvaluator {
     private static readonly Logger logger = LogManager.GetCurrentClassLogger();
 
     private readonly EAObject _selectedEaObject;
@@ -26,7 +26,7 @@ namespace AlraNex.Connect.Common.Addin.Base {
     private readonly bool _handleEaToUfContractsEnabled;
     private readonly string _contractsTagName;
 
-    public MenuStateService(EAObject selectedEaObject, IExtendedRepository repository, bool handleEaToUfContractsEnabled, string contractsTagName, string connectorName) {
+    public MenuItemStateEvaluator(EAObject selectedEaObject, IExtendedRepository repository, bool handleEaToUfContractsEnabled, string contractsTagName, string connectorName) {
       _selectedEaObject = selectedEaObject;
       _repository = repository;
       _handleEaToUfContractsEnabled = handleEaToUfContractsEnabled;
@@ -38,7 +38,7 @@ namespace AlraNex.Connect.Common.Addin.Base {
       _mappedInEaPackage = _selectedEaPackage == null ? null : EaHelper.FindPackageWithServerConfiguration(repository, _selectedEaPackage);
     }
 
-    public MenuStates GetMenuState(EAMenuItem m) {
+    public MenuStates SetMenuItemState(EAMenuItem m) {
       if (m == null || _selectedEaObject == null) {
         return MenuStates.MenuStateDisabled;
       }
@@ -56,35 +56,36 @@ namespace AlraNex.Connect.Common.Addin.Base {
           if (!_handleEaToUfContractsEnabled || (_selectedEaObject.Package == null && _selectedEaObject.Element == null && _selectedEaObject.Diagram == null))
             return MenuStates.MenuStateDisabled;
           return MenuStates.MenuStateEnabled;
-        case "031": // Settings
-          // Settings is enabled either on an element carrying the contracts tag or inside a
+        case "031": // Open in browser
+          // Open in browser is enabled either on an element carrying the contracts tag or inside a
           // package whose direction allows import.
           if (!HasEAContract(_selectedEaObject.Element)) {
             if (elementOfPackage == null || !IsImportPackage(elementOfPackage))
               return MenuStates.MenuStateDisabled;
           }
           return MenuStates.MenuStateEnabled;
-        case "001": // Export
+        case "001": // Import
           // Export, import and analyze all require a non-model package plus a readable package
           // element; only the direction test differs.
           if (!IsContractsPackageAndConfigurable(_selectedEaPackage) || elementOfPackage == null || !IsExportPackage(elementOfPackage))
             return MenuStates.MenuStateDisabled;
           return MenuStates.MenuStateEnabled;
-        case "002": // Import 
+        case "002": // Export
           if (!IsContractsPackageAndConfigurable(_selectedEaPackage) || elementOfPackage == null || !IsImportPackage(elementOfPackage))
             return MenuStates.MenuStateDisabled;
           return MenuStates.MenuStateEnabled;
-        case "003": // Analyze Export
+        case "003": // Attach diagrams
           if (!IsContractsPackageAndConfigurable(_selectedEaPackage) || elementOfPackage == null || !IsAnalyzeExportPackage(elementOfPackage))
             return MenuStates.MenuStateDisabled;
           return MenuStates.MenuStateEnabled;
-        case "032": //export, package, with DiagramObjects tag
-        case "033": //import, package, with DiagramObjects tag
+        case "032": // Update mapping
+        case "033": // Validate mapping
           if (!IsContractsPackageAndConfigurable(_selectedEaPackage) || elementOfPackage == null || !IsDiagramOnlyContractsPackage(elementOfPackage))
             return MenuStates.MenuStateDisabled;
           return MenuStates.MenuStateEnabled;
-        case "023": // Send Name and FQN from EA to UserFeedback
-        case "024": // Send Name from UserFeedback to EA
+        case "022": // Deleted elements (submenu)
+        case "023": // Unassign "deleted" stereotype
+        case "024": // Delete elements from project
           if (!IsContractsPackageAndConfigurable(_selectedEaPackage))
             return MenuStates.MenuStateDisabled;
           return MenuStates.MenuStateEnabled;

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using AlraNex.Connect.Common.Addin.Base;
 using AlraNex.Connect.Common.Addin.Configuration;
 using AlraNex.Connect.Common.Addin.Licensing;
 using AlraNex.Connect.Common.Addin.Properties;

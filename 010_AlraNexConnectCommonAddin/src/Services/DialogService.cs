@@ -187,12 +187,12 @@ namespace AlraNex.Connect.Common.Addin.Services
             }
         }
 
-        public (bool result, string fileName) ShowOpenFileDialog(DialogScope scope, string initialDirectory, string filter)
+        public (bool success, string selectedFile) ShowOpenFileDialog(DialogScope scope, string initialDirectory, string filter)
         {
             return ShowOpenFileDialog(scope, initialDirectory, filter, null);
         }
 
-        public (bool result, string fileName) ShowOpenFileDialog(DialogScope scope, string initialDirectory, string filter, string fileName)
+        public (bool success, string selectedFile) ShowOpenFileDialog(DialogScope scope, string initialDirectory, string filter, string fileName)
         {
             isDialogActive = true;
             // The flag is set on the calling thread before the marshal, so it is already true
@@ -257,12 +257,12 @@ namespace AlraNex.Connect.Common.Addin.Services
             return result;
         }
 
-        public async Task<(bool result, string fileName)> ShowSaveFileDialogAsync(DialogScope scope, string initialDirectory, string filter)
+        public async Task<(bool success, string selectedFile)> ShowSaveFileDialogAsync(DialogScope scope, string initialDirectory, string filter)
         {
             return await ShowSaveFileDialogAsync(scope, initialDirectory, filter, null);
         }
 
-        public async Task<(bool result, string fileName)> ShowSaveFileDialogAsync(DialogScope scope, string initialDirectory, string filter, string fileName)
+        public async Task<(bool success, string selectedFile)> ShowSaveFileDialogAsync(DialogScope scope, string initialDirectory, string filter, string fileName)
         {
             isDialogActive = true;
             var result = await appHelperService.InvokeOnUIThreadAsync(() =>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using AlraNex.Connect.Common.Addin.Authentication;
-using AlraNex.Connect.Common.Addin.Exceptions;
 using AlraNex.Connect.Common.Addin.Features;
 using AlraNex.Connect.Common.Addin.Services.Contracts;
 using AlraNex.Connect.Common.Addin.Settings;

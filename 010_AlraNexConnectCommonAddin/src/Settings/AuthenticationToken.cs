@@ -1,5 +1,5 @@
 using System;
-using IdentityModel.Client;
+using Duende.IdentityModel.Client;
 
 namespace AlraNex.Connect.Common.Addin.Settings;
 

@@ -129,6 +129,18 @@ public class UserSettings<TServerSetting> where TServerSetting : IServerSetting,
     }
 
     /// <summary>
+    /// Clears the passwords held in memory; the credentials stay in the credential store.
+    /// </summary>
+    public void EraseAllPasswords()
+    {
+        foreach (var server in ServerList)
+        {
+            server.UsernameCredentials?.Set(server.UsernameCredentials.Username, string.Empty);
+            server.AccessTokenCredentials?.Set(server.AccessTokenCredentials.Username, string.Empty);
+        }
+    }
+
+    /// <summary>
     /// Besides logging warnings, this loads credentials from the store into each server entry.
     /// </summary>
     internal void ShowServerCredentialWarnings()

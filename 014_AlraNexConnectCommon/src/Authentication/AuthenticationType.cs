@@ -19,4 +19,10 @@ public enum AuthenticationType
     Saml = 3,
     [Display(Name = "Api Credentials")]
     ApiCredential = 4,
+    [Display(Name = "Username and Password of the Add-in")]
+    UsernamePasswordOfAddin = 5,
+    [Display(Name = "Anonymous")]
+    AnonymousAccess = 6,
+    [Display(Name = "Windows")]
+    Windows = 7,
 }

@@ -439,9 +439,9 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
         initialDirectory = this._pathProviderService.ProgramDataMappingPath;
       }
       var selectMappingFileResult = _dialogService.ShowOpenFileDialog(DialogScope.ConfigureImportExport, initialDirectory, "Mapping Files (*.xml)|*.xml", this.SelectedMappingFile);
-      if (selectMappingFileResult.IsDialogResultOk)
+      if (selectMappingFileResult.success)
       {
-        this.SelectedMappingFilePath = selectMappingFileResult.SelectedFilePath;
+        this.SelectedMappingFilePath = selectMappingFileResult.selectedFile;
       }
     }
 

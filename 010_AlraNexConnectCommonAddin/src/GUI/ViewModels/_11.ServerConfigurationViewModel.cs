@@ -265,7 +265,7 @@ where TServerSetting : class, IServerSetting, new()
     {
         if (ConfirmSave())
         {
-            _openIdConnectViewModel?.Cleanup();
+            _openIdConnectViewModel?.StopTasks();
             _testConnectionCancellationTokenSource?.Cancel();
             Close = true;
         }
@@ -635,8 +635,8 @@ where TServerSetting : class, IServerSetting, new()
                             AccessTokenViewModel.UserSecret);
                         break;
                     case AuthenticationType.OpenIdConnect:
-                        testServerSetting.SetOpenIdConfig(OpenIdConnectViewModel.GetSettings());
-                        testServerSetting.OpenIdConnect.Set(OpenIdConnectViewModel.GetSettings());
+                        testServerSetting.SetOpenIdConfig(OpenIdConnectViewModel.GetSetting());
+                        testServerSetting.OpenIdConnect.Set(OpenIdConnectViewModel.GetSetting());
                         break;
                     default:
                         throw new NotSupportedException($"{SelectedAuthenticationMode}");
@@ -737,16 +737,16 @@ where TServerSetting : class, IServerSetting, new()
     {
         // A cancellation can arrive as a failed result whose text holds the framework's cancel
         // message; it is shown as "Aborted." instead of as an error.
-        if (validationResult.State != ValidationResult.ConnectionState.Ok && (validationResult.Message?.Contains(TASK_CANCELLED_ERROR) ?? false))
+        if (validationResult.State != ValidationResult.ConnectionState.Successful && (validationResult.Message?.Contains(TASK_CANCELLED_ERROR) ?? false))
         {
             // a cancel exception leaked down to here. We ignore that
             validationResult.Message = "Aborted.";
         }
 
-        StatusMessage = "Test Connection: " + (validationResult.State == ValidationResult.ConnectionState.Ok
+        StatusMessage = "Test Connection: " + (validationResult.State == ValidationResult.ConnectionState.Successful
             ? Resources.MsgCbConnectionOk
             : validationResult.Message);
-        Color = validationResult.State == ValidationResult.ConnectionState.Ok ? Brushes.Green : Brushes.Red;
+        Color = validationResult.State == ValidationResult.ConnectionState.Successful ? Brushes.Green : Brushes.Red;
     }
 
     protected bool IsServerInfoValid(IServerInfo serverInfo)
@@ -803,7 +803,7 @@ where TServerSetting : class, IServerSetting, new()
         // entry never carries secrets for a mode it does not use.
         if (SelectedAuthenticationMode.AuthType == AuthenticationType.OpenIdConnect)
         {
-            server.Setting.SetOpenIdConfig(OpenIdConnectViewModel.GetSettings());
+            server.Setting.SetOpenIdConfig(OpenIdConnectViewModel.GetSetting());
             
             server.Setting.UsernameCredentials.Reset();
             server.Setting.AccessTokenCredentials.Reset();

@@ -37,7 +37,7 @@ public class ExtendedProgressViewModel : ViewModelBase, IExtendedProgressViewMod
         _appHelperService = appHelperService;
         // The view wraps the scope's step collection directly, so steps added there appear without
         // copying.
-        DetailStepsView = new ListCollectionView(_progressBarScope.ProgressSteps);
+        DetailStepsView = new ListCollectionView((System.Collections.IList)_progressBarScope.ProgressSteps);
         // Sorted by the step's Text property name; renaming that property silently drops the sort.
         DetailStepsView.SortDescriptions.Add(new SortDescription("Text", ListSortDirection.Ascending));
         // Filter results are only re-evaluated on RefreshViews, not when a step's flags change.

@@ -106,5 +106,7 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types.Repository
         void Connector(Connector connector);
 
         void Package(Package package);
+
+        void Diagram(Diagram diagram);
     }
 }
