@@ -1,7 +1,8 @@
 // Stand-in for Enterprise Architect (cannot be had here): EA's repository as the add-in framework reaches it, over an EA model
 // kept in EA's tables on PostgreSQL. What is EA's user interface (tree selection, open diagram, output tabs) is kept in memory;
 // EA has no views here to reload or redraw, and no diagram editor, so no diagram is ever unsaved. Stereotypes are read and written
-// through t_object.Stereotype / t_connector.Stereotype only (StereotypeEx is the same list).
+// through t_object.Stereotype / t_connector.Stereotype only (StereotypeEx is the same list). The tables are those of ea_schema.sql:
+// diagrams belong to packages only, and there are no methods (t_operation).
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -101,8 +102,13 @@ namespace EnterpriseArchitect
             }
         }
 
-        /// <summary>EA's form of a DBMS model's connection string, here for PostgreSQL.</summary>
-        public string GetConnectionString() => $"{modelName} --- DBType=4;Connect=Provider=PostgreSQL;{connectionString}";
+        /// <summary>EA's form of a PostgreSQL model's connection string (ODBC keys, the DSN named like the database).</summary>
+        public string GetConnectionString()
+        {
+            var database = new NpgsqlConnectionStringBuilder(connectionString);
+            return $"{modelName} --- DBType=4;Connect=Provider=MSDASQL.1;Persist Security Info=False;Data Source={database.Database};" +
+                   $"Server={database.Host};Port={database.Port};User ID={database.Username};Pwd={database.Password};LazyLoad=1;";
+        }
 
         public bool PutDiagramImageToFile(string diagramGuid, string file)
         {
@@ -160,7 +166,7 @@ namespace EnterpriseArchitect
             {
                 package.Packages.Items = Items("SELECT ea_guid FROM t_package WHERE Parent_ID = @p0", ObjectType.otPackage, id);
                 package.Elements.Items = Items("SELECT ea_guid FROM t_object WHERE Package_ID = @p0 AND ParentID = 0 AND Object_Type <> 'Package'", ObjectType.otElement, id);
-                package.Diagrams.Items = Items("SELECT ea_guid FROM t_diagram WHERE Package_ID = @p0 AND ParentID = 0", ObjectType.otDiagram, id);
+                package.Diagrams.Items = Items("SELECT ea_guid FROM t_diagram WHERE Package_ID = @p0", ObjectType.otDiagram, id);
             }
 
             return package;
@@ -186,7 +192,6 @@ namespace EnterpriseArchitect
             if (withCollection)
             {
                 element.Elements.Items = Items("SELECT ea_guid FROM t_object WHERE ParentID = @p0", ObjectType.otElement, id);
-                element.Diagrams.Items = Items("SELECT ea_guid FROM t_diagram WHERE ParentID = @p0", ObjectType.otDiagram, id);
                 element.Connectors.Items = Items("SELECT ea_guid FROM t_connector WHERE Start_Object_ID = @p0 OR End_Object_ID = @p0", ObjectType.otConnector, id);
             }
 
@@ -216,8 +221,7 @@ namespace EnterpriseArchitect
             One("SELECT ID, ea_guid FROM t_attribute WHERE ea_guid = @p0",
                 r => new MelteBex.Components.EAAddinFramework.Contracts.Types.Attribute { Id = r.GetInt32(0), Guid = r.GetString(1) }, guid);
 
-        public Method GetMethodByGuid(string guid) =>
-            One("SELECT OperationID, ea_guid FROM t_operation WHERE ea_guid = @p0", r => new Method { Id = r.GetInt32(0), Guid = r.GetString(1) }, guid);
+        public Method GetMethodByGuid(string guid) => null;
 
         #endregion
 
