@@ -8,10 +8,11 @@ using Xunit;
 
 namespace AlraNex.Connect.Addin.Tests
 {
+    /// <summary>An add-in with nothing of its own.</summary>
+    internal class TestAddin() : EAAddinBase(NullLoggerFactory.Instance);
+
     public class AddinFrameworkTests
     {
-        private class TestAddin() : EAAddinBase(NullLoggerFactory.Instance);
-
         [Fact]
         public async Task EaCallsOverThePipeReachTheMenuTreeAndRaiseTheEvents()
         {
