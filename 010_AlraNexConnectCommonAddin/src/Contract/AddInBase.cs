@@ -1021,7 +1021,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
         private void MainLicenseOnClick(object sender, EventArgs e)
         {
-            _ = TaskMonitor.Create(ShowLicenseDialogAsync(), null, t => _logger.Error(t.Exception, "EnableExtendedLoggingOnClick() - error happened"));
+            _ = TaskMonitor.Create(ShowLicenseDialogAsync(), null, t => _logger.Error(t.Exception, "MainLicenseOnClick() - error happened"));
         }
 
         private async Task ShowLicenseDialogAsync()
@@ -1089,12 +1089,13 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
         private async Task OpeningElementInBrowserAsync(IEABaseObj selectedEAObject)
         {
-            _logger.Info($"{nameof(OpeningElementInBrowserAsync)}({selectedEAObject.Id}) - entering...");
-
             if (selectedEAObject == null)
             {
-                _logger.Warn($"{nameof(OpeningElementInBrowserAsync)}({selectedEAObject.Id}) - selectedEAObject is null, exit.");
+                _logger.Warn($"{nameof(OpeningElementInBrowserAsync)}() - selectedEAObject is null, exit.");
+                return;
             }
+
+            _logger.Info($"{nameof(OpeningElementInBrowserAsync)}({selectedEAObject.Id}) - entering...");
 
             // In EA 17.1 the process messages during delete handling and causes
             // two events which come in through LinkClient to invoked OpeningElementInBrowserAsync
