@@ -8,7 +8,6 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.Addin.Configuration;
-using AlraNex.Connect.Common.Addin.Contract.GUI.Model;
 using AlraNex.Connect.Common.Addin.GUI;
 using AlraNex.Connect.Common.Addin.GUI.ViewModels;
 using AlraNex.Connect.Common.Addin.GUI.Views;
@@ -25,7 +24,6 @@ using AlraNex.Connect.Common.Settings;
 using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
 using NLog;
 using Telerik.Licensing;
-using INamedElement = AlraNex.Connect.Common.Connector.Contract.INamedElement;
 
 
 
