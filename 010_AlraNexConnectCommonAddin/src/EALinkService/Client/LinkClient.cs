@@ -12,7 +12,8 @@ namespace AlraNex.Connect.EALinkService.Client
 {
     /// <summary>
     /// The add-in's end of EALinkService's pipe: takes a link to an object of this EA's model, selects the object in EA and
-    /// answers Handled, which ends EALinkService. Links to another model are left to the add-in of that model's EA.
+    /// answers Handled, which ends EALinkService. Links to another model are left to the add-in of that model's EA. Each link
+    /// starts an EALinkService of its own, so the client connects again whenever one has ended.
     /// </summary>
     public class LinkClient : IDisposable
     {
@@ -21,7 +22,7 @@ namespace AlraNex.Connect.EALinkService.Client
         private readonly IExtendedRepository _repository;
         private readonly int _eaProcessId;
         private readonly CancellationTokenSource _cancellation = new();
-        private PipeClient<PipeLinkData> _client;
+        private Task _running;
 
         public LinkClient(IExtendedRepository repository, int eaProcessId)
         {
@@ -30,18 +31,36 @@ namespace AlraNex.Connect.EALinkService.Client
         }
 
         /// <summary>
-        /// Waits for EALinkService's pipe and connects to it; a new call replaces an earlier connection.
+        /// Serves links until disposed; a further call returns the same task.
         /// </summary>
-        public async Task StartAsync()
+        public Task StartAsync() => _running ??= RunAsync();
+
+        private async Task RunAsync()
         {
-            _ = _client?.DisposeAsync();
-            _client = new PipeClient<PipeLinkData>(Constants.PIPENAME, new SystemTextJsonFormatter());
-            _client.MessageReceived += (sender, e) => OnLink(e.Message);
-            await _client.ConnectAsync(_cancellation.Token).ConfigureAwait(false);
-            Logger.Info($"Link client of EA process {_eaProcessId} connected to '{Constants.PIPENAME}'.");
+            try
+            {
+                while (true)
+                {
+                    // Not disposed on Dispose: an open pipe ends with its server.
+                    var client = new PipeClient<PipeLinkData>(Constants.PIPENAME, new SystemTextJsonFormatter());
+                    client.MessageReceived += (sender, e) => OnLink(client, e.Message);
+                    await client.ConnectAsync(_cancellation.Token).ConfigureAwait(false);
+                    Logger.Info($"Link client of EA process {_eaProcessId} connected to '{Constants.PIPENAME}'.");
+                    while (client.IsConnected)
+                    {
+                        await Task.Delay(500, _cancellation.Token).ConfigureAwait(false);
+                    }
+
+                    await client.DisposeAsync().ConfigureAwait(false);
+                }
+            }
+            catch (OperationCanceledException)
+            {
+                // Disposed.
+            }
         }
 
-        private void OnLink(PipeLinkData link)
+        private void OnLink(PipeClient<PipeLinkData> client, PipeLinkData link)
         {
             try
             {
@@ -56,7 +75,7 @@ namespace AlraNex.Connect.EALinkService.Client
                 Logger.Info($"Link to '{link.ModelObjectGuid}' received.");
                 if (_repository.ShowInProjectView(link.ModelObjectGuid))
                 {
-                    _ = _client.WriteAsync(new PipeLinkData { ConnectionString = link.ConnectionString, ModelObjectGuid = link.ModelObjectGuid, Handled = true });
+                    _ = client.WriteAsync(new PipeLinkData { ConnectionString = link.ConnectionString, ModelObjectGuid = link.ModelObjectGuid, Handled = true });
                 }
             }
             catch (Exception e)
@@ -65,10 +84,6 @@ namespace AlraNex.Connect.EALinkService.Client
             }
         }
 
-        public void Dispose()
-        {
-            _cancellation.Cancel();
-            _ = _client?.DisposeAsync();
-        }
+        public void Dispose() => _cancellation.Cancel();
     }
 }
