@@ -179,6 +179,9 @@ namespace CodebeamerServer
                         return Schema(N(2));
                     case "GET trackers/#/fields":
                         return new JArray(Schema(N(2)).Select(f => Ref("FieldReference", (int)f["id"], (string)f["name"])));
+                    case "GET trackers/#/fields/permissions":
+                        // No permission model here: every user may write every field of the schema.
+                        return new JObject { ["fields"] = new JArray(Schema(N(2)).Select(f => new JObject { ["fieldId"] = f["id"], ["name"] = f["name"], ["permission"] = "Write" })) };
                     case "GET trackers/#/fields/#":
                         return Schema(N(2)).FirstOrDefault(f => (int)f["id"] == N(4)) ?? throw new HttpError(404, "Field is not found.");
                     case "GET tracker/#/configuration":

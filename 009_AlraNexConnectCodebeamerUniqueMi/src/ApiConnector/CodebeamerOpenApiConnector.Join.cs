@@ -193,7 +193,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     };
 
     /// <summary>
-    /// Creates wait by their depth in the ownership tree, owners first.
+    /// Create tasks grouped by their depth in the ownership tree (owners at 0).
     /// </summary>
     private static Dictionary<int, List<IWriteTask>> GroupsByDepth(IList<IWriteTask> tasks)
     {
