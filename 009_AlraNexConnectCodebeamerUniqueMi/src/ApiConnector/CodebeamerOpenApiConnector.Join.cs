@@ -78,11 +78,11 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     public int FieldNameToId(string name) => _fieldsWithTypes.FieldNameToId(name);
 
     /// <summary>
-    /// Builds the item from its server answer and caches it; its type is its tracker's type.
+    /// Builds the item from its server answer and caches it; its type is the item type of its type name, else its tracker's.
     /// </summary>
     public IItem<int> AddNewItem(TrackerItem apiItem)
     {
-        var item = new CodebeamerTrackerItem(apiItem, this, _trackerItemType);
+        var item = new CodebeamerTrackerItem(apiItem, this, _itemTypesByName.GetValueOrDefault(apiItem.TypeName ?? "") ?? _trackerItemType);
         using (_addUpdateItemLock.Lock())
         {
             _itemsById = _itemsById.SetItem(item.Id, item);
