@@ -85,6 +85,19 @@ namespace CodebeamerServer
 
         private Item GetItem(int id) => _items.TryGetValue(id, out var i) ? i : throw new HttpError(404, "Tracker item is not found.");
 
+        /// <summary>
+        /// Removes the item and everything below it; answers with the item as it was.
+        /// </summary>
+        private JObject Delete(Item item)
+        {
+            var json = ItemJson(item);
+            (item.ParentId == null ? _trackerRoots[item.TrackerId] : _items[item.ParentId.Value].Children).Remove(item.Id);
+            foreach (var id in Subtree(item).ToList()) _items.Remove(id);
+            return json;
+        }
+
+        private IEnumerable<int> Subtree(Item item) => new[] { item.Id }.Concat(item.Children.SelectMany(c => Subtree(_items[c])));
+
         private JObject TrackerType(int id)
         {
             var type = _data["trackerTypes"].OfType<JObject>().FirstOrDefault(t => (int)t["id"] == id);
@@ -166,6 +179,9 @@ namespace CodebeamerServer
                         return Schema(N(2));
                     case "GET trackers/#/fields":
                         return new JArray(Schema(N(2)).Select(f => Ref("FieldReference", (int)f["id"], (string)f["name"])));
+                    case "GET trackers/#/fields/permissions":
+                        // No permission model here: every user may write every field of the schema.
+                        return new JObject { ["fields"] = new JArray(Schema(N(2)).Select(f => new JObject { ["fieldId"] = f["id"], ["name"] = f["name"], ["permission"] = "Write" })) };
                     case "GET trackers/#/fields/#":
                         return Schema(N(2)).FirstOrDefault(f => (int)f["id"] == N(4)) ?? throw new HttpError(404, "Field is not found.");
                     case "GET tracker/#/configuration":
@@ -203,6 +219,8 @@ namespace CodebeamerServer
                         return UpdateFields(GetItem(N(2)), (JObject)r.Json, r);
                     case "PUT items/#":
                         return UpdateItem(GetItem(N(2)), (JObject)r.Json, r);
+                    case "DELETE items/#":
+                        return Delete(GetItem(N(2)));
                     case "GET items/#/lock":
                         return CurrentLock(GetItem(N(2)));
                     case "PUT items/#/lock":

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using AlraNex.Connect.Common.Addin.Base;
 using AlraNex.Connect.Common.Addin.Configuration;
 using AlraNex.Connect.Common.Addin.Licensing;
 using AlraNex.Connect.Common.Addin.Properties;
@@ -1020,7 +1021,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
         private void MainLicenseOnClick(object sender, EventArgs e)
         {
-            _ = TaskMonitor.Create(ShowLicenseDialogAsync(), null, t => _logger.Error(t.Exception, "EnableExtendedLoggingOnClick() - error happened"));
+            _ = TaskMonitor.Create(ShowLicenseDialogAsync(), null, t => _logger.Error(t.Exception, "MainLicenseOnClick() - error happened"));
         }
 
         private async Task ShowLicenseDialogAsync()
@@ -1088,12 +1089,13 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
         private async Task OpeningElementInBrowserAsync(IEABaseObj selectedEAObject)
         {
-            _logger.Info($"{nameof(OpeningElementInBrowserAsync)}({selectedEAObject.Id}) - entering...");
-
             if (selectedEAObject == null)
             {
-                _logger.Warn($"{nameof(OpeningElementInBrowserAsync)}({selectedEAObject.Id}) - selectedEAObject is null, exit.");
+                _logger.Warn($"{nameof(OpeningElementInBrowserAsync)}() - selectedEAObject is null, exit.");
+                return;
             }
+
+            _logger.Info($"{nameof(OpeningElementInBrowserAsync)}({selectedEAObject.Id}) - entering...");
 
             // In EA 17.1 the process messages during delete handling and causes
             // two events which come in through LinkClient to invoked OpeningElementInBrowserAsync
