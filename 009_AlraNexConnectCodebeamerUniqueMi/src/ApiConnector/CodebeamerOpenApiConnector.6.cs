@@ -7,27 +7,18 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using Common.CodebeamerConfiguration;
 using AlraNex.Connect.Codebeamer.Components.OpenApi;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Attachment;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.Authentication;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.RestApi;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.QueryCodebeamer;
-using AlraNex.Connect.Codebeamer.UniqueMint.Adapter.TrackerItemFields;
 using Flurl.Http;
 using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
-using AlraNex.Connect.Common.ApiConnector.CrossConnect;
 using AlraNex.Connect.Common.ApiConnector.Description;
 using AlraNex.Connect.Common.ApiConnector.Models;
-using AlraNex.Connect.Common.Tools.FileSaveExtension;
 using MelteBex.UniqueMint.Contracts;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NLog;
-using RelationshipKind = MelteBex.UniqueMint.Contracts.RelationshipKind;
 using AlraNex.Connect.Common.Authentication.Api;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
@@ -42,7 +33,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// tracker resolved from the owner element, or in RootId when none is resolved. Returns the
         /// new item's Id; any exception is logged and rethrown.
         /// </summary>
-        public new async Task<int> CreateAsync(IWriteTask task, IReaderData<int> readerData)
+        protected override async Task<int> ExecuteCreateTaskAsync(IWriteTask task, IReaderData<int> readerData, CancellationToken cancellationToken)
         {
             try
             {
@@ -53,11 +44,11 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
                 var item = new TrackerItem();
 
-                var properties = io.PropertyBag.Where(p => p.Length > 0 && p.IsTaggedValue);
+                var properties = io.PropertyBag.Where(p => p.Name.Length > 0 && p.Namespace == "CB");
 
                 foreach (var property in properties)
                 {
-                    var field = GetTrackerItemField(property, out int fieldId, out string fieldName);
+                    var field = GetFieldForProperty(property, out int fieldId, out string fieldName);
 
                     if (field == null)
                     {
@@ -74,7 +65,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         continue;
                     }
 
-                    var itemFieldForWrite = _trackerItemFieldsForWrite.ConvertForWriteFormat(field.Id, property.Value, false);
+                    var itemFieldForWrite = _trackerItemFieldsForWrite.SetItemField(field.Id, property.Value, false);
 
                     // A value missing from the lookup is reported as a MissingChoiceOption sync
                     // result, but an empty property value is ignored silently. The property is
@@ -93,7 +84,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                                 umlType = io.MetaInfo.GetInfoTag("UmlType");
                             }
 
-                            AddSyncResult(new SyncItemResult<int>(0, io.Identifier.Id, itemName, umlType, $"Field '{itemFieldForWrite.FieldName}': Lookup Option '{property.Value}' not available;", SyncOperation.Create, SyncResult.MissingChoiceOption));
+                            AddSyncResult(new SyncItemResult<int>(0, io.Identifier.Id, itemName, umlType, $"Field '{itemFieldForWrite.FieldName}': Lookup Option '{property.Value}' not available;", SyncOperation.Create, SyncResult.Warning));
                         }
                     } else if (itemFieldForWrite.ValueNotSupported)
                     {
@@ -172,7 +163,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 // create fails with InvalidDataException instead of creating an item without it.
                 if (WriteTrackerItemField(io.Identifier, 0, itemName, trackerName, FieldNameToId("ea_guid")))
                 {
-                    WriteInformation eaGuid = _trackerItemFieldsForWrite.ConvertForWriteFormat(FieldNameToId("ea_guid"), io.Identifier.Id, false);
+                    WriteInformation eaGuid = _trackerItemFieldsForWrite.SetItemField(FieldNameToId("ea_guid"), io.Identifier.Id, false);
 
                     if (eaGuid?.Value is AbstractFieldValue fieldValue)
                     {
@@ -195,7 +186,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 }
 
                 var intermediateObjectDescription = task.IntermediateObjectOwnerGuid.Id;
-                var trackerDescription = await GetRootItemIdAndDescription(intermediateObjectDescription, readerData).ConfigureAwait(false);
+                var trackerDescription = await GetCbIdAsync(intermediateObjectDescription, readerData).ConfigureAwait(false);
                 var configuration = await _authenticationProvider.GetOpenApiConfigurationAsync();
                 var trackerItemsApi = new TrackerItemApi(configuration);
 
@@ -206,7 +197,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 if (trackerDescription.Item1 > 0 && trackerDescription.Item1 != RootId)
                 {
                     item = await ApiCall.ExecuteAsync(async () =>
-                        await trackerItemsApi.CreateTrackerItemWithUnknownTrackerAsync(trackerDescription.Item1, item)).ConfigureAwait(false);
+                        await trackerItemsApi.CreateTrackerItemAsync(RootId, item, trackerDescription.Item1)).ConfigureAwait(false);
                 } else {
                     item = await ApiCall.ExecuteAsync(async () =>
                         await trackerItemsApi.CreateTrackerItemAsync(RootId, item)).ConfigureAwait(false);
@@ -219,12 +210,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     var newItem = AddNewItem(item);
                     readerData.MapExternalIdToEaGuid(newItem.Id, task.IntermediateObjectGuid.Id);
                     newItemId = item.Id;
-                    AddSyncResult(new SyncItemResult<int>(newItem.Id, io.Identifier.Id, newItem.Name, newItem.ItemType.Name, SyncOperation.Create, SyncResult.Synchronized));
+                    AddSyncResult(new SyncItemResult<int>(newItem.Id, io.Identifier.Id, newItem.Name, newItem.ItemType.Name, SyncOperation.Create, SyncResult.Success));
                 }
 
                 // The model link is created only after a positive Id is known.
                 if (newItemId > 0)
-                    await CreateEALinkAsync(newItemId, task.IntermediateObjectGuid.Id).ConfigureAwait(false);
+                    await CreateEALinkAsync(newItemId, task.IntermediateObjectGuid.Id, cancellationToken).ConfigureAwait(false);
 
                 // item is dereferenced here, so a null result from the API surfaces as an
                 // exception through the catch below.
@@ -241,12 +232,12 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// Resolves the tracker item of this element and deletes it. A negative Id means the item
         /// was not found: it is logged and the method returns without deleting or throwing.
         /// </summary>
-        public new async Task DeleteAsync(IWriteTask task, IReaderData<int> readerData)
+        protected override async Task ExecuteDeleteTaskAsync(IWriteTask task, IReaderData<int> readerData, CancellationToken cancellationToken)
         {
             try
             {
                 var intermediateObjectDescription = task.IntermediateObjectGuid.Id;
-                var (itemId, _) = await GetRootItemIdAndDescription(intermediateObjectDescription, readerData).ConfigureAwait(false);
+                var (itemId, _) = await GetCbIdAsync(intermediateObjectDescription, readerData).ConfigureAwait(false);
 
                 // Zero is not treated as not found and is passed on to DeleteItem.
                 if (itemId < 0)
@@ -255,7 +246,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     return;
                 }
 
-                await DeleteItem(itemId, intermediateObjectDescription, readerData, task).ConfigureAwait(false);
+                await SetTrackerItemObsoleteAsync(itemId, intermediateObjectDescription, task, readerData).ConfigureAwait(false);
             }
             catch (Exception e)
             {

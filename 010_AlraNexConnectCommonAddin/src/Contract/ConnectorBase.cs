@@ -223,20 +223,20 @@ namespace AlraNex.Connect.Common.Addin.Contract
                     this._currentOperationInfo = packageConfiguration.GetExternalId();
 
                     var map = new Map(packageConfiguration.MappingString);
-                    // Import calls ValidateMappingAssignments without the export flag. Export
-                    // passes true, so the two directions may check different assignment rules.
-                    var validationResult = map.ValidateMappingAssignments();
+                    // Import passes false for the export flag. Export passes true, so the two
+                    // directions may check different assignment rules.
+                    var validationResult = map.ValidateMappingAssignments(false);
                     validationResult.AddErrors(map.ValidateInternalTypes());
                     if (!validationResult.IsValid)
                     {
                         var text = "Invalid Mapping:" + Environment.NewLine +
-                                   validationResult.GetErrorMessage() + Environment.NewLine;
+                                   validationResult.GetErrorMessage(true) + Environment.NewLine;
                         _logger.Error(text);
                         _eaOutputService.WriteOutput(text);
 
                         progressBar?.Hide();
 
-                        var msg = string.Format(Resources.ErrorMsg_InvalidXml, _settingsService.ConnectorId, validationResult.GetErrorMessage());
+                        var msg = string.Format(Resources.ErrorMsg_InvalidXml, _settingsService.ConnectorId, validationResult.GetErrorMessage(true));
                         await _dialogService.MessageBox.ShowErrorAsync(msg, Resources.ErrorMsgTitle_InvalidXml, string.Format(Resources.HelpPage_MappingConfiguration_Url, _settingsService.ConnectorId), "For more information click here.");
                         return;
                     }
@@ -247,7 +247,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
                     var connectorConnection = await GetImportConnectorSettingAsync(this._settingsService.Settings.ActiveServer, packageConfiguration);
                     var checkResult = await CheckServerConnectionAsync(connectorConnection, progressBar);
-                    if (checkResult.State != ValidationResult.ConnectionState.Ok)
+                    if (checkResult.State != ValidationResult.ConnectionState.Successful)
                     {
                         await ShowServerConnectionErrorAsync(checkResult);
                         return;
@@ -526,7 +526,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
                     if (!validationResult.IsValid)
                     {
                         var text = "Invalid Mapping:" + Environment.NewLine +
-                                   validationResult.GetErrorMessage() + Environment.NewLine;
+                                   validationResult.GetErrorMessage(true) + Environment.NewLine;
                         _logger.Error(text);
 
                         // Export shows the error text first as a warning and then again as an
@@ -535,7 +535,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
                         await _dialogService.MessageBox.ShowWarningAsync(text, "EaAddin Warning", "Ok", "");
                         progressBar?.Hide();
 
-                        var msg = string.Format(Resources.ErrorMsg_InvalidXml, _settingsService.ConnectorId, validationResult.GetErrorMessage());
+                        var msg = string.Format(Resources.ErrorMsg_InvalidXml, _settingsService.ConnectorId, validationResult.GetErrorMessage(true));
                         await _dialogService.MessageBox.ShowErrorAsync(msg, Resources.ErrorMsgTitle_InvalidXml, string.Format(Resources.HelpPage_MappingConfiguration_Url, _settingsService.ConnectorId), "For more information click here.");
                         return;
                     }
@@ -544,7 +544,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
                     var connectorConnection = await GetExportConnectorSettingAsync(this._settingsService.Settings.ActiveServer, packageConfiguration, diagramsOnly);
                     var checkResult = await CheckServerConnectionAsync(connectorConnection, progressBar);
-                    if (checkResult.State != ValidationResult.ConnectionState.Ok)
+                    if (checkResult.State != ValidationResult.ConnectionState.Successful)
                     {
                         await ShowServerConnectionErrorAsync(checkResult);
                         return;
@@ -759,7 +759,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
             validationResult.AddErrors(map.ValidateInternalTypes());
             if (!validationResult.IsValid)
             {
-                var errorMessage = validationResult.GetErrorMessage();
+                var errorMessage = validationResult.GetErrorMessage(true);
                 _logger.Error(errorMessage);
                 throw new ConnectorException("Invalid Mapping: " + Environment.NewLine + errorMessage);
             }
@@ -890,7 +890,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
                     }
                     else
                     {
-                        result = (MappingValidationState.Invalid, "Following mapping problems were found:" + Environment.NewLine + validationResult.Value.GetErrorMessage() + Environment.NewLine);
+                        result = (MappingValidationState.Invalid, "Following mapping problems were found:" + Environment.NewLine + validationResult.Value.GetErrorMessage(true) + Environment.NewLine);
                     }
                 }
                 finally
