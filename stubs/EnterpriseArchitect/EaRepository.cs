@@ -1,13 +1,14 @@
 // Stand-in for Enterprise Architect (cannot be had here): EA's repository as the add-in framework reaches it, over an EA model
 // kept in EA's tables on PostgreSQL. What is EA's user interface (tree selection, open diagram, output tabs) is kept in memory;
-// EA has no views here to reload or redraw, and no diagram editor, so no diagram is ever unsaved. Stereotypes are read and written
-// through t_object.Stereotype / t_connector.Stereotype only (StereotypeEx is the same list). The tables are those of ea_schema.sql:
-// diagrams belong to packages only, and there are no methods (t_operation).
+// EA has no views here to reload or redraw, and no diagram editor, so no diagram is ever unsaved. As in EA, Stereotype is the
+// Stereotype column and StereotypeEx the list in t_xref (else the column). The tables are those of ea_schema.sql: diagrams belong
+// to packages only, and there are no methods (t_operation).
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MelteBex.Components.EAAddinFramework.Contracts;
 using MelteBex.Components.EAAddinFramework.Contracts.Types;
 using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
@@ -19,6 +20,8 @@ namespace EnterpriseArchitect
     {
         /// <summary>A blank 1x1 PNG: the stand-in draws no diagrams.</summary>
         private const string BlankImage = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mP8/x8AAwMCAO+ip1sAAAAASUVORK5CYII=";
+
+        private static readonly Regex StereotypeList = new("@STEREO;Name=(?<Name>[^;]*);(?:FQName=(?<FQName>[^;]*);)?@ENDSTEREO;");
 
         private string _selectedGuid;
         private string _openDiagramGuid;
@@ -183,10 +186,11 @@ namespace EnterpriseArchitect
                 r => new Element
                 {
                     Id = r.GetInt32(0), Guid = r.GetString(1), Name = Text(r, 2), PackageID = r.GetInt32(3), ParentID = r.GetInt32(4),
-                    Stereotype = Text(r, 5), StereotypeEx = Text(r, 5)
+                    Stereotype = Text(r, 5)
                 }, id);
             if (element == null)
                 return null;
+            element.StereotypeEx = StereotypesOf(element.Guid, element.Stereotype);
             element.TaggedValues = Many("SELECT Property, Value, Notes FROM t_objectproperties WHERE Object_ID = @p0 ORDER BY PropertyID",
                 r => new TaggedValue { Name = Text(r, 0), Value = Text(r, 1), Notes = Text(r, 2) }, id);
             if (withCollection)
@@ -209,13 +213,16 @@ namespace EnterpriseArchitect
         public Connector GetConnectorByGuid(string guid) =>
             One("SELECT Connector_ID FROM t_connector WHERE ea_guid = @p0", r => r.GetInt32(0), guid) is int id and > 0 ? GetConnectorById(id) : null;
 
-        public Connector GetConnectorById(int id) =>
-            One("SELECT Connector_ID, ea_guid, Name, Start_Object_ID, End_Object_ID, Stereotype FROM t_connector WHERE Connector_ID = @p0",
+        public Connector GetConnectorById(int id)
+        {
+            var connector = One("SELECT Connector_ID, ea_guid, Name, Start_Object_ID, End_Object_ID, Stereotype FROM t_connector WHERE Connector_ID = @p0",
                 r => new Connector
                 {
-                    Id = r.GetInt32(0), Guid = r.GetString(1), Name = Text(r, 2), ClientID = r.GetInt32(3), SupplierID = r.GetInt32(4),
-                    Stereotype = Text(r, 5), StereotypeEx = Text(r, 5)
+                    Id = r.GetInt32(0), Guid = r.GetString(1), Name = Text(r, 2), ClientID = r.GetInt32(3), SupplierID = r.GetInt32(4), Stereotype = Text(r, 5)
                 }, id);
+            connector?.StereotypeEx = StereotypesOf(connector.Guid, connector.Stereotype);
+            return connector;
+        }
 
         public MelteBex.Components.EAAddinFramework.Contracts.Types.Attribute GetAttributeByGuid(string guid) =>
             One("SELECT ID, ea_guid FROM t_attribute WHERE ea_guid = @p0",
@@ -236,15 +243,19 @@ namespace EnterpriseArchitect
 
         public void Element(Element element)
         {
-            Execute("UPDATE t_object SET Name = @p1, Stereotype = @p2 WHERE Object_ID = @p0", element.Id, element.Name, element.StereotypeEx ?? element.Stereotype);
+            Execute("UPDATE t_object SET Name = @p1, Stereotype = @p2 WHERE Object_ID = @p0", element.Id, element.Name, element.Stereotype);
+            WriteStereotypes(element.Guid, element.StereotypeEx);
             Execute("DELETE FROM t_objectproperties WHERE Object_ID = @p0", element.Id);
             foreach (var tv in element.TaggedValues)
                 Execute("INSERT INTO t_objectproperties (Object_ID, Property, Value, Notes, ea_guid) VALUES (@p0, @p1, @p2, @p3, @p4)",
                     element.Id, tv.Name, tv.Value, tv.Notes, NewGuid());
         }
 
-        public void Connector(Connector connector) =>
-            Execute("UPDATE t_connector SET Name = @p1, Stereotype = @p2 WHERE Connector_ID = @p0", connector.Id, connector.Name, connector.StereotypeEx ?? connector.Stereotype);
+        public void Connector(Connector connector)
+        {
+            Execute("UPDATE t_connector SET Name = @p1, Stereotype = @p2 WHERE Connector_ID = @p0", connector.Id, connector.Name, connector.Stereotype);
+            WriteStereotypes(connector.Guid, connector.StereotypeEx);
+        }
 
         public void TaggedValue(Element element, string name, string value, string notes) =>
             Execute("UPDATE t_objectproperties SET Value = @p2, Notes = @p3 WHERE Object_ID = @p0 AND Property = @p1", element.Id, name, value, notes);
@@ -258,6 +269,8 @@ namespace EnterpriseArchitect
             foreach (var connector in Many("SELECT Connector_ID FROM t_connector WHERE Start_Object_ID = @p0 OR End_Object_ID = @p0", r => r.GetInt32(0), element.Id))
                 RemoveConnector(connector);
             Execute("DELETE FROM t_objectproperties WHERE Object_ID = @p0", element.Id);
+            Execute("DELETE FROM t_diagramobjects WHERE Object_ID = @p0", element.Id);
+            Execute("DELETE FROM t_xref WHERE Client IN (SELECT ea_guid FROM t_object WHERE Object_ID = @p0)", element.Id);
             Execute("DELETE FROM t_object WHERE Object_ID = @p0", element.Id);
         }
 
@@ -271,26 +284,48 @@ namespace EnterpriseArchitect
             foreach (var element in Many("SELECT Object_ID FROM t_object WHERE Package_ID = @p0 OR (Object_Type = 'Package' AND PDATA1 = @p1)",
                          r => r.GetInt32(0), package.Id, package.Id.ToString()))
                 Remove.Element(new Element { Id = element });
-            Execute("DELETE FROM t_diagramlinks WHERE DiagramID IN (SELECT Diagram_ID FROM t_diagram WHERE Package_ID = @p0)", package.Id);
-            Execute("DELETE FROM t_diagram WHERE Package_ID = @p0", package.Id);
+            foreach (var diagram in Many("SELECT Diagram_ID FROM t_diagram WHERE Package_ID = @p0", r => r.GetInt32(0), package.Id))
+                Remove.Diagram(new Diagram { Id = diagram });
             Execute("DELETE FROM t_package WHERE Package_ID = @p0", package.Id);
         }
 
         void IRepositoryRemove.Diagram(Diagram diagram)
         {
             Execute("DELETE FROM t_diagramlinks WHERE DiagramID = @p0", diagram.Id);
+            Execute("DELETE FROM t_diagramobjects WHERE Diagram_ID = @p0", diagram.Id);
             Execute("DELETE FROM t_diagram WHERE Diagram_ID = @p0", diagram.Id);
         }
 
         private void RemoveConnector(int id)
         {
             Execute("DELETE FROM t_diagramlinks WHERE ConnectorID = @p0", id);
+            Execute("DELETE FROM t_connectortag WHERE ElementID = @p0", id);
+            Execute("DELETE FROM t_xref WHERE Client IN (SELECT ea_guid FROM t_connector WHERE Connector_ID = @p0)", id);
             Execute("DELETE FROM t_connector WHERE Connector_ID = @p0", id);
         }
 
         #endregion
 
         #region database
+
+        /// <summary>The names in the object's t_xref stereotype list, comma separated; without a list, the Stereotype column.</summary>
+        private string StereotypesOf(string guid, string stereotype)
+        {
+            var list = One("SELECT Description FROM t_xref WHERE Client = @p0 AND Name = 'Stereotypes'", r => Text(r, 0), guid);
+            return string.IsNullOrEmpty(list) ? stereotype : string.Join(",", StereotypeList.Matches(list).Cast<Match>().Select(m => m.Groups["Name"].Value));
+        }
+
+        /// <summary>Writes the object's t_xref stereotype list from the comma-separated names, keeping the qualified names it had.</summary>
+        private void WriteStereotypes(string guid, string stereotypes)
+        {
+            var qualifiedNames = StereotypeList.Matches(One("SELECT Description FROM t_xref WHERE Client = @p0 AND Name = 'Stereotypes'", r => Text(r, 0), guid) ?? "")
+                .Cast<Match>().Where(m => m.Groups["FQName"].Success).GroupBy(m => m.Groups["Name"].Value).ToDictionary(g => g.Key, g => g.First().Groups["FQName"].Value);
+            Execute("DELETE FROM t_xref WHERE Client = @p0 AND Name = 'Stereotypes'", guid);
+            var names = (stereotypes ?? "").Split([','], StringSplitOptions.RemoveEmptyEntries);
+            if (names.Length > 0)
+                Execute("INSERT INTO t_xref (XrefID, Name, Type, Client, Description) VALUES (@p0, 'Stereotypes', 'element property', @p1, @p2)", NewGuid(), guid,
+                    string.Concat(names.Select(n => $"@STEREO;Name={n};" + (qualifiedNames.TryGetValue(n, out var q) ? $"FQName={q};" : "") + "@ENDSTEREO;")));
+        }
 
         private static string NewGuid() => "{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}";
 
