@@ -11,6 +11,8 @@ using System.Net;
 using MelteBex.UniqueMint;
 using MelteBex.UniqueMint.Adapter.ReadEaProfile;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
+using AlraNex.Connect.Codebeamer.UniqueMint.Adapter;
+using AlraNex.Connect.Common.Mapping;
 
 namespace AlraNex.Connect.Codebeamer.UniqueMint.Connector;
 
@@ -25,7 +27,8 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 		ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12; //needed for older OSs
 	}
 
-	public CodebeamerWrapper(CodebeamerApiConnector apiConnector, string mappingString, string eaTrackerPackageGuid) : base(eaTrackerPackageGuid, -1, apiConnector, mappingString)
+	public CodebeamerWrapper(CodebeamerApiConnector apiConnector, string mappingString, string eaTrackerPackageGuid, IExtendedProgressBarScope progressBar = null, CancellationToken cancellationToken = default)
+		: base(eaTrackerPackageGuid, -1, apiConnector, mappingString, progressBar, cancellationToken)
 	{ }
 
 	protected override string GetLocationTagValue(IMyPackage contextPackage)
@@ -50,10 +53,17 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			await profileReader.LoadProfilesIntoStoreAsync();
 			(Repository as MelteBex.UniqueMint.IntermediateRepository)?.InitializeTechnologyViews();
 
-			// An empty task; awaiting it keeps any failure inside this try block so it is logged
-			// before rethrowing.
+			// The server model: the tracker read through the connector and converted to UML by the mapping; the
+			// writer saves changes back through the connector. Run as a task so exceptions are caught here.
 			await Task.Run(() =>
 			{
+				var reader = new Reader(_apiConnector, _trackerPackageGuid, _cancellationToken);
+				_readerData = reader.GetReaderData();
+				_mapping = new Map(new CodebeamerMappingOptions(_mappingString), ToUmlConverter.GetValueConverters());
+				var converter = new ToUmlConverter(reader, _mappingString, isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, cancellationToken: _cancellationToken);
+				_modelView = Repository.GetView(Repository.Read(converter, new ReadOptions { CancellationToken = _cancellationToken }));
+				Changes.RevisionOfBaseline = _modelView.CurrentRevision;
+				_writeAdapter = new Writer(_apiConnector, GetConverterAndRun, _readerData, _diagramsOnly, ConfirmChangesHandler, _cancellationToken);
 			}); //await for the task, so exceptions are caught here
 		}
 		catch (Exception ex)
@@ -166,7 +176,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 	/// Positions start at 1 and increase in ordinal order, with ties broken by name; connections
 	/// are skipped and take no position.
 	/// </summary>
-	private static void MapReservedKeywords(IModelView modelViewToModify, List<IMyNamedElement> elements)
+	private void MapReservedKeywords(IModelView modelViewToModify, List<IMyNamedElement> elements)
 	{
 		int i = 1;
 		var orderedElements = elements.OrderBy(a => GetOrdinalOfElement(modelViewToModify, a, true)).ThenBy(a => a.Name);
@@ -176,7 +186,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			if (element is IConnection)
 				continue;
 
-			var alreadyImportedElement = modelViewToModify.GetObject(element.Guid);
+			var alreadyImportedElement = modelViewToModify.GetObject(element.Identifier);
 			var newElement = alreadyImportedElement?.AddOrUpdateTag("EA Specifics 1.0::Pos", i.ToInvariantString());
 			if (newElement != null)
 			{
@@ -193,7 +203,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 	/// Same numbering as MapReservedKeywords, but ordered by ordinal alone and computed with the
 	/// flag set to false.
 	/// </summary>
-	private static void SetFilteredOrder(IModelView modelViewToModify, List<IMyNamedElement> elements)
+	private void SetFilteredOrder(IModelView modelViewToModify, List<IMyNamedElement> elements)
 	{
 		int i = 1;
 		var orderedElements = elements.OrderBy(a => GetOrdinalOfElement(modelViewToModify, a, false));
@@ -203,7 +213,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			if (element is IConnection)
 				continue;
 
-			var alreadyImportedElement = modelViewToModify.GetObject(element.Guid);
+			var alreadyImportedElement = modelViewToModify.GetObject(element.Identifier);
 			var newElement = alreadyImportedElement?.AddOrUpdateTag("EA Specifics 1.0::Pos", i.ToInvariantString());
 			if (newElement != null)
 			{

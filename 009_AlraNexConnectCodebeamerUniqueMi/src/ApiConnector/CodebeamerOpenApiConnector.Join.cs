@@ -91,6 +91,13 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         return item;
     }
 
+    /// <summary>
+    /// The options of each choice field of the tracker, by field id.
+    /// </summary>
+    public override async Task<IReadOnlyDictionary<int, HashSet<string>>> GetLookupFieldsWithValuesAsync(CancellationToken cancellationToken)
+        => (await LoadAbstractFieldsByTrackerIdAsync(RootId).ConfigureAwait(false)).OfType<OptionChoiceField>()
+            .ToDictionary(f => f.Id, f => f.Options.Select(o => o.Name).ToHashSet());
+
     protected override Task<IItemType<int>> CreateItemTypeAsync(int rootId, int itemTypeId, CancellationToken cancellationToken)
         => Task.FromResult<IItemType<int>>(new CodebeamerItemType(rootId, itemTypeId, new List<IItemField<int>>()));
 
@@ -133,7 +140,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
             var field = GetFieldForProperty(property, out var fieldId, out var fieldName);
             if (field == null || !WriteTrackerItemField(updateTask.IntermediateObjectGuid, id, fieldName, RootItem?.Name, fieldId))
                 continue;
-            if (_trackerItemFieldsForWrite.SetItemField(fieldId, property.Value).Value is AbstractFieldValue value)
+            if (_trackerItemFieldsForWrite.SetItemField(_itemsById.GetValueOrDefault(id) as CodebeamerTrackerItem, fieldId, property.Value).Value is AbstractFieldValue value)
                 body.FieldValues.Add(value);
         }
 
@@ -186,7 +193,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     };
 
     /// <summary>
-    /// Creates wait by their depth in the ownership tree, owners first.
+    /// Create tasks grouped by their depth in the ownership tree (owners at 0).
     /// </summary>
     private static Dictionary<int, List<IWriteTask>> GroupsByDepth(IList<IWriteTask> tasks)
     {
@@ -233,8 +240,6 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
     private static bool IsApiException(Exception exception, HttpStatusCode statusCode)
         => exception is ApiException apiException && apiException.ErrorCode == (int)statusCode;
-
-    private static bool IsHttpStatusCode(Exception exception, HttpStatusCode statusCode) => IsApiException(exception, statusCode);
 
     private bool TryGetApiExceptionInfo(ApiException exception, out ApiExceptionInfo? info)
     {
