@@ -32,7 +32,7 @@ namespace AlraNex.Connect.Common.Mapping
 		/// </summary>
 		MappingToResult GetMappingToMyUml(IReadOnlyIntermediateObject io, bool ignoreMyUmlType);
 
-		MappingValidationResult ValidateMappingAssignments(bool isExportMapping);
+		MappingValidationResult ValidateMappingAssignments(bool isExportMapping = false);
 		MappingValidationResult ValidateInternalTypes();
 		/// <summary>
 		/// Needs a validator that already knows the supported external types and link roles.

@@ -117,7 +117,7 @@ public class Map : IMap
         }
     }
 
-    public MappingValidationResult ValidateMappingAssignments(bool isExportMapping)
+    public MappingValidationResult ValidateMappingAssignments(bool isExportMapping = false)
     {
         MappingValidationResult mappingValidationResult = new MappingValidationResult();
 

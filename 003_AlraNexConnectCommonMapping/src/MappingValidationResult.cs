@@ -47,7 +47,7 @@ namespace AlraNex.Connect.Common.Mapping
         /// useNewline each group starts on a new line; otherwise everything is on one line, groups
         /// are separated by " | " and names by " -".
         /// </summary>
-        public string GetErrorMessage(bool useNewline)
+        public string GetErrorMessage(bool useNewline = true)
         {
             // Empty when useNewline is false, so the line-break appends below add nothing in
             // single-line mode.

@@ -247,7 +247,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
                     var connectorConnection = await GetImportConnectorSettingAsync(this._settingsService.Settings.ActiveServer, packageConfiguration);
                     var checkResult = await CheckServerConnectionAsync(connectorConnection, progressBar);
-                    if (checkResult.State != ValidationResult.ConnectionState.Ok)
+                    if (checkResult.State != ValidationResult.ConnectionState.Successful)
                     {
                         await ShowServerConnectionErrorAsync(checkResult);
                         return;
@@ -544,7 +544,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
 
                     var connectorConnection = await GetExportConnectorSettingAsync(this._settingsService.Settings.ActiveServer, packageConfiguration, diagramsOnly);
                     var checkResult = await CheckServerConnectionAsync(connectorConnection, progressBar);
-                    if (checkResult.State != ValidationResult.ConnectionState.Ok)
+                    if (checkResult.State != ValidationResult.ConnectionState.Successful)
                     {
                         await ShowServerConnectionErrorAsync(checkResult);
                         return;
