@@ -101,7 +101,7 @@ namespace AlraNex.Connect.Common.Addin.Configuration {
       logger.Debug($"Get configuration for package '{packageElement.Name}' with guid '{packageElement.Guid}' for {direction}");
 
       // take package configuration from XML or ask user 
-      if (IsValidPackageConfiguration(packageElement) || ShowImportExportDialog(packageElement)) {
+      if (!IsValidPackageConfiguration(packageElement) || ShowImportExportDialog(packageElement)) {
         logger.Debug("No (valid) configuration found, run simple package configuration");
         if (!await _serviceProvider.GetRequiredService<IConnectorMappingStore<TExternalId, T>>().ConfigureMappingForPackageAsync(eaPackageWithMapping, packageElement, direction, progressBar).ConfigureAwait(false))
         {

@@ -23,7 +23,8 @@ namespace AlraNex.Connect.Common.Addin.Services;
 public class AppHelperService : IAppHelperService
 {
     private readonly Lazy<Dispatcher> _uiThread = new(StartUiThread);
-    private readonly ConcurrentDictionary<DialogScope, Window> _dialogWindows = new();
+    // Held as object: a field typed Window keeps the class from loading where WPF is missing (Mono).
+    private readonly ConcurrentDictionary<DialogScope, object> _dialogWindows = new();
     private IExtendedRepository _eaRepository;
     private DialogScope _lastScope;
     private IProgressBarScope _progressBar;
@@ -168,7 +169,7 @@ public class AppHelperService : IAppHelperService
     /// The open add-in window of the scope (of the last scope for UseLastScope); null, meaning EA's window, for none.
     /// </summary>
     public Window GetOwnerWindow(DialogScope dialogScope) =>
-        _dialogWindows.TryGetValue(dialogScope == DialogScope.UseLastScope ? _lastScope : dialogScope, out var window) ? window : null;
+        _dialogWindows.TryGetValue(dialogScope == DialogScope.UseLastScope ? _lastScope : dialogScope, out var window) ? (Window)window : null;
 
     public bool AnyUnsavedDiagram() => _eaRepository.AnyUnsavedDiagram();
 
