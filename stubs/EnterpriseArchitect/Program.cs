@@ -36,54 +36,61 @@ namespace EnterpriseArchitect
             var addinArgs = $"\"{pipeName}\" {Process.GetCurrentProcess().Id}";
             using var addin = Process.Start(new ProcessStartInfo(onMono ? "mono" : args[1], onMono ? $"\"{args[1]}\" {addinArgs}" : addinArgs) { UseShellExecute = false });
 
-            await ea.CallAddinAsync<object>("EA_Connect");
-            await ea.CallAddinAsync<object>("EA_FileOpen");
-            await ea.CallAddinAsync<object>("EA_OnPostInitialized");
-            if (args.Length > 2)
+            try
             {
-                Console.WriteLine(repository.ShowInProjectView(args[2]) ? $"Selected {args[2]}" : $"No object {args[2]} in the model");
-                if (repository.GetObjByGuid(args[2])?.Diagram != null)
-                    repository.OpenDiagram(args[2]);
-                await ea.CallAddinAsync<object>("EA_OnContextItemChanged");
+                await ea.CallAddinAsync<object>("EA_Connect");
+                await ea.CallAddinAsync<object>("EA_FileOpen");
+                await ea.CallAddinAsync<object>("EA_OnPostInitialized");
+                if (args.Length > 2)
+                {
+                    Console.WriteLine(repository.ShowInProjectView(args[2]) ? $"Selected {args[2]}" : $"No object {args[2]} in the model");
+                    if (repository.GetObjByGuid(args[2])?.Diagram != null)
+                        repository.OpenDiagram(args[2]);
+                    await ea.CallAddinAsync<object>("EA_OnContextItemChanged");
+                }
+
+                // The add-in builds its menu once its settings are loaded.
+                for (var i = 0; i < 100 && (await ea.CallAddinAsync<string[]>("EA_GetMenuItems", MainMenu, "")).Length == 0; i++)
+                    await Task.Delay(100);
+                var items = new List<(string Menu, string Item)>();
+                await PrintMenuAsync(ea, "", 0, items);
+
+                Task click = Task.CompletedTask;
+                if (args.Length > 3)
+                {
+                    var (menu, item) = items.FirstOrDefault(i => Clean(i.Item) == Clean(args[3]));
+                    Console.WriteLine(item == null ? $"No menu item '{args[3]}'" : $"Click '{args[3]}'");
+                    if (item != null)
+                        click = ea.CallAddinAsync<object>("EA_MenuClick", MainMenu, menu, item);
+                }
+
+                // The job runs on in the add-in: wait until the output has been quiet for 3 seconds (at most a minute).
+                var lastCount = -1;
+                for (var quiet = 0; quiet < 6 && lastCount < 1000; quiet = Count(repository) == lastCount ? quiet + 1 : 0, lastCount = Count(repository))
+                    await Task.Delay(500);
+                if (!click.IsCompleted)
+                    Console.WriteLine("The click has not returned yet (a window of the add-in is open).");
+                else if (click.IsFaulted)
+                    Console.WriteLine("The click failed in the add-in: " + click.Exception.InnerException.Message);
+
+                foreach (var tab in repository.Output)
+                    Console.WriteLine($"Output tab '{tab.Key}':{Environment.NewLine}  " + string.Join(Environment.NewLine + "  ", tab.Value));
+                var after = Snapshot(args[0]);
+                Console.WriteLine("Model changes:");
+                foreach (var row in before.Except(after))
+                    Console.WriteLine("  - " + row);
+                foreach (var row in after.Except(before))
+                    Console.WriteLine("  + " + row);
+
+                _ = ea.CallAddinAsync<object>("EA_Disconnect");
+            }
+            finally
+            {
+                // EA_Disconnect ends the add-in's process.
+                if (!addin.WaitForExit(10000))
+                    addin.Kill();
             }
 
-            // The add-in builds its menu once its settings are loaded.
-            for (var i = 0; i < 100 && (await ea.CallAddinAsync<string[]>("EA_GetMenuItems", MainMenu, "")).Length == 0; i++)
-                await Task.Delay(100);
-            var items = new List<(string Menu, string Item)>();
-            await PrintMenuAsync(ea, "", 0, items);
-
-            if (args.Length > 3)
-            {
-                var (menu, item) = items.FirstOrDefault(i => Clean(i.Item) == Clean(args[3]));
-                if (item == null)
-                {
-                    Console.WriteLine($"No menu item '{args[3]}'");
-                }
-                else
-                {
-                    Console.WriteLine($"Click '{args[3]}'");
-                    await ea.CallAddinAsync<object>("EA_MenuClick", MainMenu, menu, item);
-                }
-            }
-
-            // The job runs on in the add-in: wait until the output has been quiet for 3 seconds (at most a minute).
-            var lastCount = -1;
-            for (var quiet = 0; quiet < 6 && lastCount < 1000; quiet = Count(repository) == lastCount ? quiet + 1 : 0, lastCount = Count(repository))
-                await Task.Delay(500);
-
-            foreach (var tab in repository.Output)
-                Console.WriteLine($"Output tab '{tab.Key}':{Environment.NewLine}  " + string.Join(Environment.NewLine + "  ", tab.Value));
-            var after = Snapshot(args[0]);
-            Console.WriteLine("Model changes:");
-            foreach (var row in before.Except(after))
-                Console.WriteLine("  - " + row);
-            foreach (var row in after.Except(before))
-                Console.WriteLine("  + " + row);
-
-            await ea.CallAddinAsync<object>("EA_Disconnect").ContinueWith(t => { });
-            if (!addin.WaitForExit(10000))
-                addin.Kill();
             return 0;
         }
 

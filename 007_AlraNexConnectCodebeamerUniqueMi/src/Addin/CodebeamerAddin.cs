@@ -62,6 +62,8 @@ public static class Program
         if (Type.GetType("Mono.Runtime") != null)
         {
             WpfOnMono.WpfTypes.Register();
+            // Mono's process is mono itself: the files beside the executable are found beside this assembly.
+            Polyfills.Polyfill.SetProcessPath(typeof(Program).Assembly.Location);
         }
 
         Run(args);
