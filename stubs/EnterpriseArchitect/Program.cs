@@ -66,9 +66,11 @@ namespace EnterpriseArchitect
 
                 // The job runs on in the add-in: wait until the output has been quiet for 3 seconds (at most a minute).
                 var lastCount = -1;
-                for (var quiet = 0; quiet < 6 && lastCount < 1000; quiet = Count(repository) == lastCount ? quiet + 1 : 0, lastCount = Count(repository))
+                for (var quiet = 0; quiet < 6 && lastCount < 1000 && !addin.HasExited; quiet = Count(repository) == lastCount ? quiet + 1 : 0, lastCount = Count(repository))
                     await Task.Delay(500);
-                if (!click.IsCompleted)
+                if (addin.HasExited)
+                    Console.WriteLine($"The add-in ended (exit code {addin.ExitCode}).");
+                else if (!click.IsCompleted)
                     Console.WriteLine("The click has not returned yet (a window of the add-in is open).");
                 else if (click.IsFaulted)
                     Console.WriteLine("The click failed in the add-in: " + click.Exception.InnerException.Message);

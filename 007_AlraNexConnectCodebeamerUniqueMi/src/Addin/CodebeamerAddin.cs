@@ -76,7 +76,8 @@ public static class Program
         Thread.Sleep(Timeout.Infinite);
     }
 
-    public static ServiceProvider BuildServices(int eaProcessId, bool eaProcessIs32bit = false, bool extractSingleExeMode = false)
+    /// <param name="replace">Registrations that take the place of the add-in's own (e.g. a test's).</param>
+    public static ServiceProvider BuildServices(int eaProcessId, bool eaProcessIs32bit = false, bool extractSingleExeMode = false, Action<IServiceCollection> replace = null)
     {
         var services = new ServiceCollection().AddLogging();
         var appHelper = new AppHelperService(eaProcessId, eaProcessIs32bit, extractSingleExeMode);
@@ -105,6 +106,7 @@ public static class Program
         services.AddTransient<IUpdateMappingViewModel<int>, UpdateMappingViewModel<int, CodebeamerUserSettings, CodebeamerServerSetting>>()
             .AddTransient<CodebeamerServerConfigurationViewModel>();
         services.AddSingleton<ISyncIssueResolver<int>, AddinIssueResolver<int>>().AddSingleton<CodebeamerAddin>();
+        replace?.Invoke(services);
         return services.BuildServiceProvider();
     }
 }

@@ -62,17 +62,18 @@ public class AppHelperService : IAppHelperService
         return started.Task.Result;
     }
 
+    // The priority overloads of Invoke: Mono's WindowsBase lacks Invoke(Action), Invoke<T>(Func<T>) and InvokeAsync<T>.
     public void InvokeOnUIThread(Action action, bool runAsync = false)
     {
         if (runAsync)
             UiThread.BeginInvoke(action);
         else
-            UiThread.Invoke(action);
+            UiThread.Invoke(DispatcherPriority.Normal, action);
     }
 
-    public T InvokeOnUIThread<T>(Func<T> func) => UiThread.Invoke(func);
+    public T InvokeOnUIThread<T>(Func<T> func) => (T)UiThread.Invoke(DispatcherPriority.Normal, func);
 
-    public Task<T> InvokeOnUIThreadAsync<T>(Func<T> func) => UiThread.InvokeAsync(func).Task;
+    public Task<T> InvokeOnUIThreadAsync<T>(Func<T> func) => Task.Run(() => InvokeOnUIThread(func));
 
     public void SetEaRepository(IExtendedRepository repo) => _eaRepository = repo;
 

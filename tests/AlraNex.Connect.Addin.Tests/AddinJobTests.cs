@@ -1,0 +1,61 @@
+using System.IO;
+using System.Threading.Tasks;
+using AlraNex.Connect.Common.Addin.Services.Contracts;
+using EnterpriseArchitect;
+using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace AlraNex.Connect.Addin.Tests
+{
+    /// <summary>The user's jobs, from the add-in that Main's container builds, driven as EA drives it.</summary>
+    public class AddinJobTests
+    {
+        [Fact]
+        public async Task TheMenuListsItsItemsInOrderAndTheRefusedLicenceDisablesTheLicensedOnes()
+        {
+            string settingsFile;
+            await using (var addin = await AddinStart.StartAsync())
+            {
+                await addin.SelectAsync(EaDatabase.RequirementsPackage);
+                Assert.Equal([AddinStart.MainMenu], await addin.CallAsync<string[]>("EA_GetMenuItems", "MainMenu", ""));
+                Assert.Equal(["Import from Codebeamer", "Export to Codebeamer", "Attach diagrams to Codebeamer", "-", "Remove suspected flag", "-Deleted elements",
+                        "-", "Open in Codebeamer", "Update mapping for package...", "Validate mapping for package", "Codebeamer server settings...", "-", "-Diagnostics",
+                        "-", "Online help", "License", "What's new?", "About..."],
+                    await addin.CallAsync<string[]>("EA_GetMenuItems", "MainMenu", AddinStart.MainMenu));
+                Assert.Equal([false, false], await addin.CallAsync<bool[]>("EA_GetMenuState", "MainMenu", AddinStart.MainMenu, "Export to Codebeamer"));
+                Assert.Equal([true, false], await addin.CallAsync<bool[]>("EA_GetMenuState", "MainMenu", AddinStart.MainMenu, "Codebeamer server settings..."));
+                Assert.Equal([true, false], await addin.CallAsync<bool[]>("EA_GetMenuState", "MainMenu", "-Diagnostics", "Extended logging"));
+                settingsFile = addin.Services.GetRequiredService<IPathProviderService>().UserSettingsFile;
+            }
+
+            // "What's new?" is left out for a user who never wants to see it.
+            var settings = JObject.Parse(File.ReadAllText(settingsFile));
+            settings["NeverShowWhatsNew"] = true;
+            File.WriteAllText(settingsFile, settings.ToString());
+            await using (var addin = await AddinStart.StartAsync())
+                Assert.DoesNotContain("What's new?", await addin.CallAsync<string[]>("EA_GetMenuItems", "MainMenu", AddinStart.MainMenu));
+            settings["NeverShowWhatsNew"] = false;
+            File.WriteAllText(settingsFile, settings.ToString());
+        }
+
+        [Fact]
+        public async Task OpeningAQeaModelIsRefusedWithItsMessage()
+        {
+            var model = Path.Combine(Path.GetTempPath(), "Model.qea");
+            File.WriteAllText(model, "");
+            await using var addin = await AddinStart.StartAsync(new FileModel(model));
+
+            await addin.CallAsync<object>("EA_FileOpen");
+
+            Assert.Contains("file model other than .eapx", await addin.MessageBoxAsync("ShowInfoAsync"));
+        }
+
+        /// <summary>An EA model in a file: only its connection string is read.</summary>
+        private sealed class FileModel(string file) : EaRepository("", "File model"), IExtendedRepository
+        {
+            public new string GetConnectionString() => file;
+        }
+    }
+}
