@@ -52,6 +52,48 @@ namespace AlraNex.Connect.Addin.Tests
             Assert.Contains("file model other than .eapx", await addin.MessageBoxAsync("ShowInfoAsync"));
         }
 
+        [Fact]
+        public async Task RemovingSuspectedFlagsFromBehindTheRefusedLicenceTakesTheStereotypeFromThePackagesConnectors()
+        {
+            const string trace = "{6F1A2B3C-0000-4000-8000-000000000030}";
+            await using var addin = await AddinStart.StartAsync();
+            var repository = addin.Database.Repository;
+            var connector = repository.GetConnectorByGuid(trace);
+            connector.StereotypeEx = "trace,suspected";
+            repository.Update.Connector(connector);
+            await addin.SelectAsync(EaDatabase.RequirementsPackage);
+
+            await addin.ClickAsync("Remove suspected flag");
+
+            for (var i = 0; i < 50 && repository.GetConnectorByGuid(trace).StereotypeEx.Contains("suspected"); i++)
+                await Task.Delay(100);
+            Assert.Equal("trace", repository.GetConnectorByGuid(trace).StereotypeEx);
+        }
+
+        [Fact]
+        public async Task ExtendedLoggingIsTurnedOnAfterTheWarningIsConfirmedAndShowsChecked()
+        {
+            await using var addin = await AddinStart.StartAsync();
+
+            await addin.ClickAsync("Extended logging", "-Diagnostics");
+
+            Assert.StartsWith("ShowWarningAsync", await addin.MessageBoxAsync("xtended"));
+            for (var i = 0; i < 50 && !Common.Addin.Logging.IsExtendedLoggingEnabled; i++)
+                await Task.Delay(100);
+            Assert.True(Common.Addin.Logging.IsExtendedLoggingEnabled, string.Join(" / ", addin.MessageBoxes));
+            Assert.Equal([true, true], await addin.CallAsync<bool[]>("EA_GetMenuState", "MainMenu", "-Diagnostics", "Extended logging"));
+        }
+
+        [Fact]
+        public async Task TheLicenceDialogIsAWpfWindowWhoseFailureIsShownAsAnError()
+        {
+            await using var addin = await AddinStart.StartAsync();
+
+            await addin.ClickAsync("License");
+
+            Assert.StartsWith("ShowErrorAsync", await addin.MessageBoxAsync("Topmost"));
+        }
+
         /// <summary>An EA model in a file: only its connection string is read.</summary>
         private sealed class FileModel(string file) : EaRepository("", "File model"), IExtendedRepository
         {

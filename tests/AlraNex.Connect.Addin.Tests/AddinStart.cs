@@ -27,7 +27,8 @@ namespace AlraNex.Connect.Addin.Tests
             if (Type.GetType("Mono.Runtime") != null)
             {
                 WpfOnMono.WpfTypes.Register();
-                Polyfills.Polyfill.SetProcessPath(typeof(Program).Assembly.Location);
+                // The add-in's files are beside it in the test folder (xunit runs shadow copies of the assemblies).
+                Polyfills.Polyfill.SetProcessPath(Path.Combine(AppContext.BaseDirectory, "AlraNex.Connect.Addin.exe"));
             }
 
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "addin-test-" + Guid.NewGuid().ToString("N")));
@@ -103,6 +104,8 @@ namespace AlraNex.Connect.Addin.Tests
         public async ValueTask DisposeAsync()
         {
             await Ea.DisposeAsync();
+            // A job may still be in a repository call that EA answers from the database.
+            await Task.Delay(1000);
             Services.Dispose();
             Database.Dispose();
         }
