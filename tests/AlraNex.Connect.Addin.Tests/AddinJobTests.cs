@@ -1,4 +1,8 @@
+using System.Configuration;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.Addin.Services.Contracts;
 using EnterpriseArchitect;
@@ -92,6 +96,27 @@ namespace AlraNex.Connect.Addin.Tests
             await addin.ClickAsync("License");
 
             Assert.StartsWith("ShowErrorAsync", await addin.MessageBoxAsync("Topmost"));
+        }
+
+        [Fact]
+        public async Task AfterPostInitialisedTheUpdateCheckFindsANewerVersionAndAddsTheUpdateItem()
+        {
+            using var site = new HttpListener { Prefixes = { ConfigurationManager.AppSettings["UpdateBaseUrl"] + "/" } };
+            site.Start();
+            _ = site.GetContextAsync().ContinueWith(t =>
+            {
+                using var response = t.Result.Response;
+                var feed = Encoding.UTF8.GetBytes("<item><version>99.0</version><url>u</url><changelog>c</changelog></item>");
+                response.OutputStream.Write(feed, 0, feed.Length);
+            });
+            await using var addin = await AddinStart.StartAsync();
+
+            await addin.CallAsync<object>("EA_OnPostInitialized");
+
+            string[] items = [];
+            for (var i = 0; i < 50 && !items.Contains("Update available"); i++, await Task.Delay(100))
+                items = await addin.CallAsync<string[]>("EA_GetMenuItems", "MainMenu", AddinStart.MainMenu);
+            Assert.Equal(["About...", "-", "Update available"], items.Skip(items.Length - 3));
         }
 
         /// <summary>An EA model in a file: only its connection string is read.</summary>

@@ -22,6 +22,9 @@ namespace AlraNex.Connect.Common.Addin.Update
         /// </summary>
         public class UpdateUrl
         {
+            /// <summary>Where the update feeds lie: the application setting "UpdateBaseUrl" (the program's .config file), else the vendor's site.</summary>
+            private static readonly string BaseUrl = System.Configuration.ConfigurationManager.AppSettings["UpdateBaseUrl"] ?? "https://customers.vendor.example/downloads";
+
             private readonly string _productName;
 
             public UpdateUrl(string productName)
@@ -39,7 +42,7 @@ namespace AlraNex.Connect.Common.Addin.Update
                 {
                     // Feed for master and beta builds, for example product "Foo" gives
                     // .../foo/AlraNex.Connect.foo.xml.
-                    return $"https://customers.vendor.example/downloads/AlraNex/Connect/{this._productName}/AlraNex.Connect.{this._productName}.xml";
+                    return $"{BaseUrl}/AlraNex/Connect/{this._productName}/AlraNex.Connect.{this._productName}.xml";
                 }
             }
 
@@ -51,7 +54,7 @@ namespace AlraNex.Connect.Common.Addin.Update
                 get
                 {
                     // Same folder as the master feed, with the file name ending in _Develop.
-                    return $"https://customers.vendor.example/downloads/AlraNex/Connect/{this._productName}/AlraNex.Connect.{this._productName}_Develop.xml";
+                    return $"{BaseUrl}/AlraNex/Connect/{this._productName}/AlraNex.Connect.{this._productName}_Develop.xml";
                 }
             }
 
@@ -63,7 +66,7 @@ namespace AlraNex.Connect.Common.Addin.Update
                 get
                 {
                     // Same folder as the master feed, with the file name ending in _Internal.
-                    return $"https://customers.vendor.example/downloads/AlraNex/Connect/{this._productName}/AlraNex.Connect.{this._productName}_Internal.xml";
+                    return $"{BaseUrl}/AlraNex/Connect/{this._productName}/AlraNex.Connect.{this._productName}_Internal.xml";
                 }
             }
         }
