@@ -23,7 +23,8 @@ namespace AlraNex.Connect.Common.Addin.Services;
 public class AppHelperService : IAppHelperService
 {
     private readonly Lazy<Dispatcher> _uiThread = new(StartUiThread);
-    private readonly ConcurrentDictionary<DialogScope, Window> _dialogWindows = new();
+    // Held as object: a field typed Window keeps the class from loading where WPF is missing (Mono).
+    private readonly ConcurrentDictionary<DialogScope, object> _dialogWindows = new();
     private IExtendedRepository _eaRepository;
     private DialogScope _lastScope;
     private IProgressBarScope _progressBar;
@@ -61,17 +62,18 @@ public class AppHelperService : IAppHelperService
         return started.Task.Result;
     }
 
+    // The priority overloads of Invoke: Mono's WindowsBase lacks Invoke(Action), Invoke<T>(Func<T>) and InvokeAsync<T>.
     public void InvokeOnUIThread(Action action, bool runAsync = false)
     {
         if (runAsync)
             UiThread.BeginInvoke(action);
         else
-            UiThread.Invoke(action);
+            UiThread.Invoke(DispatcherPriority.Normal, action);
     }
 
-    public T InvokeOnUIThread<T>(Func<T> func) => UiThread.Invoke(func);
+    public T InvokeOnUIThread<T>(Func<T> func) => (T)UiThread.Invoke(DispatcherPriority.Normal, func);
 
-    public Task<T> InvokeOnUIThreadAsync<T>(Func<T> func) => UiThread.InvokeAsync(func).Task;
+    public Task<T> InvokeOnUIThreadAsync<T>(Func<T> func) => Task.Run(() => InvokeOnUIThread(func));
 
     public void SetEaRepository(IExtendedRepository repo) => _eaRepository = repo;
 
@@ -168,7 +170,7 @@ public class AppHelperService : IAppHelperService
     /// The open add-in window of the scope (of the last scope for UseLastScope); null, meaning EA's window, for none.
     /// </summary>
     public Window GetOwnerWindow(DialogScope dialogScope) =>
-        _dialogWindows.TryGetValue(dialogScope == DialogScope.UseLastScope ? _lastScope : dialogScope, out var window) ? window : null;
+        _dialogWindows.TryGetValue(dialogScope == DialogScope.UseLastScope ? _lastScope : dialogScope, out var window) ? (Window)window : null;
 
     public bool AnyUnsavedDiagram() => _eaRepository.AnyUnsavedDiagram();
 
