@@ -1,7 +1,8 @@
 // Stand-in for WPF (PresentationFramework, PresentationCore, System.Xaml), which Mono lacks: the add-in's services name WPF types
 // in their fields and method signatures (owner windows, start locations), so Mono cannot load those classes without them. Where
 // the real assemblies are missing, this makes empty types of those names, so the classes load and every path that needs no window
-// runs; showing a window still fails (its members do not exist).
+// runs; showing a window still fails (its members do not exist). CommandManager.InvalidateRequerySuggested, which view models
+// (the server settings among them) call on every change, does nothing.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -64,6 +65,13 @@ namespace WpfOnMono
                 if (kind == "delegate")
                     builder.DefineConstructor(MethodAttributes.Public | MethodAttributes.RTSpecialName | MethodAttributes.SpecialName, CallingConventions.Standard,
                         [typeof(object), typeof(IntPtr)]).SetImplementationFlags(MethodImplAttributes.Runtime);
+                if (type == "System.Windows.Input.CommandManager")
+                {
+                    // View models ask WPF to re-query their commands when a property changes: with no window there is nothing to do.
+                    builder.DefineMethod("InvalidateRequerySuggested", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes)
+                        .GetILGenerator().Emit(OpCodes.Ret);
+                }
+
                 if (kind == "enum")
                     builder.DefineField("value__", typeof(int), FieldAttributes.Public | FieldAttributes.SpecialName | FieldAttributes.RTSpecialName);
                 builder.CreateType();

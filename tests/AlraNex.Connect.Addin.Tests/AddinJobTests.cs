@@ -1,5 +1,11 @@
+using System;
 using System.Configuration;
 using System.IO;
+using System.Net.Sockets;
+using AlraNex.Connect.Codebeamer.Addin;
+using AlraNex.Connect.Common.Authentication;
+using CodebeamerServer;
+using MelteBex.Components.EAAddinFramework.Contracts.Types;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -117,6 +123,39 @@ namespace AlraNex.Connect.Addin.Tests
             for (var i = 0; i < 50 && !items.Contains("Update available"); i++, await Task.Delay(100))
                 items = await addin.CallAsync<string[]>("EA_GetMenuItems", "MainMenu", AddinStart.MainMenu);
             Assert.Equal(["About...", "-", "Update available"], items.Skip(items.Length - 3));
+        }
+
+        [Fact]
+        public async Task SavedServerSettingsMakeTheCodebeamerServerActiveAndValidAndAnImportedElementOpensAtItsItem()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var codebeamer = new Server(port, Store.Load(Path.Combine(AppContext.BaseDirectory, "data.json")));
+            codebeamer.Start();
+            await using var addin = await AddinStart.StartAsync();
+            var settings = addin.Services.GetRequiredService<ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting>>();
+            var serverInfo = addin.Services.GetRequiredService<IServerInfoService<CodebeamerServerSetting, CodebeamerServerInfo>>();
+
+            // What the settings dialog saves: the server with its credentials, made the default.
+            var server = new CodebeamerServerSetting { ServerUrl = $"http://127.0.0.1:{port}/cb/", AuthenticationType = AuthenticationType.UsernameAndPassword };
+            server.SetCredentialManagerId();
+            server.UsernameCredentials.Set("admin", "admin");
+            await settings.SaveSettingsAsync(server);
+            await settings.SetDefaultServerAsync(server);
+            for (var i = 0; i < 100 && serverInfo.ActiveServerInfo == null; i++)
+                await Task.Delay(100);
+
+            Assert.True(settings.SettingsAreValid());
+            Assert.True(serverInfo.ActiveServerInfo.IsValid, serverInfo.ActiveServerInfo.ServerMessage);
+            var repository = addin.Database.Repository;
+            var package = repository.GetPackageByGuid(EaDatabase.RequirementsPackage, false);
+            repository.Add.TaggedValue(EaDatabase.RequirementsPackage, ObjectType.otPackage, "projectId", "1");
+            repository.Add.TaggedValue(EaDatabase.RequirementsPackage, ObjectType.otPackage, "trackerId", "10");
+            repository.Add.TaggedValue(EaDatabase.Login, ObjectType.otElement, "cb_id", "1000");
+            var url = await addin.Services.GetRequiredService<CodebeamerConnector>().GetBrowserUrlFromElementAsync(package, repository.GetElementByGuid(EaDatabase.Login, false));
+            Assert.Equal($"http://127.0.0.1:{port}/cb/issue/1000", url);
         }
 
         /// <summary>An EA model in a file: only its connection string is read.</summary>

@@ -11,6 +11,9 @@ using Program = AlraNex.Connect.Codebeamer.Addin.Program;
 using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
 using Microsoft.Extensions.DependencyInjection;
 
+// One test at a time: each makes its database from PostgreSQL's template, which a concurrent CREATE DATABASE may hold.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlraNex.Connect.Addin.Tests
 {
     /// <summary>
@@ -31,7 +34,10 @@ namespace AlraNex.Connect.Addin.Tests
                 Polyfills.Polyfill.SetProcessPath(Path.Combine(AppContext.BaseDirectory, "AlraNex.Connect.Addin.exe"));
             }
 
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "addin-test-" + Guid.NewGuid().ToString("N")));
+            // Mono's application data folders (settings, logs, the credential store's file).
+            var user = Path.Combine(Path.GetTempPath(), "addin-test-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", user);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(user, "data"));
         }
 
         private readonly string _pipeName = "EaAddinStart" + Guid.NewGuid().ToString("N");

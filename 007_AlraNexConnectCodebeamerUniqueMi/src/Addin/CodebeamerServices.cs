@@ -50,6 +50,13 @@ public class CodebeamerSettingsService(IPathProviderService pathProviderService,
 /// </summary>
 public class CodebeamerAuthenticationProvider(IServerAuthentication configuration) : AuthenticationProvider(configuration)
 {
+    /// <summary>
+    /// The server's own connection, to check the credentials: its setting names no tracker ("0"), only the EA model.
+    /// </summary>
+    public static CodebeamerDirect ServerConnection(CodebeamerServerSetting server, IAppHelperService appHelperService) =>
+        new(new CodebeamerApiSetting { ExternalId = "0", EaConnectionString = appHelperService.EaConnectionString },
+            new CodebeamerAuthenticationProvider(server.GetAuthentication()));
+
     protected override void SetConfiguration(IServerAuthentication configuration)
     {
         base.SetConfiguration(configuration);
@@ -61,7 +68,8 @@ public class CodebeamerAuthenticationProvider(IServerAuthentication configuratio
 /// <summary>
 /// A server is valid when its credentials are accepted; Codebeamer's version is the one given in OverrideServerVersion.
 /// </summary>
-public class CodebeamerServerInfoService(ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting> settingsService, IMessageWriter messageWriter)
+public class CodebeamerServerInfoService(ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting> settingsService, IMessageWriter messageWriter,
+    IAppHelperService appHelperService)
     : ServerInfoService<CodebeamerUserSettings, CodebeamerServerSetting, CodebeamerServerInfo>(settingsService, messageWriter)
 {
     public override async Task<CodebeamerServerInfo> GetServerInfoAsync(CodebeamerServerSetting server, CancellationToken cancellationToken = default)
@@ -72,7 +80,7 @@ public class CodebeamerServerInfoService(ISettingsService<CodebeamerUserSettings
         }
 
         UseOverridenServerVersion(server, out _, out var version, out _);
-        using var direct = new CodebeamerDirect(new CodebeamerApiSetting(), new CodebeamerAuthenticationProvider(server.GetAuthentication()));
+        using var direct = CodebeamerAuthenticationProvider.ServerConnection(server, appHelperService);
         var result = await direct.ValidateCredentialsAsync();
         return new CodebeamerServerInfo(version, result.State == ValidationResult.ConnectionState.Successful, result.Message, server);
     }
@@ -138,7 +146,7 @@ public class CodebeamerServerConfigurationViewModel(
 {
     public override async Task ValidateCredentialsAsync(CodebeamerServerSetting server, CancellationToken cancellationToken = default)
     {
-        using var direct = new CodebeamerDirect(new CodebeamerApiSetting(), new CodebeamerAuthenticationProvider(server.GetAuthentication()));
+        using var direct = CodebeamerAuthenticationProvider.ServerConnection(server, _appHelperService);
         CheckValidateResult(await direct.ValidateCredentialsAsync());
     }
 
