@@ -16,13 +16,13 @@ namespace EnterpriseArchitect
         private const string MainMenu = "MainMenu";
 
         /// <summary>
-        /// EnterpriseArchitect.exe &lt;model: Npgsql connection string&gt; &lt;add-in executable&gt; [&lt;GUID to select&gt; [&lt;menu item to click&gt;]]
+        /// EnterpriseArchitect.exe &lt;model: Npgsql connection string&gt; &lt;add-in executable&gt; [&lt;GUID to select&gt; [&lt;menu item to click&gt; [&lt;seconds to stay open&gt;]]]
         /// </summary>
         public static async Task<int> RunAsync(string[] args)
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("Usage: EnterpriseArchitect.exe <model connection string> <add-in executable> [<GUID to select> [<menu item to click>]]");
+                Console.Error.WriteLine("Usage: EnterpriseArchitect.exe <model connection string> <add-in executable> [<GUID to select> [<menu item to click> [<seconds to stay open>]]]");
                 return 2;
             }
 
@@ -68,6 +68,11 @@ namespace EnterpriseArchitect
                 var lastCount = -1;
                 for (var quiet = 0; quiet < 6 && lastCount < 1000 && !addin.HasExited; quiet = Count(repository) == lastCount ? quiet + 1 : 0, lastCount = Count(repository))
                     await Task.Delay(500);
+                // EA stays open the given seconds more, e.g. for a link that EALinkService hands to the add-in.
+                if (args.Length > 4)
+                    await Task.Delay(int.Parse(args[4]) * 1000);
+                var selected = repository.GetTreeSelectedObject();
+                Console.WriteLine("Selected in the project browser: " + (selected?.Package?.Name ?? selected?.Element?.Name ?? selected?.Diagram?.Name ?? "nothing"));
                 if (addin.HasExited)
                     Console.WriteLine($"The add-in ended (exit code {addin.ExitCode}).");
                 else if (!click.IsCompleted)

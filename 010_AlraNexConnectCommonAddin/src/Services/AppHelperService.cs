@@ -62,18 +62,38 @@ public class AppHelperService : IAppHelperService
         return started.Task.Result;
     }
 
-    // The priority overloads of Invoke: Mono's WindowsBase lacks Invoke(Action), Invoke<T>(Func<T>) and InvokeAsync<T>.
     public void InvokeOnUIThread(Action action, bool runAsync = false)
     {
         if (runAsync)
             UiThread.BeginInvoke(action);
         else
-            UiThread.Invoke(DispatcherPriority.Normal, action);
+            InvokeOnUIThread(() => { action(); return true; });
     }
 
-    public T InvokeOnUIThread<T>(Func<T> func) => (T)UiThread.Invoke(DispatcherPriority.Normal, func);
+    /// <summary>
+    /// Runs the function on the UI thread and waits for it; its exception is thrown to the caller, as by WPF's Invoke.
+    /// </summary>
+    public T InvokeOnUIThread<T>(Func<T> func) => UiThread.CheckAccess() ? func() : InvokeOnUIThreadAsync(func).GetAwaiter().GetResult();
 
-    public Task<T> InvokeOnUIThreadAsync<T>(Func<T> func) => Task.Run(() => InvokeOnUIThread(func));
+    /// <summary>
+    /// Through BeginInvoke: Mono's Dispatcher has no InvokeAsync&lt;T&gt;, and its Invoke from another thread never returns.
+    /// </summary>
+    public Task<T> InvokeOnUIThreadAsync<T>(Func<T> func)
+    {
+        var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+        UiThread.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+        {
+            try
+            {
+                done.SetResult(func());
+            }
+            catch (Exception e)
+            {
+                done.SetException(e);
+            }
+        }));
+        return done.Task;
+    }
 
     public void SetEaRepository(IExtendedRepository repo) => _eaRepository = repo;
 
