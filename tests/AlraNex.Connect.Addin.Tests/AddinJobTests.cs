@@ -3,6 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Net.Sockets;
 using AlraNex.Connect.Codebeamer.Addin;
+using AlraNex.Connect.Common.Addin;
 using AlraNex.Connect.Common.Authentication;
 using CodebeamerServer;
 using MelteBex.Components.EAAddinFramework.Contracts.Types;
@@ -156,6 +157,25 @@ namespace AlraNex.Connect.Addin.Tests
             repository.Add.TaggedValue(EaDatabase.Login, ObjectType.otElement, "cb_id", "1000");
             var url = await addin.Services.GetRequiredService<CodebeamerConnector>().GetBrowserUrlFromElementAsync(package, repository.GetElementByGuid(EaDatabase.Login, false));
             Assert.Equal($"http://127.0.0.1:{port}/cb/issue/1000", url);
+        }
+
+        [Fact]
+        public void DeletedElementsBelowTheirProgressWindowLoseTheStereotypeOrTheirRows()
+        {
+            using var database = new EaDatabase();
+            var repository = database.Repository;
+            foreach (var guid in new[] { EaDatabase.Login, EaDatabase.AuditLog })
+            {
+                var element = repository.GetElementByGuid(guid, false);
+                element.StereotypeEx = "deleted";
+                repository.Update.Element(element);
+            }
+
+            var login = ItemCleanup.Create(new GuidItem { Guid = EaDatabase.Login, ObjType = ObjectType.otElement }, repository);
+            Assert.True(login.HasMetadataValueForTag("deleted") && login.RemoveMetadataValueForTag("deleted"));
+            Assert.DoesNotContain("deleted", repository.GetElementByGuid(EaDatabase.Login, false).StereotypeEx);
+            ItemCleanup.Create(new GuidItem { Guid = EaDatabase.AuditLog, ObjType = ObjectType.otElement }, repository).DeleteItemFromDb();
+            Assert.Null(repository.GetElementByGuid(EaDatabase.AuditLog, false));
         }
 
         /// <summary>An EA model in a file: only its connection string is read.</summary>
