@@ -109,6 +109,11 @@ namespace AlraNex.Connect.Addin.Tests
 
         public async ValueTask DisposeAsync()
         {
+            // EA's disconnect, as at EA's end: the add-in lets its link client go (which otherwise keeps the test host alive on
+            // another test's link pipe) and closes its pipe; its shutdown would end the test host, so it is cleared first.
+            Addin.ShutdownAction = null;
+            _ = CallAsync<object>("EA_Disconnect");
+            await Task.Delay(500);
             await Ea.DisposeAsync();
             // A job may still be in a repository call that EA answers from the database.
             await Task.Delay(1000);
