@@ -10,6 +10,7 @@ using System.Diagnostics;
 using System.Net;
 using MelteBex.UniqueMint;
 using MelteBex.UniqueMint.Adapter.ReadEaProfile;
+using MelteBex.UniqueMint.Facade;
 using MelteBex.DataModels.MyUml.Uml2.ICommonalities;
 using AlraNex.Connect.Codebeamer.UniqueMint.Adapter;
 using AlraNex.Connect.Common.Mapping;
@@ -53,8 +54,7 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 			await profileReader.LoadProfilesIntoStoreAsync();
 			(Repository as MelteBex.UniqueMint.IntermediateRepository)?.InitializeTechnologyViews();
 
-			// The server model: the tracker read through the connector and converted to UML by the mapping; the
-			// writer saves changes back through the connector. Run as a task so exceptions are caught here.
+			// The server model: the tracker read through the connector and converted to UML by the mapping. Run as a task so exceptions are caught here.
 			await Task.Run(() =>
 			{
 				var reader = new Reader(_apiConnector, _trackerPackageGuid, _cancellationToken);
@@ -63,7 +63,6 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 				var converter = new ToUmlConverter(reader, _mappingString, isExportMapping, _usedMatchingRules, _apiConnector.EALinkGenerator, cancellationToken: _cancellationToken);
 				_modelView = Repository.GetView(Repository.Read(converter, new ReadOptions { CancellationToken = _cancellationToken }));
 				Changes.RevisionOfBaseline = _modelView.CurrentRevision;
-				_writeAdapter = new Writer(_apiConnector, GetConverterAndRun, _readerData, _diagramsOnly, ConfirmChangesHandler, _cancellationToken);
 			}); //await for the task, so exceptions are caught here
 		}
 		catch (Exception ex)
@@ -75,6 +74,16 @@ public class CodebeamerWrapper : ExternalWrapper<int>
 		{
 			_logger.Info($"LoadModelAsync() - exit ({stopwatch.Elapsed.TotalSeconds:0.00}s).");
 		}
+	}
+
+	/// <summary>
+	/// The writer saves changes back through the connector; it is made here, when the export says whether it writes the
+	/// diagrams only.
+	/// </summary>
+	public override Task TakeChangesFromAsync(IUniqueMintFacade eaFacade, bool diagramsOnly, IExtendedProgressBarScope progressBarScope = null)
+	{
+		_writeAdapter = new Writer(_apiConnector, GetConverterAndRun, _readerData, diagramsOnly, ConfirmChangesHandler, _cancellationToken);
+		return base.TakeChangesFromAsync(eaFacade, diagramsOnly, progressBarScope);
 	}
 
 	/// <summary>

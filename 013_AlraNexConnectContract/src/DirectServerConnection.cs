@@ -48,8 +48,9 @@ public abstract partial class DirectServerConnection<TApiConnector, TExternalId>
     {
         try
         {
-            // A guid the server does not know throws, so it is returned with Success false.
-            var externalId = await _apiConnector.FindItemExternalIdByGuidAsync(referenceTargetGuid, cancellationToken, throwException: true);
+            // A guid the server does not know is no error: its id (the default, or the connector's "not found") is returned for
+            // the caller to judge.
+            var externalId = await _apiConnector.FindItemExternalIdByGuidAsync(referenceTargetGuid, cancellationToken);
             return (true, externalId, string.Empty);
         }
         catch (Exception ex)

@@ -75,7 +75,7 @@ public class CodebeamerConnector(
     }
 
     protected override IExternalWrapper<int> CreateServerWrapper(LoadServerOptions loadServerOptions, IExtendedProgressBarScope progressBar, CancellationToken cancellationToken) =>
-        new CodebeamerWrapper(new CodebeamerOpenApiConnector((CodebeamerApiSetting)loadServerOptions.ConnectionSettings, GetAuthenticationProvider()),
+        new CodebeamerWrapper(new CodebeamerOpenApiConnector((CodebeamerApiSetting)loadServerOptions.ConnectionSettings, GetAuthenticationProvider(), null, progressBar, _eaOutputService),
             loadServerOptions.PackageConfig.MappingString, loadServerOptions.PackageConfig.PackageGuid, progressBar, cancellationToken);
 
     public override Task<bool> ManageServerSettingsAsync() =>
@@ -102,7 +102,7 @@ public class CodebeamerConnector(
     }
 
     protected override IMappingValidator GetMappingValidator(int externalId) =>
-        new CodeBeamerMappingValidator(new CodebeamerOpenApiConnector(ApiSetting(externalId.ToString()), GetAuthenticationProvider()));
+        new CodeBeamerMappingValidator(new CodebeamerOpenApiConnector(ApiSetting(externalId.ToString()), GetAuthenticationProvider(), messageWriter: _eaOutputService));
 
     protected override IAuthenticationProvider GetAuthenticationProvider() => new CodebeamerAuthenticationProvider(GetAuthenticationSettings());
 
@@ -118,6 +118,10 @@ public class CodebeamerConnector(
             BaselineId = packageConfiguration?.BaselineId,
             StreamId = packageConfiguration?.StreamId,
             UseSuspectedFlagOnConnectors = _settingsService.Settings.UseSuspectedFlagOnConnectors,
+            DiagramFileExtension = _settingsService.Settings.DiagramImageFileExtension,
+            MaxConcurrentTasks = _settingsService.Settings.MaxConcurrentTasks,
+            RateLimitPerSecond = _settingsService.Settings.RateLimit.PerSecond,
+            RateLimitPerMinute = _settingsService.Settings.RateLimit.PerMinute,
         };
 
     private string TrackerId(Package package) =>

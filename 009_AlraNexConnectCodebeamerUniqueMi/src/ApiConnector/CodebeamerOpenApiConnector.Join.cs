@@ -113,9 +113,16 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         return id == INVALID_CB_ID ? Task.FromResult<IItem<int>?>(null) : LoadItemByIdAsync(id, cancellationToken);
     }
 
+    /// <summary>
+    /// The target is "guid >> project >> tracker" (<see cref="ReferenceTargetExternalGuid"/>): the guid is looked up in the
+    /// tracker it names, else in this one; when that finds nothing, the project it names is searched.
+    /// </summary>
     public override async Task<int> FindItemExternalIdByGuidAsync(string referenceTargetGuid, CancellationToken cancellationToken, bool throwException = false)
     {
-        int id = await LoadIdForEaGuidAsync(RootId, referenceTargetGuid).ConfigureAwait(false);
+        ReferenceTargetExternalGuid.TryParse(referenceTargetGuid, out var eaGuid, out var projectId, out var location);
+        int id = await LoadIdForEaGuidAsync(int.TryParse(location, out var trackerId) ? trackerId : RootId, eaGuid).ConfigureAwait(false);
+        if (id == -1 && int.TryParse(projectId, out var project))
+            id = (await FindTargetItemIdAsync(project, eaGuid).ConfigureAwait(false)).Id;
         if (id == -1 && throwException)
             throw new ApiConnectorException($"No item of tracker {RootId} has the ea_guid '{referenceTargetGuid}'.");
         return id;

@@ -557,8 +557,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
             catch (Exception e)
             {
                 _logger.Error(e, "RemoveSuspectedFlagFromLinks (EAObject)");
-                var errorResult = await ErrorHandler.HandleErrorAsync(e);
-                await _dialogService.MessageBox.ShowErrorAsync(errorResult.Message, "EaAddin Error");
+                await ErrorHandler.HandleErrorAsync(e);
             }
             finally
             {
@@ -583,8 +582,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
             catch (Exception e)
             {
                 _logger.Error(e, "RemoveSuspectedFlagFromLinks (Diagram)");
-                var errorResult = await ErrorHandler.HandleErrorAsync(e);
-                await _dialogService.MessageBox.ShowMessageBoxAsync(errorResult.Message, MessageIcon.Error);
+                await ErrorHandler.HandleErrorAsync(e);
             }
             finally
             {
@@ -915,8 +913,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
             catch (Exception ex)
             {
                 _logger.Error(ex, "ExportAsync");
-                var xv = await ErrorHandler.HandleErrorAsync(ex);
-                await _dialogService.MessageBox.ShowErrorAsync(xv.Message, "EaAddin Error");
+                await ErrorHandler.HandleErrorAsync(ex);
             }
             finally
             {
@@ -995,8 +992,7 @@ namespace AlraNex.Connect.Common.Addin.Contract
             catch (Exception ex)
             {
                 _logger.Error(ex, "ManageServerSettings");
-                var errorResult = await ErrorHandler.HandleErrorAsync(ex);
-                await _dialogService.MessageBox.ShowErrorAsync(errorResult.Message, "EaAddin Error");
+                await ErrorHandler.HandleErrorAsync(ex);
             }
             finally
             {
