@@ -1,14 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Net.Sockets;
+using System.Net;
 using AlraNex.Connect.Codebeamer.Addin;
 using AlraNex.Connect.Common.Addin;
 using AlraNex.Connect.Common.Authentication;
-using CodebeamerServer;
 using MelteBex.Components.EAAddinFramework.Contracts.Types;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using AlraNex.Connect.Common.Addin.Services.Contracts;
@@ -129,53 +128,119 @@ namespace AlraNex.Connect.Addin.Tests
         [Fact]
         public async Task SavedServerSettingsMakeTheCodebeamerServerActiveAndValidAndAnImportedElementOpensAtItsItem()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var codebeamer = new Server(port, Store.Load(Path.Combine(AppContext.BaseDirectory, "data.json")));
-            codebeamer.Start();
-            await using var addin = await AddinStart.StartAsync();
-            var settings = addin.Services.GetRequiredService<ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting>>();
+            await using var addin = await ConfiguredAsync(10, ImportMapping);
             var serverInfo = addin.Services.GetRequiredService<IServerInfoService<CodebeamerServerSetting, CodebeamerServerInfo>>();
-
-            // What the settings dialog saves: the server with its credentials, made the default.
-            var server = new CodebeamerServerSetting { ServerUrl = $"http://127.0.0.1:{port}/cb/", AuthenticationType = AuthenticationType.UsernameAndPassword };
-            server.SetCredentialManagerId();
-            server.UsernameCredentials.Set("admin", "admin");
-            await settings.SaveSettingsAsync(server);
-            await settings.SetDefaultServerAsync(server);
-            for (var i = 0; i < 100 && serverInfo.ActiveServerInfo == null; i++)
-                await Task.Delay(100);
-
-            Assert.True(settings.SettingsAreValid());
+            Assert.True(addin.Services.GetRequiredService<ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting>>().SettingsAreValid());
             Assert.True(serverInfo.ActiveServerInfo.IsValid, serverInfo.ActiveServerInfo.ServerMessage);
+
             var repository = addin.Database.Repository;
-            var package = repository.GetPackageByGuid(EaDatabase.RequirementsPackage, false);
-            repository.Add.TaggedValue(EaDatabase.RequirementsPackage, ObjectType.otPackage, "projectId", "1");
-            repository.Add.TaggedValue(EaDatabase.RequirementsPackage, ObjectType.otPackage, "trackerId", "10");
             repository.Add.TaggedValue(EaDatabase.Login, ObjectType.otElement, "cb_id", "1000");
-            var url = await addin.Services.GetRequiredService<CodebeamerConnector>().GetBrowserUrlFromElementAsync(package, repository.GetElementByGuid(EaDatabase.Login, false));
-            Assert.Equal($"http://127.0.0.1:{port}/cb/issue/1000", url);
+            Assert.Equal($"{addin.CodebeamerUrl}issue/1000", await BrowserUrlAsync(addin, EaDatabase.Login));
         }
 
         [Fact]
-        public void DeletedElementsBelowTheirProgressWindowLoseTheStereotypeOrTheirRows()
+        public async Task ImportTakesTheTrackersItemsIntoThePackageWithTheirFieldsHierarchyAndIdsAndNamesThemInTheOutput()
         {
-            using var database = new EaDatabase();
-            var repository = database.Repository;
-            foreach (var guid in new[] { EaDatabase.Login, EaDatabase.AuditLog })
-            {
-                var element = repository.GetElementByGuid(guid, false);
-                element.StereotypeEx = "deleted";
-                repository.Update.Element(element);
-            }
+            await using var addin = await ConfiguredAsync(10, ImportMapping);
 
-            var login = ItemCleanup.Create(new GuidItem { Guid = EaDatabase.Login, ObjType = ObjectType.otElement }, repository);
-            Assert.True(login.HasMetadataValueForTag("deleted") && login.RemoveMetadataValueForTag("deleted"));
+            await addin.ClickAsync("Import from Codebeamer");
+
+            Assert.StartsWith("ShowMessageBoxAsync: Import from server finished.", await addin.MessageBoxAsync("Import from server"));
+            var repository = addin.Database.Repository;
+            var root = Assert.Single(Elements(repository, repository.GetPackageByGuid(EaDatabase.RequirementsPackage, true).Elements), e => e.Name == "Root requirement");
+            Assert.Equal("1000", TagValue(root, "cb_id"));
+            Assert.Equal(["Child A", "Child B"], Elements(repository, root.Elements).Select(e => e.Name).OrderBy(n => n));
+            Assert.Contains("Child B", addin.Output);
+        }
+
+        [Fact]
+        public async Task ValidatingAMappingNamesTheFieldTheTrackerLacksAndUpdatingItWritesTheEditedMapping()
+        {
+            await using var addin = await ConfiguredAsync(10, ImportMapping.Replace("value='TrackerItem' />", "value='Requirement' /><externalProperty name='Priority' value='High' />"));
+
+            await addin.ClickAsync("Validate mapping for package");
+
+            Assert.Contains("Priority", await addin.MessageBoxAsync("mapping problems"));
+
+            addin.EditedMapping = ImportMapping;
+            await addin.ClickAsync("Update mapping for package...");
+
+            var repository = addin.Database.Repository;
+            for (var i = 0; i < 50 && TagNotes(PackageElement(repository), "configuration") != ImportMapping; i++)
+                await Task.Delay(100);
+            Assert.Equal(ImportMapping, TagNotes(PackageElement(repository), "configuration"));
+        }
+
+        [Fact]
+        public async Task DeletedElementsLoseTheStereotypeOrTheirRowsFromTheirMenuItems()
+        {
+            await using var addin = await AddinStart.StartAsync();
+            var repository = addin.Database.Repository;
+            MarkDeleted(repository, EaDatabase.Login);
+            await addin.SelectAsync(EaDatabase.RequirementsPackage);
+
+            await addin.ClickAsync("Unassign \"deleted\" stereotype", "-Deleted elements");
+
+            Assert.Contains("unassigned from 1 items", await addin.MessageBoxAsync("unassigned"));
             Assert.DoesNotContain("deleted", repository.GetElementByGuid(EaDatabase.Login, false).StereotypeEx);
-            ItemCleanup.Create(new GuidItem { Guid = EaDatabase.AuditLog, ObjType = ObjectType.otElement }, repository).DeleteItemFromDb();
+
+            MarkDeleted(repository, EaDatabase.AuditLog);
+            await addin.ClickAsync("Delete elements from project", "-Deleted elements");
+
+            Assert.Contains("1 items removed", await addin.MessageBoxAsync("removed"));
             Assert.Null(repository.GetElementByGuid(EaDatabase.AuditLog, false));
+            Assert.NotNull(repository.GetElementByGuid(EaDatabase.Login, false));
+        }
+
+        private const string ImportMapping = @"<map><elementRules><elementRule>
+          <matchingRule>
+            <myumlProperty name='_objectType' value='Requirement' />
+            <externalProperty name='_objectType' value='TrackerItem' />
+          </matchingRule>
+          <properties><property myuml='Name' external='3' /><property myuml='MyUmlExt:Body' external='80' /></properties>
+        </elementRule></elementRules></map>";
+
+        /// <summary>
+        /// The add-in with the Codebeamer stand-in as its server and the sample's Requirements package configured for the
+        /// tracker (project 1) with the mapping, selected.
+        /// </summary>
+        private static async Task<AddinStart> ConfiguredAsync(int trackerId, string mapping)
+        {
+            var addin = await AddinStart.StartAsync();
+            // EA has opened the model: the add-in's output tab is there.
+            await addin.CallAsync<object>("EA_OnPostInitialized");
+            await addin.ConnectCodebeamerAsync();
+            var repository = addin.Database.Repository;
+            EaTaggedValueHelper.AddOrUpdateTaggedValue(repository, PackageElement(repository), "projectId", "1");
+            EaTaggedValueHelper.AddOrUpdateTaggedValue(repository, PackageElement(repository), "trackerId", trackerId.ToString());
+            EaTaggedValueHelper.AddOrUpdateTaggedValue(repository, PackageElement(repository), "configuration", mapping);
+            await addin.SelectAsync(EaDatabase.RequirementsPackage);
+            return addin;
+        }
+
+        private static Element PackageElement(EaRepository repository) =>
+            repository.GetElementFor(repository.GetPackageByGuid(EaDatabase.RequirementsPackage, false).Element, false);
+
+        private static IEnumerable<Element> Elements(EaRepository repository, GuidItems items) => items.Items.Select(i => repository.GetElementByGuid(i.Guid, true));
+
+        private static string TagValue(Element element, string name) => element.TaggedValues.FirstOrDefault(t => t.Name == name)?.Value;
+
+        private static string TagNotes(Element element, string name) => element.TaggedValues.FirstOrDefault(t => t.Name == name)?.Notes;
+
+        /// <summary>What "Open in Codebeamer" opens for the element (the handler's logic behind its licence check).</summary>
+        private static Task<string> BrowserUrlAsync(AddinStart addin, string elementGuid)
+        {
+            var repository = addin.Database.Repository;
+            return addin.Services.GetRequiredService<CodebeamerConnector>().GetBrowserUrlFromElementAsync(
+                repository.GetPackageByGuid(EaDatabase.RequirementsPackage, false), repository.GetElementByGuid(elementGuid, false));
+        }
+
+        private static void MarkDeleted(EaRepository repository, string guid)
+        {
+            // As EA gives an element its stereotype: the Stereotype column with the list.
+            var element = repository.GetElementByGuid(guid, false);
+            element.Stereotype = element.StereotypeEx = "deleted";
+            repository.Update.Element(element);
         }
 
         /// <summary>An EA model in a file: only its connection string is read.</summary>

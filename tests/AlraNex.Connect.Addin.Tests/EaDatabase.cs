@@ -42,7 +42,8 @@ namespace AlraNex.Connect.Addin.Tests
         public void Dispose()
         {
             NpgsqlConnection.ClearAllPools();
-            Sql(_server, $"DROP DATABASE IF EXISTS {_name}");
+            // A job's EA wrapper keeps its connection (WrapperBase releases it in ClearModel only).
+            Sql(_server, $"DROP DATABASE IF EXISTS {_name} WITH (FORCE)");
         }
     }
 }

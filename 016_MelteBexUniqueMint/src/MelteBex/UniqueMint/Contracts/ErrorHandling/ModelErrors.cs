@@ -14,8 +14,8 @@ public sealed record ModelErrorDetail(string ErrorMessage, string Category, stri
 public sealed record ModelError(ModelErrorType Type, ModelErrorDetail Detail, Identifier Identifier);
 
 /// <summary>
-/// Structural errors of a model that make it unfit to synchronise: elements whose owner is not in the model, and ownership
-/// cycles.
+/// Structural errors of a model that make it unfit to synchronise: elements whose owner is not in the model (nor one of the
+/// fixed containers), and ownership cycles.
 /// </summary>
 public static class ModelErrorQueries
 {
@@ -32,7 +32,8 @@ public static class ModelErrorQueries
                 continue;
             }
 
-            if (view.GetObject(owner) == null)
+            // The fixed containers of reference data (stereotypes, ...) and lost objects own without being objects of the model.
+            if (view.GetObject(owner) == null && owner != ReferenceData.Instance.Root && !LostAndFound.Instance.Identifiers.Contains(owner))
             {
                 yield return new ModelError(Ownership, new ModelErrorDetail($"Owner {owner} is not in the model", "Error", "OWNER_MISSING"), id);
                 continue;
