@@ -74,18 +74,34 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
 
     private const string Login = "{6F1A2B3C-0000-4000-8000-000000000010}";
 
+    /// <summary>The sample's trace (Session timeout to Login) goes into the tracker's item choice field Traces (10004).</summary>
+    private static readonly string LinkMapping = Mapping.Replace("</map>", @"<linkRules><linkRule><matchingRule>
+            <myumlProperty name='_objectType' value='Dependency' /><externalProperty name='_linkField' value='10004' />
+          </matchingRule></linkRule></linkRules></map>");
+
+    [Fact]
+    public async Task Export_with_a_link_rule_writes_the_trace_into_the_link_field_of_its_source_item()
+    {
+        using var database = new EaDatabase();
+        await SyncAsync(database, true, LinkMapping);
+
+        var items = await ItemsAsync();
+        var traces = Assert.IsType<ChoiceFieldValue>(Assert.Single(items.Single(i => i.Name == "Session timeout").CustomFields, f => f.FieldId == 10004));
+        Assert.Equal(items.Single(i => i.Name == "Login").Id, Assert.Single(traces.Values).Id);
+    }
+
     private async Task<List<TrackerItem>> ItemsAsync()
         => (await new TrackerItemApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync()).FindTrackerItemsAsync("tracker.id IN (11)")).Items;
 
     /// <summary>
     /// An export (EA to tracker 11) or an import (tracker 10 to EA) of the sample's Requirements package, as the add-in runs them.
     /// </summary>
-    private async Task SyncAsync(EaDatabase database, bool export)
+    private async Task SyncAsync(EaDatabase database, bool export, string mapping = Mapping)
     {
         using var connector = Connector(export ? 11 : 10);
         using var ea = new EnterpriseArchitectWrapper(database.EaConnectionString, RequirementsPackage);
         await ea.LoadModelAsync();
-        using var codebeamer = new CodebeamerWrapper(connector, Mapping, RequirementsPackage);
+        using var codebeamer = new CodebeamerWrapper(connector, mapping, RequirementsPackage);
         await codebeamer.LoadModelAsync(export, ea.Repository);
         ea.Migrate(codebeamer);
         if (export)

@@ -66,59 +66,6 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             }
         }
 
-        /// <summary>
-        /// The body is only appended to; sending it is left to the caller. If the internal id has
-        /// no mapping, the body is left unchanged and only a warning is logged.
-        /// </summary>
-        public async Task UpdateLinksAsync(IReaderData<int> ideMap, IPropertyWriteTask task, UpdateTrackerItemField body)
-        {
-            if (!ideMap.InternalToExternalIds.TryGetValue(task.IntermediateObjectGuid.Id, out int num))
-                _logger.Warn("UpdateLinksAsync('" + task.IntermediateObjectGuid.Id + "') - cannot get cbId from value 'task.IntermediateObjectGuid.Id'");
-            else
-            {
-                // References of type "TrackerItem" are excluded, and so are names that don't form
-                // a valid ReferenceGroupName. Grouping by field id means each field gets at most
-                // one value in the body.
-                var enumerable = task.IntermediateReferences
-                                     .Where(x => string.Compare(x.IntermediateReferenceType.Name, "TrackerItem", StringComparison.InvariantCultureIgnoreCase) != 0)
-                                     .Select(x => new
-                                     {
-                                         Reference = x,
-                                         Group = new ReferenceGroupName(x.IntermediateReferenceType.Name)
-                                     })
-                                     .Where(x => x.Group.IsValid)
-                                     .GroupBy(x => x.Group.FieldId);
-                foreach (var list1 in enumerable)
-                {
-                    int key = list1.Key;
-                    string type1 = GetFieldReferenceTypeName(key);
-                    AbstractField field = TrackerFields.GetField(key);
-                    if (field == null)
-                        _logger.Warn("Field not found: " + type1);
-                    else
-                    {
-                        List<AbstractReference> idList = await GetReferencesAsync(list1.Select(x => x.Reference).ToList(), "TrackerItemReference", ideMap).ConfigureAwait(false);
-                        // A field value is added when at least one reference is not a
-                        // "FieldValueReference" or when resolved ids exist. In the first case an
-                        // empty id list can still be written. A group made only of
-                        // "FieldValueReference" entries with no resolved ids is skipped.
-                        if (list1.Any(x => !x.Reference.ValueType.Equals("FieldValueReference")) || idList.Any())
-                        {
-                            AbstractFieldValue abstractFieldValue = null;
-                            // Only choice-type fields produce a value. For any other field type
-                            // the group is dropped without a log entry.
-                            if (field.Type == "OptionChoiceFieldValue" || field.Type == "ChoiceFieldValue" || field.Type == "TrackerItemChoiceField")
-                                abstractFieldValue = new ChoiceFieldValue(idList, key);
-                            if (abstractFieldValue != null)
-                                body.FieldValues.Add(abstractFieldValue);
-                        }
-                        else
-                            _logger.Debug("No values given for {0}({1})", type1, key);
-                    }
-                }
-            }
-        }
-
         internal async Task<bool> SetFlagAsync(int cbId, string value)
         {
             WriteInformation obsoleteField = _trackerItemFieldsForWrite.GetStatusWriteInformation(value);

@@ -130,7 +130,8 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     protected override Task PopulateParentsAsync(IItem<int> rootItem) => InitializeChildrensAsync(rootItem);
 
     /// <summary>
-    /// Sends the changed fields of one item; fields the tracker lacks or the user may not write are left out.
+    /// Sends the changed fields of one item with its field references; fields the tracker lacks or the user may not write are
+    /// left out.
     /// </summary>
     protected override async Task ExecuteUpdateTaskAsync(int id, IPropertyWriteTask updateTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
@@ -143,6 +144,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
             if (_trackerItemFieldsForWrite.SetItemField(_itemsById.GetValueOrDefault(id) as CodebeamerTrackerItem, fieldId, property.Value).Value is AbstractFieldValue value)
                 body.FieldValues.Add(value);
         }
+        await UpdateLinksAsync(readerData, updateTask, body).ConfigureAwait(false);
 
         if (body.FieldValues.Count == 0)
             return;
@@ -152,6 +154,57 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
             throw new ApiConnectorException($"Error updating item {id}: {message}");
         AddSyncResult(new SyncItemResult<int>(id, updateTask.IntermediateObjectGuid.Id, _itemsById.TryGetValue(id, out var item) ? item.Name : "", RootItem?.Name, SyncOperation.Update, SyncResult.Success));
     }
+
+    /// <summary>
+    /// The body is only appended to; sending it is left to the caller. If the internal id has
+    /// no mapping, the body is left unchanged and only a warning is logged.
+    /// </summary>
+    public async Task UpdateLinksAsync(IReaderData<int> ideMap, IPropertyWriteTask task, UpdateTrackerItemField body)
+    {
+        if (!ideMap.InternalToExternalIds.TryGetValue(task.IntermediateObjectGuid.Id, out int num))
+            _logger.Warn("UpdateLinksAsync('" + task.IntermediateObjectGuid.Id + "') - cannot get cbId from value 'task.IntermediateObjectGuid.Id'");
+        else
+        {
+            // References of group "TrackerItem" are excluded, and so are groups that are no
+            // field reference of a field id (FieldReference_<id>). Grouping by field id means
+            // each field gets at most one value in the body.
+            var enumerable = task.IntermediateReferences
+                                 .Where(x => string.Compare(x.GroupName, "TrackerItem", StringComparison.InvariantCultureIgnoreCase) != 0)
+                                 .Select(x => new
+                                 {
+                                     Reference = x,
+                                     Group = new ReferenceGroupName(DataModels.StringConstants.FieldReferencePrefix, x.GroupName)
+                                 })
+                                 .Where(x => x.Group.IsLinkReference && int.TryParse(x.Group.LinkField, out _))
+                                 .GroupBy(x => int.Parse(x.Group.LinkField));
+            foreach (var list1 in enumerable)
+            {
+                int key = list1.Key;
+                string type1 = GetFieldReferenceTypeName(key);
+                AbstractField field = _fieldsWithTypes.GetField(key);
+                if (field == null)
+                    _logger.Warn("Field not found: " + type1);
+                else
+                {
+                    // A target that does not resolve is reported and left out, so an empty id list
+                    // can still be written.
+                    List<AbstractReference> idList = await LoadReferencesFromAssociationIntermediatesAsync(list1.Select(x => x.Reference).ToList(), ideMap, "TrackerItemReference").ConfigureAwait(false);
+                    AbstractFieldValue abstractFieldValue = null;
+                    // Only choice-type fields produce a value. For any other field type
+                    // the group is dropped without a log entry.
+                    if (field.Type == "OptionChoiceFieldValue" || field.Type == "ChoiceFieldValue" || field.Type == "TrackerItemChoiceField")
+                        abstractFieldValue = new ChoiceFieldValue(idList, key);
+                    if (abstractFieldValue != null)
+                        body.FieldValues.Add(abstractFieldValue);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The group name of the references a field holds, as the read items name them.
+    /// </summary>
+    private static string GetFieldReferenceTypeName(int fieldId) => $"{DataModels.StringConstants.FieldReferencePrefix}{fieldId}";
 
     /// <summary>
     /// The field a property names: a numeric name is the field id, another name the field's name.
