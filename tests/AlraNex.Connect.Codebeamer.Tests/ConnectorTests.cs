@@ -5,6 +5,7 @@ using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
 using AlraNex.Connect.Common.ApiConnector;
+using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Mapping;
 using Xunit;
 
@@ -17,8 +18,8 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
 {
     private static readonly string EaModel = Path.Combine("models", "Model.qea");
 
-    private CodebeamerOpenApiConnector Connector(int trackerId = 10)
-        => new(new CodebeamerApiSetting(Path.GetTempPath()) { ExternalId = trackerId.ToString(), EaConnectionString = EaModel }, server.Basic("admin", "admin"));
+    private CodebeamerOpenApiConnector Connector(int trackerId = 10, IMessageWriter output = null)
+        => new(new CodebeamerApiSetting(Path.GetTempPath()) { ExternalId = trackerId.ToString(), EaConnectionString = EaModel }, server.Basic("admin", "admin"), messageWriter: output);
 
     [Fact]
     public async Task Mapping_validation_reports_a_mapped_field_the_tracker_lacks()
@@ -90,15 +91,42 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
         Assert.Equal(items.Single(i => i.Name == "Login").Id, Assert.Single(traces.Values).Id);
     }
 
+    [Fact]
+    public async Task Export_reports_an_item_locked_by_another_user_and_still_writes_the_others()
+    {
+        using var database = new EaDatabase();
+        await SyncAsync(database, true);
+        var login = (await ItemsAsync()).Single(i => i.Name == "Login").Id;
+        var bond = new CodebeamerRestApiClient(server.Basic("bond", "007"));
+        await bond.LockAsync(login, TimeSpan.FromMinutes(5));
+
+        database.Query("UPDATE t_object SET Note = Note || ' Changed.' WHERE Object_Type = 'Requirement'");
+        var output = new Output();
+        var result = await SyncAsync(database, true, output: output);
+        await bond.UnLockAsync(login);
+
+        Assert.True(result.ItemIsLocked);
+        Assert.Contains(output, line => line.StartsWith($"Update: Login [Tasks, {login}] - Locked: ") && line.EndsWith("is locked by bond."));
+        var items = await ItemsAsync();
+        Assert.Equal("A user logs in with name and password.", items.Single(i => i.Id == login).Description);
+        Assert.Equal(["Every login is logged. Changed.", "An idle session ends after 15 minutes. Changed."], items.Where(i => i.Name is "Audit log" or "Session timeout").OrderBy(i => i.Name).Select(i => i.Description));
+    }
+
+    private sealed class Output : System.Collections.Concurrent.ConcurrentQueue<string>, IMessageWriter
+    {
+        public void WriteOutput(string output, params object[] args) => Enqueue(output);
+    }
+
     private async Task<List<TrackerItem>> ItemsAsync()
         => (await new TrackerItemApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync()).FindTrackerItemsAsync("tracker.id IN (11)")).Items;
 
     /// <summary>
-    /// An export (EA to tracker 11) or an import (tracker 10 to EA) of the sample's Requirements package, as the add-in runs them.
+    /// An export (EA to tracker 11) or an import (tracker 10 to EA) of the sample's Requirements package, as the add-in runs them;
+    /// the connector's result flags (set where an output takes its results).
     /// </summary>
-    private async Task SyncAsync(EaDatabase database, bool export, string mapping = Mapping)
+    private async Task<ExternalSyncResult> SyncAsync(EaDatabase database, bool export, string mapping = Mapping, IMessageWriter output = null)
     {
-        using var connector = Connector(export ? 11 : 10);
+        using var connector = Connector(export ? 11 : 10, output);
         using var ea = new EnterpriseArchitectWrapper(database.EaConnectionString, RequirementsPackage);
         await ea.LoadModelAsync();
         using var codebeamer = new CodebeamerWrapper(connector, mapping, RequirementsPackage);
@@ -114,6 +142,7 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
             await ea.TakeChangesFromAsync(codebeamer.Facade);
             await ea.SaveAsync();
         }
+        return connector.SynchronisationResult;
     }
 
     [Fact]

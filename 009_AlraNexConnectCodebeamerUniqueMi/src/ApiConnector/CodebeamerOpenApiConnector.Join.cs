@@ -131,7 +131,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
 
     /// <summary>
     /// Sends the changed fields of one item with its field references; fields the tracker lacks or the user may not write are
-    /// left out.
+    /// left out. An item locked by another user is reported, not thrown.
     /// </summary>
     protected override async Task ExecuteUpdateTaskAsync(int id, IPropertyWriteTask updateTask, IReaderData<int> readerData, CancellationToken cancellationToken)
     {
@@ -149,10 +149,20 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         if (body.FieldValues.Count == 0)
             return;
         var client = new CodebeamerRestApiClient(_authenticationProvider);
-        var (success, message) = await ApiCall.ExecuteAsync(() => client.UpdateFieldValuesAsync(id, body, true, cancellationToken)).ConfigureAwait(false);
-        if (!success)
-            throw new ApiConnectorException($"Error updating item {id}: {message}");
-        AddSyncResult(new SyncItemResult<int>(id, updateTask.IntermediateObjectGuid.Id, _itemsById.TryGetValue(id, out var item) ? item.Name : "", RootItem?.Name, SyncOperation.Update, SyncResult.Success));
+        var name = _itemsById.TryGetValue(id, out var item) ? item.Name : "";
+        try
+        {
+            var (success, message) = await ApiCall.ExecuteAsync(() => client.UpdateFieldValuesAsync(id, body, true, cancellationToken)).ConfigureAwait(false);
+            if (!success)
+                throw new ApiConnectorException($"Error updating item {id}: {message}");
+        }
+        catch (Flurl.Http.FlurlHttpException e) when (e.StatusCode == 423) // Locked
+        {
+            var info = await e.GetResponseJsonAsync<ApiExceptionInfo>().ConfigureAwait(false);
+            AddSyncResult(new SyncItemResult<int>(id, updateTask.IntermediateObjectGuid.Id, name, RootItem?.Name, $"Item '{name}' ({id}) cannot be updated: {info?.message}", SyncOperation.Update, SyncResult.IsLocked));
+            return;
+        }
+        AddSyncResult(new SyncItemResult<int>(id, updateTask.IntermediateObjectGuid.Id, name, RootItem?.Name, SyncOperation.Update, SyncResult.Success));
     }
 
     /// <summary>
