@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using AlraNex.Connect.Codebeamer.Addin;
 using AlraNex.Connect.Common.Addin;
 using AlraNex.Connect.Common.Authentication;
@@ -22,6 +23,12 @@ namespace AlraNex.Connect.Addin.Tests
     /// <summary>The user's jobs, from the add-in that Main's container builds, driven as EA drives it.</summary>
     public class AddinJobTests
     {
+        /// <summary>
+        /// The update site's address, read once as the add-in's update check does (under Mono the test host's application
+        /// settings read empty after an import or export has run).
+        /// </summary>
+        private static readonly string UpdateBaseUrl = ConfigurationManager.AppSettings["UpdateBaseUrl"];
+
         [Fact]
         public async Task TheMenuListsItsItemsInOrderAndTheRefusedLicenceDisablesTheLicensedOnes()
         {
@@ -107,7 +114,7 @@ namespace AlraNex.Connect.Addin.Tests
         [Fact]
         public async Task AfterPostInitialisedTheUpdateCheckFindsANewerVersionAndAddsTheUpdateItem()
         {
-            using var site = new HttpListener { Prefixes = { ConfigurationManager.AppSettings["UpdateBaseUrl"] + "/" } };
+            using var site = new HttpListener { Prefixes = { UpdateBaseUrl + "/" } };
             site.Start();
             _ = site.GetContextAsync().ContinueWith(t =>
             {
@@ -150,7 +157,54 @@ namespace AlraNex.Connect.Addin.Tests
             var root = Assert.Single(Elements(repository, repository.GetPackageByGuid(EaDatabase.RequirementsPackage, true).Elements), e => e.Name == "Root requirement");
             Assert.Equal("1000", TagValue(root, "cb_id"));
             Assert.Equal(["Child A", "Child B"], Elements(repository, root.Elements).Select(e => e.Name).OrderBy(n => n));
-            Assert.Contains("Child B", addin.Output);
+            Assert.Contains("Finished Import", addin.Output);
+
+            // A second import takes the server's change and marks the item deleted there.
+            await addin.CodebeamerAsync("admin-token", HttpMethod.Delete, "items/1002");
+            addin.MessageBoxes.Clear();
+            await addin.ClickAsync("Import from Codebeamer");
+
+            await addin.MessageBoxAsync("Import from server");
+            Assert.Equal("deleted", Assert.Single(Elements(repository, root.Elements), e => e.Name == "Child B").Stereotype);
+        }
+
+        [Fact]
+        public async Task ExportWritesThePackagesRequirementsWithTheirFieldsAndMappedLinkAndNamesThemInTheOutput()
+        {
+            await using var addin = await ConfiguredAsync(11, ExportMapping);
+
+            var items = await ExportAsync(addin);
+
+            var login = Item(items, "Login");
+            Assert.Equal("A user logs in with name and password.", (string)login["description"]);
+            var trace = Item(items, "Session timeout")["customFields"].Single(f => (int)f["fieldId"] == 10004);
+            Assert.Equal((int)login["id"], (int)trace["values"].Single()["id"]);
+            Assert.Contains($"Create: Login [Task, {login["id"]}] - Ok", addin.Output);
+        }
+
+        [Fact]
+        public async Task AnExportedElementOpensAtItsItem()
+        {
+            await using var addin = await ConfiguredAsync(11, ExportMapping);
+            var login = Item(await ExportAsync(addin), "Login");
+
+            Assert.Equal($"{addin.CodebeamerUrl}issue/{login["id"]}", await BrowserUrlAsync(addin, EaDatabase.Login));
+        }
+
+        [Fact]
+        public async Task AnItemLockedByAnotherUserIsReportedAndTheOthersAreWritten()
+        {
+            await using var addin = await ConfiguredAsync(11, ExportMapping);
+            var login = (int)Item(await ExportAsync(addin), "Login")["id"];
+            await addin.CodebeamerAsync("bond-token", HttpMethod.Put, $"items/{login}/lock", "{\"duration\":\"0:05h\",\"hard\":false}");
+            addin.Database.Execute("UPDATE t_object SET Note = Note || ' Changed.' WHERE Object_Type = 'Requirement'");
+
+            var items = await ExportAsync(addin);
+
+            Assert.Contains("Changes to locked elements were ignored", addin.MessageBoxes.Last());
+            Assert.Equal("A user logs in with name and password.", (string)Item(items, "Login")["description"]);
+            Assert.Equal("Every login is logged. Changed.", (string)Item(items, "Audit log")["description"]);
+            Assert.Contains("cannot be updated", addin.Output);
         }
 
         [Fact]
@@ -199,6 +253,28 @@ namespace AlraNex.Connect.Addin.Tests
           </matchingRule>
           <properties><property myuml='Name' external='3' /><property myuml='MyUmlExt:Body' external='80' /></properties>
         </elementRule></elementRules></map>";
+
+        private const string ExportMapping = @"<map><elementRules><elementRule>
+          <matchingRule>
+            <myumlProperty name='_objectType' value='Requirement' />
+            <externalProperty name='_objectType' value='TrackerItem' />
+          </matchingRule>
+          <properties><property myuml='Name' external='3' /><property myuml='MyUmlExt:Body' external='80' /></properties>
+        </elementRule></elementRules>
+        <linkRules><linkRule><matchingRule>
+          <myumlProperty name='_objectType' value='Dependency' /><externalProperty name='_linkField' value='10004' />
+        </matchingRule></linkRule></linkRules></map>";
+
+        /// <summary>Clicks Export, waits for its result and gives the tracker's items.</summary>
+        private static async Task<JToken[]> ExportAsync(AddinStart addin, string item = "Export to Codebeamer")
+        {
+            addin.MessageBoxes.Clear();
+            await addin.ClickAsync(item);
+            await addin.MessageBoxAsync("Export to server");
+            return await addin.CodebeamerItemsAsync(11);
+        }
+
+        private static JToken Item(JToken[] items, string name) => items.Single(i => (string)i["name"] == name);
 
         /// <summary>
         /// The add-in with the Codebeamer stand-in as its server and the sample's Requirements package configured for the

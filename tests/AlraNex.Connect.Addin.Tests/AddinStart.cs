@@ -15,6 +15,7 @@ using AlraNex.Connect.Common.Connector.Contract;
 using Castle.DynamicProxy;
 using CodebeamerServer;
 using EnterpriseArchitect;
+using Newtonsoft.Json.Linq;
 using Nito.AsyncEx;
 using Program = AlraNex.Connect.Codebeamer.Addin.Program;
 using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
@@ -142,6 +143,22 @@ namespace AlraNex.Connect.Addin.Tests
             var serverInfo = Services.GetRequiredService<IServerInfoService<CodebeamerServerInfo>>();
             for (var i = 0; i < 100 && serverInfo.ActiveServerInfo == null; i++)
                 await Task.Delay(100);
+        }
+
+        /// <summary>The items of the tracker on the Codebeamer stand-in.</summary>
+        public async Task<JToken[]> CodebeamerItemsAsync(int trackerId) =>
+            JObject.Parse(await CodebeamerAsync("admin-token", HttpMethod.Get, $"items/query?pageSize=500&queryString=tracker.id IN ({trackerId})"))["items"].ToArray();
+
+        /// <summary>A call of the user of the token to the Codebeamer stand-in's REST API.</summary>
+        public async Task<string> CodebeamerAsync(string token, HttpMethod method, string route, string json = null)
+        {
+            using var client = new HttpClient();
+            using var request = new HttpRequestMessage(method, $"{Codebeamer.ApiUrl}/v3/{route}");
+            request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            if (json != null)
+                request.Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json");
+            using var response = await client.SendAsync(request);
+            return await response.EnsureSuccessStatusCode().Content.ReadAsStringAsync();
         }
 
         /// <summary>EA's output tab of the add-in.</summary>

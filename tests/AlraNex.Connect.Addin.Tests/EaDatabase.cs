@@ -23,13 +23,18 @@ namespace AlraNex.Connect.Addin.Tests
         public EaDatabase()
         {
             Sql(_server, $"CREATE DATABASE {_name}");
-            var database = new NpgsqlConnectionStringBuilder(_server) { Database = _name }.ConnectionString;
+            var database = _database = new NpgsqlConnectionStringBuilder(_server) { Database = _name }.ConnectionString;
             var folder = Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/EnterpriseArchitect");
             Sql(database, File.ReadAllText(Path.Combine(folder, "ea_schema.sql")) + File.ReadAllText(Path.Combine(folder, "ea_sample.sql")));
             Repository = new EaRepository(database, "EA test");
         }
 
         public EaRepository Repository { get; }
+
+        private readonly string _database;
+
+        /// <summary>A change made in EA, as SQL on the model's tables.</summary>
+        public void Execute(string sql) => Sql(_database, sql);
 
         private static void Sql(string connectionString, string sql)
         {

@@ -128,7 +128,7 @@ public class CodebeamerMappingConfigurationStore(IAppHelperService appHelperServ
             TrackerId = EaTaggedValueHelper.GetTaggedValue(packageElement, EaConnectorTagName.trackerId)?.Value,
             BaselineId = IdOrNull(packageElement, EaConnectorTagName.baselineId),
             StreamId = IdOrNull(packageElement, EaConnectorTagName.streamId),
-            LastSync = EaTaggedValueHelper.GetIntFromTaggedValue(EaTaggedValueHelper.GetTaggedValue(packageElement, EaTaggedValueHelper.LastSyncTagName)),
+            LastSync = EaTaggedValueHelper.GetLongFromTaggedValue(EaTaggedValueHelper.GetTaggedValue(packageElement, EaTaggedValueHelper.LastSyncTagName)),
         };
 
     private static int? IdOrNull(Element element, string tagName) =>
