@@ -7,5 +7,9 @@ namespace MelteBex.UniqueMint;
 /// </summary>
 public static class UmlTypes
 {
-    public const AllUmlTypes Interface = AllUmlTypes.Interface;
+    /// <summary>
+    /// The type of the write tasks the wrappers count as diagram changes (Changes.Diagrams), whose images an export
+    /// extracts: EA's diagram.
+    /// </summary>
+    public const AllUmlTypes Interface = AllUmlTypes.ea_Diagram;
 }
