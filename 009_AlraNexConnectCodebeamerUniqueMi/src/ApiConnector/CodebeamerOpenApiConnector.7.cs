@@ -64,9 +64,9 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
                     // The diagram's name property wins over the tracker item's name when both are
                     // present.
-                    var descriptionKey = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(IsDiagramName).Value ?? workItem.Name;
-                    var descriptionValue = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(IsDiagramDescription).Value;
-                    var creationDate = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(p => p.Name.Contains("date", StringComparison.OrdinalIgnoreCase)).Value.ToDate();
+                    var descriptionKey = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(IsDiagramName)?.Value ?? workItem.Name;
+                    var descriptionValue = diagramWriteTask.GetIntermediateProperties().FirstOrDefault(IsDiagramDescription)?.Value;
+                    var creationDate = (diagramWriteTask.GetIntermediateProperties().FirstOrDefault(p => p.Name.Contains("date", StringComparison.OrdinalIgnoreCase))?.Value).ToDate();
 
                     // Parsers are cached per tracker item id, so the description value only seeds
                     // a parser on the first diagram seen for that item.

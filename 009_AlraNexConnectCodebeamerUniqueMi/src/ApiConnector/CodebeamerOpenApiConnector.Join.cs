@@ -299,7 +299,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     /// </summary>
     private async Task UpdateTrackerItemAsync(int itemId, string eaGuid, string itemName, string typeName, string description)
     {
-        var value = _trackerItemFieldsForWrite.SetItemField(FieldNameToId("Description"), description).Value as AbstractFieldValue;
+        var value = _trackerItemFieldsForWrite.SetItemField(null, FieldNameToId("Description"), description).Value as AbstractFieldValue;
         if (value == null)
             return;
         var body = new UpdateTrackerItemField { FieldValues = new List<AbstractFieldValue> { value } };
