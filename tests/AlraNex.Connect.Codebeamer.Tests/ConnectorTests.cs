@@ -4,8 +4,12 @@ using AlraNex.Connect.Codebeamer.UniqueMint.Connector;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Api;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient;
 using AlraNex.Connect.Codebeamer.Components.OpenApi.Model;
+using AlraNex.Connect.Codebeamer.Addin;
+using AlraNex.Connect.Common.Addin.Services.Contracts;
 using AlraNex.Connect.Common.ApiConnector;
+using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Mapping;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace AlraNex.Connect.Codebeamer.Tests;
@@ -118,4 +122,66 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
         Assert.Equal("The system shall start fast.", database.Query("SELECT Note FROM t_object WHERE Name = 'Root requirement'"));
         Assert.Equal("deleted", database.Query("SELECT Stereotype FROM t_object WHERE Name = 'Child B'"));
     }
+
+    static ConnectorTests()
+    {
+        // The add-in's services name WPF types, which Mono lacks; its diagram images folder is in the user's settings.
+        if (Type.GetType("Mono.Runtime") != null)
+            WpfOnMono.WpfTypes.Register();
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "cb-test-" + Guid.NewGuid().ToString("N")));
+    }
+
+    private const string Diagram = "{6F1A2B3C-0000-4000-8000-000000000040}";
+
+    [Fact]
+    public async Task Attach_diagrams_after_a_diagram_change_writes_the_diagram_item_only()
+    {
+        using var database = new EaDatabase();
+        var hashes = await ExportAsync(database, [], false);
+        var before = await ItemsAsync();
+        var diagram = Assert.Single(before, i => i.Name == "Requirements");
+        Assert.StartsWith($"\\\\[!{Diagram}.png#", diagram.Description);
+        var attachments = new TrackerItemsAttachmentApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync());
+        Assert.Equal(Diagram + ".png", Assert.Single((await attachments.GetTrackerItemAttachmentsAsync(diagram.Id)).Attachments).Name);
+
+        database.Query("UPDATE t_diagramobjects SET RectLeft = RectLeft + 50 WHERE Object_ID = 2");
+        database.Query($"UPDATE t_object SET Note = 'Name and password.' WHERE ea_guid = '{Login}'");
+        await ExportAsync(database, hashes, true);
+
+        var after = await ItemsAsync();
+        Assert.Equal(before.Where(i => i.Id != diagram.Id).Select(i => (i.Id, i.Version)), after.Where(i => i.Id != diagram.Id).Select(i => (i.Id, i.Version)));
+        Assert.True(after.Single(i => i.Id == diagram.Id).Version > diagram.Version);
+    }
+
+    /// <summary>
+    /// An export of the Requirements package with its diagram, as ConnectorBase runs it: diagram hashes against the stored
+    /// ones, the changes, the changed diagrams' images (the add-in's extractor over the EA stand-in), the save. Returns the
+    /// new hashes.
+    /// </summary>
+    private async Task<Dictionary<string, string>> ExportAsync(EaDatabase database, Dictionary<string, string> hashes, bool diagramsOnly)
+    {
+        using var services = Program.BuildServices(0);
+        services.GetRequiredService<IAppHelperService>().SetEaRepository(database.Repository);
+        var setting = new CodebeamerApiSetting(services.GetRequiredService<IPathProviderService>().DiagramImagesFolder) { ExternalId = "11", EaConnectionString = EaModel };
+        using var ea = new EnterpriseArchitectWrapper(database.EaConnectionString, RequirementsPackage);
+        await ea.LoadModelAsync();
+        using var codebeamer = new CodebeamerWrapper(new CodebeamerOpenApiConnector(setting, server.Basic("admin", "admin")), Mapping.Replace("</map>", DiagramMapping), RequirementsPackage);
+        await codebeamer.LoadModelAsync(true, ea.Repository);
+        ea.Migrate(codebeamer);
+        var newHashes = await ea.EvaluateDiagramChangesAsync(new PackageInfo(RequirementsPackage, hashes));
+        await codebeamer.TakeChangesFromAsync(ea.Facade, diagramsOnly);
+        await services.GetRequiredService<IDiagramImagesExtractor>().ExtractDiagramsAsync(codebeamer.Changes.Diagrams, default);
+        await codebeamer.SaveAsync();
+        return newHashes;
+    }
+
+    private const string DiagramMapping = @"<diagramRules><diagramRule>
+          <matchingRule>
+            <myumlProperty name='_objectType' value='ea_Diagram' />
+            <externalProperty name='_objectType' value='TrackerItem' />
+          </matchingRule>
+          <properties><property myuml='Name' external='3' /></properties>
+        </diagramRule></diagramRules></map>";
+
+    private sealed record PackageInfo(string PackageGuid, Dictionary<string, string> DiagramObjects, string ProjectId = null) : IPackageBaseInfo;
 }

@@ -22,6 +22,10 @@ public sealed class EaDatabase : IDisposable
     public string EaConnectionString
         => $"EA test --- DBType=4;Connect=Provider=MSDASQL.1;Persist Security Info=False;Data Source={_name};Server={_builder.Host};Port={_builder.Port};User ID={_builder.Username};Pwd={_builder.Password};LazyLoad=1;";
 
+    /// <summary>The EA stand-in's repository over the database.</summary>
+    public EnterpriseArchitect.EaRepository Repository
+        => new(new NpgsqlConnectionStringBuilder(_builder.ConnectionString) { Database = _name }.ConnectionString, "EA test");
+
     public string Execute(string database, string sql)
     {
         using var connection = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(_builder.ConnectionString) { Database = database }.ConnectionString);
