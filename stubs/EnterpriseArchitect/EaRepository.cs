@@ -6,6 +6,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -18,9 +20,6 @@ namespace EnterpriseArchitect
 {
     public class EaRepository(string connectionString, string modelName) : IExtendedRepository, IRepositoryAdd, IRepositoryUpdate, IRepositoryRemove
     {
-        /// <summary>A blank 1x1 PNG: the stand-in draws no diagrams.</summary>
-        private const string BlankImage = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mP8/x8AAwMCAO+ip1sAAAAASUVORK5CYII=";
-
         private static readonly Regex StereotypeList = new("@STEREO;Name=(?<Name>[^;]*);(?:FQName=(?<FQName>[^;]*);)?@ENDSTEREO;");
 
         private string _selectedGuid;
@@ -113,11 +112,25 @@ namespace EnterpriseArchitect
                    $"Server={database.Host};Port={database.Port};User ID={database.Username};Pwd={database.Password};LazyLoad=1;";
         }
 
+        /// <summary>
+        /// A PNG of the diagram's layout: its objects' rectangles (EA's y axis points up) on white, so that a moved or added
+        /// object changes the picture.
+        /// </summary>
         public bool PutDiagramImageToFile(string diagramGuid, string file)
         {
-            if (GetObjByGuid(diagramGuid)?.Diagram == null)
+            var diagram = GetObjByGuid(diagramGuid)?.Diagram;
+            if (diagram == null)
                 return false;
-            File.WriteAllBytes(file, Convert.FromBase64String(BlankImage));
+            using var image = new Bitmap(800, 600);
+            using (var graphics = Graphics.FromImage(image))
+            {
+                graphics.Clear(Color.White);
+                foreach (var rectangle in Many("SELECT RectLeft, RectTop, RectRight, RectBottom FROM t_diagramobjects WHERE Diagram_ID = @p0",
+                             r => Rectangle.FromLTRB(r.GetInt32(0), -r.GetInt32(1), r.GetInt32(2), -r.GetInt32(3)), diagram.Id))
+                    graphics.DrawRectangle(Pens.Black, rectangle);
+            }
+
+            image.Save(file, ImageFormat.Png);
             return true;
         }
 

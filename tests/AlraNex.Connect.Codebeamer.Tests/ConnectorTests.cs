@@ -134,7 +134,7 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
     private const string Diagram = "{6F1A2B3C-0000-4000-8000-000000000040}";
 
     [Fact]
-    public async Task Attach_diagrams_after_a_diagram_change_writes_the_diagram_item_only()
+    public async Task Attach_diagrams_after_a_diagram_change_replaces_the_image_of_the_diagram_item_only()
     {
         using var database = new EaDatabase();
         var hashes = await ExportAsync(database, [], false);
@@ -142,7 +142,8 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
         var diagram = Assert.Single(before, i => i.Name == "Requirements");
         Assert.StartsWith($"\\\\[!{Diagram}.png#", diagram.Description);
         var attachments = new TrackerItemsAttachmentApi(await server.Basic("admin", "admin").GetOpenApiConfigurationAsync());
-        Assert.Equal(Diagram + ".png", Assert.Single((await attachments.GetTrackerItemAttachmentsAsync(diagram.Id)).Attachments).Name);
+        var image = Assert.Single((await attachments.GetTrackerItemAttachmentsAsync(diagram.Id)).Attachments);
+        Assert.Equal(Diagram + ".png", image.Name);
 
         database.Query("UPDATE t_diagramobjects SET RectLeft = RectLeft + 50 WHERE Object_ID = 2");
         database.Query($"UPDATE t_object SET Note = 'Name and password.' WHERE ea_guid = '{Login}'");
@@ -150,7 +151,9 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
 
         var after = await ItemsAsync();
         Assert.Equal(before.Where(i => i.Id != diagram.Id).Select(i => (i.Id, i.Version)), after.Where(i => i.Id != diagram.Id).Select(i => (i.Id, i.Version)));
-        Assert.True(after.Single(i => i.Id == diagram.Id).Version > diagram.Version);
+        var newImage = Assert.Single((await attachments.GetTrackerItemAttachmentsAsync(diagram.Id)).Attachments);
+        Assert.Equal((Diagram + ".png", true), (newImage.Name, newImage.Sha512 != image.Sha512));
+        Assert.Equal($"\\\\[!{Diagram}.png#{newImage.Sha512.Substring(0, 32).ToUpperInvariant()}!]", after.Single(i => i.Id == diagram.Id).Description);
     }
 
     /// <summary>
@@ -160,6 +163,10 @@ public class ConnectorTests(CodebeamerServerFixture server) : IClassFixture<Code
     /// </summary>
     private async Task<Dictionary<string, string>> ExportAsync(EaDatabase database, Dictionary<string, string> hashes, bool diagramsOnly)
     {
+        var map = new Map(Mapping.Replace("</map>", DiagramMapping));
+        var validation = map.ValidateMappingAssignments(true);
+        validation.AddErrors(map.ValidateInternalTypes());
+        Assert.True(validation.IsValid, validation.GetErrorMessage(true));
         using var services = Program.BuildServices(0);
         services.GetRequiredService<IAppHelperService>().SetEaRepository(database.Repository);
         var setting = new CodebeamerApiSetting(services.GetRequiredService<IPathProviderService>().DiagramImagesFolder) { ExternalId = "11", EaConnectionString = EaModel };
