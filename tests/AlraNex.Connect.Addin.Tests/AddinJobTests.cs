@@ -169,7 +169,7 @@ namespace AlraNex.Connect.Addin.Tests
         }
 
         [Fact]
-        public async Task ExportWritesThePackagesRequirementsWithTheirFieldsAndMappedLinkAndNamesThemInTheOutput()
+        public async Task ExportWritesThePackagesRequirementsWithTheirFieldsAndMappedLinkAndAttachingDiagramsThenWritesOnlyTheDiagramsItem()
         {
             await using var addin = await ConfiguredAsync(11, ExportMapping);
 
@@ -180,6 +180,13 @@ namespace AlraNex.Connect.Addin.Tests
             var trace = Item(items, "Session timeout")["customFields"].Single(f => (int)f["fieldId"] == 10004);
             Assert.Equal((int)login["id"], (int)trace["values"].Single()["id"]);
             Assert.Contains($"Create: Login [Task, {login["id"]}] - Ok", addin.Output);
+
+            // Attach diagrams after the diagram (a moved object) and an element changed: only the diagram's item is written.
+            addin.Database.Execute("UPDATE t_diagramobjects SET RectLeft = RectLeft + 50 WHERE Object_ID = 2; UPDATE t_object SET Note = 'Name and password.' WHERE Object_ID = 2");
+            var attached = await ExportAsync(addin, "Attach diagrams to Codebeamer");
+
+            Assert.Equal(["Requirements"], attached.Where(i => (int)i["version"] != (int)Item(items, (string)i["name"])["version"]).Select(i => (string)i["name"]));
+            Assert.StartsWith($"\\\\[!{EaDatabase.RequirementsDiagram}.png#", (string)Item(attached, "Requirements")["description"]);
         }
 
         [Fact]
@@ -263,7 +270,10 @@ namespace AlraNex.Connect.Addin.Tests
         </elementRule></elementRules>
         <linkRules><linkRule><matchingRule>
           <myumlProperty name='_objectType' value='Dependency' /><externalProperty name='_linkField' value='10004' />
-        </matchingRule></linkRule></linkRules></map>";
+        </matchingRule></linkRule></linkRules>
+        <diagramRules><diagramRule><matchingRule>
+          <myumlProperty name='_objectType' value='ea_Diagram' /><externalProperty name='_objectType' value='TrackerItem' />
+        </matchingRule><properties><property myuml='Name' external='3' /></properties></diagramRule></diagramRules></map>";
 
         /// <summary>Clicks Export, waits for its result and gives the tracker's items.</summary>
         private static async Task<JToken[]> ExportAsync(AddinStart addin, string item = "Export to Codebeamer")
