@@ -49,13 +49,23 @@ public class CodebeamerConnector(
         GetImportConnectorSettingAsync(activeServer, packageConfiguration);
 
     /// <summary>
-    /// The package configuration dialog has no window here (no XAML for it exists): a package without its Codebeamer tags is
-    /// reported and the job ends.
+    /// The package configuration dialog (a package without its Codebeamer tags): on OK the project, tracker, baseline, stream,
+    /// direction and mapping chosen there are saved to the package's tagged values; false for cancel.
     /// </summary>
-    public override Task<bool> ConfigureMappingForPackageAsync(Package selectedPackage, Element selectedPackageElement, Direction direction, IProgressBarScope progressBar)
+    public override async Task<bool> ConfigureMappingForPackageAsync(Package selectedPackage, Element selectedPackageElement, Direction direction, IProgressBarScope progressBar)
     {
-        _eaOutputService.WriteOutput($"Package '{selectedPackage.Name}' has no Codebeamer configuration (tagged values {EaTaggedValueHelper.ProjectTagName}, {EaConnectorTagName.trackerId}).");
-        return Task.FromResult(false);
+        using var direct = (CodebeamerDirect)GetDirectServerConnection("0");
+        var viewModel = new CodebeamerPackageConfigurationViewModel(_settingsService, _dialogService, _appHelperService, _pathProviderService,
+            selectedPackageElement, direction, this, direct);
+        progressBar?.Hide();
+        if (await _dialogService.ShowMappingConfigurationAsync<CodebeamerPackageConfigurationWindow>(viewModel) != true)
+        {
+            return false;
+        }
+
+        _configurationStore.SaveConfigurationToPackage(viewModel.GetPackageConfiguration(selectedPackage.Guid));
+        progressBar?.Show();
+        return true;
     }
 
     public override async Task<string> GetBrowserUrlFromElementAsync(Package configuredPackage, IEABaseObj selectedElement)

@@ -105,6 +105,18 @@ public class CodebeamerMappingConfigurationStore(IAppHelperService appHelperServ
         !string.IsNullOrEmpty(EaTaggedValueHelper.GetTaggedValue(element, EaTaggedValueHelper.ProjectTagName)?.Value) &&
         !string.IsNullOrEmpty(EaTaggedValueHelper.GetTaggedValue(element, EaConnectorTagName.trackerId)?.Value);
 
+    /// <summary>
+    /// Besides the project, direction and mapping: the tracker, the baseline and the stream (empty for none).
+    /// </summary>
+    public override void SaveConfigurationToPackage(CodebeamerPackageConfiguration packageConfig)
+    {
+        base.SaveConfigurationToPackage(packageConfig);
+        var repository = _appHelperService.EaRepository;
+        EaTaggedValueHelper.AddOrUpdateTaggedValue(repository, packageConfig.PackageElement, EaConnectorTagName.trackerId, packageConfig.TrackerId);
+        EaTaggedValueHelper.AddOrUpdateTaggedValue(repository, packageConfig.PackageElement, EaConnectorTagName.baselineId, packageConfig.BaselineId?.ToString());
+        EaTaggedValueHelper.AddOrUpdateTaggedValue(repository, packageConfig.PackageElement, EaConnectorTagName.streamId, packageConfig.StreamId?.ToString());
+    }
+
     public override CodebeamerPackageConfiguration LoadConfigurationFromPackage(string selectedPackageGuid, Element elementOfPackage, Direction direction = Direction.Undefined, bool isDiagramOnlyExport = false)
     {
         string mapping = null, mappingFileName = null;
