@@ -180,6 +180,9 @@ namespace AlraNex.Connect.Addin.Tests
             var trace = Item(items, "Session timeout")["customFields"].Single(f => (int)f["fieldId"] == 10004);
             Assert.Equal((int)login["id"], (int)trace["values"].Single()["id"]);
             Assert.Contains($"Create: Login [Task, {login["id"]}] - Ok", addin.Output);
+            // In EA's order (the diagram first), after the item the tracker had.
+            Assert.Equal(["First task", "Requirements", "Audit log", "Login", "Session timeout"],
+                JObject.Parse(await addin.CodebeamerAsync("admin-token", HttpMethod.Get, "trackers/11/children"))["itemRefs"].Select(i => (string)i["name"]));
 
             // Attach diagrams after the diagram (a moved object) and an element changed: only the diagram's item is written.
             addin.Database.Execute("UPDATE t_diagramobjects SET RectLeft = RectLeft + 50 WHERE Object_ID = 2; UPDATE t_object SET Note = 'Name and password.' WHERE Object_ID = 2");

@@ -16,10 +16,7 @@ namespace AlraNex.Connect.Addin.Tests
     /// </summary>
     public class PackageConfigurationTests
     {
-        // Map.ValidateXml, which the save and the read both call, loads the mapping schema Mapping11.xsd from the add-in's resources;
-        // the schema is not in the repository (shared/gaps/sync-framework.md), so both throw until it is. With a schema embedded the
-        // test passes, and fails when the store leaves out the tracker.
-        [Fact(Skip = "Mapping11.xsd, the mapping schema that Map.ValidateXml loads, is not in the repository")]
+        [Fact]
         public async Task TheDialogsConfigurationSavedToAnUnconfiguredPackageIsReadBackAsItsValidConfiguration()
         {
             await using var addin = await AddinStart.StartAsync();
