@@ -172,6 +172,8 @@ namespace AlraNex.Connect.Addin.Tests
         public async Task ExportWritesThePackagesRequirementsWithTheirFieldsAndMappedLinkAndAttachingDiagramsThenWritesOnlyTheDiagramsItem()
         {
             await using var addin = await ConfiguredAsync(11, ExportMapping);
+            // The user's diagram images are JPEGs.
+            addin.Services.GetRequiredService<ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting>>().Settings.DiagramImageFileExtension = "jpg";
 
             var items = await ExportAsync(addin);
 
@@ -189,7 +191,18 @@ namespace AlraNex.Connect.Addin.Tests
             var attached = await ExportAsync(addin, "Attach diagrams to Codebeamer");
 
             Assert.Equal(["Requirements"], attached.Where(i => (int)i["version"] != (int)Item(items, (string)i["name"])["version"]).Select(i => (string)i["name"]));
-            Assert.StartsWith($"\\\\[!{EaDatabase.RequirementsDiagram}.png#", (string)Item(attached, "Requirements")["description"]);
+            Assert.StartsWith($"\\\\[!{EaDatabase.RequirementsDiagram}.jpg#", (string)Item(attached, "Requirements")["description"]);
+        }
+
+        [Fact]
+        public async Task AnImportErrorEndsTheJobWithTheErrorBox()
+        {
+            await using var addin = await ConfiguredAsync(10, "<map><elementRules>" + new string(' ', 300));
+
+            await addin.ClickAsync("Import from Codebeamer");
+
+            Assert.StartsWith("ShowErrorAsync: The import failed.", await addin.MessageBoxAsync("failed"));
+            Assert.Contains("Import error: The import failed.", addin.Output);
         }
 
         [Fact]
