@@ -277,19 +277,14 @@ namespace AlraNex.Connect.Addin.Tests
           <properties><property myuml='Name' external='3' /><property myuml='MyUmlExt:Body' external='80' /></properties>
         </elementRule></elementRules></map>";
 
-        private const string ExportMapping = @"<map><elementRules><elementRule>
-          <matchingRule>
-            <myumlProperty name='_objectType' value='Requirement' />
-            <externalProperty name='_objectType' value='TrackerItem' />
-          </matchingRule>
-          <properties><property myuml='Name' external='3' /><property myuml='MyUmlExt:Body' external='80' /></properties>
-        </elementRule></elementRules>
+        /// <summary>The import's element rule with a link rule (the trace into the field Traces) and a diagram rule.</summary>
+        private static readonly string ExportMapping = ImportMapping.Replace("</elementRules></map>", @"</elementRules>
         <linkRules><linkRule><matchingRule>
           <myumlProperty name='_objectType' value='Dependency' /><externalProperty name='_linkField' value='10004' />
         </matchingRule></linkRule></linkRules>
         <diagramRules><diagramRule><matchingRule>
           <myumlProperty name='_objectType' value='ea_Diagram' /><externalProperty name='_objectType' value='TrackerItem' />
-        </matchingRule><properties><property myuml='Name' external='3' /></properties></diagramRule></diagramRules></map>";
+        </matchingRule><properties><property myuml='Name' external='3' /></properties></diagramRule></diagramRules></map>");
 
         /// <summary>Clicks Export, waits for its result and gives the tracker's items.</summary>
         private static async Task<JToken[]> ExportAsync(AddinStart addin, string item = "Export to Codebeamer")
