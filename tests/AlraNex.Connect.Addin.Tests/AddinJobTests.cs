@@ -169,29 +169,64 @@ namespace AlraNex.Connect.Addin.Tests
         }
 
         [Fact]
-        public async Task ExportWritesThePackagesRequirementsWithTheirFieldsAndMappedLinkAndAttachingDiagramsThenWritesOnlyTheDiagramsItem()
+        public async Task ExportWritesThePackagesRequirementsWithTheirFieldsMappedLinkAndUmlTypesAndAgainOnlyWhatChangedInEa()
         {
             await using var addin = await ConfiguredAsync(11, ExportMapping);
-            // The user's diagram images are JPEGs.
-            addin.Services.GetRequiredService<ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting>>().Settings.DiagramImageFileExtension = "jpg";
 
             var items = await ExportAsync(addin);
 
             var login = Item(items, "Login");
             Assert.Equal("A user logs in with name and password.", (string)login["description"]);
-            var trace = Item(items, "Session timeout")["customFields"].Single(f => (int)f["fieldId"] == 10004);
-            Assert.Equal((int)login["id"], (int)trace["values"].Single()["id"]);
+            Assert.Equal((int)login["id"], (int)Field(Item(items, "Session timeout"), 10004)["values"].Single()["id"]);
+            Assert.Equal(["Requirement", "ea_Diagram"], new[] { login, Item(items, "Requirements") }.Select(i => (string)Field(i, 10003)["value"]));
             Assert.Contains($"Create: Login [Task, {login["id"]}] - Ok", addin.Output);
             // In EA's order (the diagram first), after the item the tracker had.
             Assert.Equal(["First task", "Requirements", "Audit log", "Login", "Session timeout"],
                 JObject.Parse(await addin.CodebeamerAsync("admin-token", HttpMethod.Get, "trackers/11/children"))["itemRefs"].Select(i => (string)i["name"]));
 
-            // Attach diagrams after the diagram (a moved object) and an element changed: only the diagram's item is written.
-            addin.Database.Execute("UPDATE t_diagramobjects SET RectLeft = RectLeft + 50 WHERE Object_ID = 2; UPDATE t_object SET Note = 'Name and password.' WHERE Object_ID = 2");
+            // Nothing changed in EA: nothing is written.
+            var output = addin.Output.Length;
+            Assert.Empty(Changed(items, await ExportAsync(addin)));
+            Assert.DoesNotContain("Update:", addin.Output.Substring(output));
+
+            addin.Database.Execute("UPDATE t_object SET Note = 'Name and password.' WHERE Object_ID = 2");
+            Assert.Equal(["Login"], Changed(items, await ExportAsync(addin)));
+        }
+
+        [Fact]
+        public async Task AnElementDeletedInEaIsMovedUnderTheTrackersObsoleteItemsOnExport()
+        {
+            await using var addin = await ConfiguredAsync(11, ExportMapping);
+            var obsolete = (int)JObject.Parse(await addin.CodebeamerAsync("admin-token", HttpMethod.Post, "trackers/11/items", "{\"name\":\"Obsolete Items\"}"))["id"];
+            var auditLog = (int)Item(await ExportAsync(addin), "Audit log")["id"];
+
+            addin.Database.Execute("DELETE FROM t_object WHERE Object_ID = 4");
+            await ExportAsync(addin);
+
+            var item = JObject.Parse(await addin.CodebeamerAsync("admin-token", HttpMethod.Get, $"items/{auditLog}"));
+            Assert.Equal("[OBSOLETE]Audit log", (string)item["name"]);
+            Assert.Equal(obsolete, (int)item["parent"]["id"]);
+        }
+
+        [Fact]
+        public async Task AttachingDiagramsAfterAnElementWasAddedToTheDiagramWritesOnlyTheDiagramsItemWithTheUsersImageType()
+        {
+            await using var addin = await ConfiguredAsync(11, ExportMapping);
+            // The user's diagram images are JPEGs.
+            addin.Services.GetRequiredService<ISettingsService<CodebeamerUserSettings, CodebeamerServerSetting>>().Settings.DiagramImageFileExtension = "jpg";
+            var items = await ExportAsync(addin);
+            var diagram = (int)Item(items, "Requirements")["id"];
+            var image = await addin.CodebeamerAsync("admin-token", HttpMethod.Get, $"items/{diagram}/attachments");
+
+            // The diagram shows Audit log too, and an element changed.
+            addin.Database.Execute("INSERT INTO t_diagramobjects (Diagram_ID, Object_ID, RectTop, RectLeft, RectRight, RectBottom, Sequence) VALUES (1, 4, -300, 100, 210, -370, 3);" +
+                                   "UPDATE t_object SET Note = 'Name and password.' WHERE Object_ID = 2");
             var attached = await ExportAsync(addin, "Attach diagrams to Codebeamer");
 
-            Assert.Equal(["Requirements"], attached.Where(i => (int)i["version"] != (int)Item(items, (string)i["name"])["version"]).Select(i => (string)i["name"]));
+            Assert.Equal(["Requirements"], Changed(items, attached));
+            Assert.NotEqual(image, await addin.CodebeamerAsync("admin-token", HttpMethod.Get, $"items/{diagram}/attachments"));
             Assert.StartsWith($"\\\\[!{EaDatabase.RequirementsDiagram}.jpg#", (string)Item(attached, "Requirements")["description"]);
+            Assert.NotEqual((string)Item(items, "Requirements")["description"], (string)Item(attached, "Requirements")["description"]);
         }
 
         [Fact]
@@ -296,6 +331,12 @@ namespace AlraNex.Connect.Addin.Tests
         }
 
         private static JToken Item(JToken[] items, string name) => items.Single(i => (string)i["name"] == name);
+
+        private static JToken Field(JToken item, int fieldId) => item["customFields"].Single(f => (int)f["fieldId"] == fieldId);
+
+        /// <summary>The names of the items whose version moved on since the first export.</summary>
+        private static string[] Changed(JToken[] before, JToken[] after) =>
+            after.Where(i => (int)i["version"] != (int)Item(before, (string)i["name"])["version"]).Select(i => (string)i["name"]).ToArray();
 
         /// <summary>
         /// The add-in with the Codebeamer stand-in as its server and the sample's Requirements package configured for the

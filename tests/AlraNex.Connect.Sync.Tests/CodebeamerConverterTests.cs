@@ -76,4 +76,22 @@ public class CodebeamerConverterTests
         Assert.Equal(item.PropertyBag.OrderBy(p => p.Name), again.OfType<IIntermediateObject>().ElementAt(1).PropertyBag.OrderBy(p => p.Name));
         Assert.Single(again.OfType<IntermediateReference>(), r => r.GroupName == "FieldReference_depends" && r.Source.Id == "{R1}" && r.Target.Id == "{R2}");
     }
+
+    [Fact]
+    public void ARuleForAnyUmlTypeWritesTheObjectsOwnTypeWhichTheExportReadsBack()
+    {
+        const string anyMapping = @"<map><elementRules><elementRule><matchingRule>
+            <myumlProperty name='_objectType' value='#Any' /><externalProperty name='_objectType' value='Requirement' />
+          </matchingRule><properties><property myuml='Name' external='summary' /></properties></elementRule></elementRules></map>";
+        var eaView = ViewOf([]);
+        TestModel.Add(eaView, "{T}", "Package", "Tracker", null, ("CbType", "Tracker"));
+        TestModel.Add(eaView, "{U}", "UseCase", "Log in", "{T}");
+
+        var fromUml = new FromUmlConverter(eaView, anyMapping, null);
+        var serverView = ViewOf(new[] { "{T}", "{U}" }.SelectMany(id => fromUml.GetElements(id)));
+        Assert.Equal("UseCase", serverView.GetObject("{U}").GetPropertyValue("my_uml_type", "CB"));
+
+        var back = new ToUmlConverter(serverView, anyMapping, true, new Dictionary<string, MatchingRule>(), null).GetElements("{U}");
+        Assert.Equal("UseCase", back.OfType<IIntermediateObject>().First().GetUmlTypeString());
+    }
 }

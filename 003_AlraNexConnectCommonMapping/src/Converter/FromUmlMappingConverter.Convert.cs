@@ -1,3 +1,4 @@
+using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Extensions;
 using MelteBex.UniqueMint.Contracts;
 using MelteBex.UniqueMint.Extensions;
@@ -58,8 +59,17 @@ namespace AlraNex.Connect.Common.Mapping.Converter
             // The rule's fixed external values (e.g. a status) are what makes the item match it.
             foreach (var propertyValue in mapping.PropertyValues.Where(p => p.Name != Map.LinkField))
             {
+                // A rule for any UML type writes the object's own type, which is how the item is read back.
                 resultObject.AddOrUpdateProperty(propertyValue.Name, _map.MappingOptions.MappingNamespace,
-                    string.Join(ExternalPropertyItem.Separator, propertyValue.GetMultiValue(out _)));
+                    string.Join(ExternalPropertyItem.Separator, propertyValue.GetMultiValue(out _)
+                        .Select(v => propertyValue.Name == "my_uml_type" && v == "#Any" ? objectToBeConverted.GetUmlTypeString() : v)));
+            }
+
+            // A diagram's modification date (ExternalWrapper.UpdateDiagramModifiedTag) makes a changed diagram an update.
+            var diagramModified = objectToBeConverted.GetPropertyValue(ConnectorStringConstants.DiagramModifiedField, _map.MappingOptions.MappingNamespace, null);
+            if (diagramModified != null)
+            {
+                resultObject.AddOrUpdateProperty(ConnectorStringConstants.DiagramModifiedField, _map.MappingOptions.MappingNamespace, diagramModified);
             }
 
             var resultReferences = new List<IntermediateReference>();

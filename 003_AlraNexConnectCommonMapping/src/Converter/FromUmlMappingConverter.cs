@@ -49,6 +49,9 @@ namespace AlraNex.Connect.Common.Mapping.Converter
             // An empty generator is stored as null, which makes ConvertElementLinksToEaLink return
             // its input unchanged.
             _eALinkGenerator = eaLinkGenerator == null || eaLinkGenerator.IsEmptyLink ? null : eaLinkGenerator;
+
+            // As the reading side does: every rule writes my_uml_type, so an exported item matches its rule when read back.
+            _map.ExtendMatchingRulesByExternalMyUmlType();
         }
 
         protected static string ConvertElementLinksToEaLink(string newValue)

@@ -1,3 +1,4 @@
+using AlraNex.Connect.Common.ApiConnector.Extensions;
 using MelteBex.DataModels.MyUml;
 using MelteBex.DataModels.MyUml.Uml2;
 using MelteBex.UniqueMint.Contracts;
@@ -26,6 +27,8 @@ namespace AlraNex.Connect.Common.Mapping.Converter
             var umlType = mapping.Exists ? mapping.UmlType : AllUmlTypes.Package.ToStringFast();
             var resultObject = CreateObject(sourceObject.Identifier, "", umlType.ToUmlType(), false);
             resultObject.MetaInfo.AddOrUpdateInfoTag(_map.MappingOptions.ExternalTypeTag, sourceObject.MetaInfo.GetInfoTag(_map.MappingOptions.ExternalTypeTag));
+            // An item written from EA stays known as such, so one deleted in EA is taken out of the tracker.
+            resultObject.MetaInfo.SetOriginatesFromEa(sourceObject.MetaInfo.OriginatesFromEa());
 
             var importedValueNames = new List<string>();
             var externalId = GetExternalIdString(sourceObject.Identifier) ?? sourceObject.MetaInfo.GetInfoTag(_map.MappingOptions.ExternalIdTag);
