@@ -62,7 +62,7 @@ namespace AlraNex.Connect.Common.Mapping.Converter
                 // A rule for any UML type writes the object's own type, which is how the item is read back.
                 resultObject.AddOrUpdateProperty(propertyValue.Name, _map.MappingOptions.MappingNamespace,
                     string.Join(ExternalPropertyItem.Separator, propertyValue.GetMultiValue(out _)
-                        .Select(v => propertyValue.Name == "my_uml_type" && v == "#Any" ? objectToBeConverted.GetUmlTypeString() : v)));
+                        .Select(v => propertyValue.Name == ConnectorStringConstants.my_uml_type && v == "#Any" ? objectToBeConverted.GetUmlTypeString() : v)));
             }
 
             // A diagram's modification date (ExternalWrapper.UpdateDiagramModifiedTag) makes a changed diagram an update.
