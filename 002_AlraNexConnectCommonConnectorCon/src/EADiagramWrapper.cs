@@ -132,7 +132,7 @@ namespace AlraNex.Connect.Common.Connector.Contract
             foreach (var allLinksWithSourceClassInThisDiagram in
                      from connect in
                          ((IConnectable)(facade.GetModelObject((Identifier) csourceClassUid) as IMyNamedElement)).Outgoings.OfType<IMyNamedConnectorBase>()
-                     where GetElementAtBaseSidePoint(connect)?.Identifier == (object)diagramUid
+                     where GetElementAtBaseSidePoint(connect)?.Identifier.Equals((Identifier) diagramUid) == true
                      select connect)
             {
                 var graphedge = diagramWithSourceClass.GraphEdges.FirstOrDefault(x => x.Element.Identifier.Equals(allLinksWithSourceClassInThisDiagram.Identifier));
