@@ -802,6 +802,7 @@ namespace AlraNex.Connect.Common.Connector.Contract
             using var defaultDiagramStreamWrite = new StreamWriter(memoryStream);
             {
                 raw.Export(repository, objectId, defaultDiagramStreamWrite);
+                defaultDiagramStreamWrite.Flush();
                 // XxHash3 gives 8 bytes, so the hex string has 16 characters.
                 return Convert.ToHexString(XxHash3.Hash(memoryStream.ToArray()));
             }
