@@ -295,6 +295,7 @@ public abstract partial class ExternalWrapper<TExternalId> : WrapperBase, IExter
     {
 
         bool isFirstChange = false;
+        bool isAnyChange = false;
 
         // assume all packages and diagrams available in _modelView
         var objectsInModelView = _modelView.GetAllIdentifiers((Identifier)_trackerPackageGuid)
@@ -337,13 +338,14 @@ public abstract partial class ExternalWrapper<TExternalId> : WrapperBase, IExter
                     if (isFirstChange)
                     {
                         _modelView.AddObject(diagramObject);
+                        isAnyChange = true;
                     }
                 }
             }
         }
 
         // The baseline revision is moved only when some multifield value was rewritten.
-        if (isFirstChange)
+        if (isAnyChange)
         {
             Changes.RevisionOfBaseline = _modelView.CurrentRevision;
         }
