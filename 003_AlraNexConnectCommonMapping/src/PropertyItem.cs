@@ -61,7 +61,7 @@ namespace AlraNex.Connect.Common.Mapping
         /// Throws on a null name. Tagged values keep their text without leading ':' and get an
         /// empty namespace. A name with exactly two ':'-separated parts, such as "MyUmlExt:Body",
         /// gives "Body" in namespace "MyUmlExt". Any other form keeps the whole string and uses
-        /// "MyUml", so "MyUml:Name" also ends up in "MyUmlExt".
+        /// "MyUml".
         /// </summary>
         public static void ParseMyUmlName(string myUmlName, out bool isTaggedValue, out string name, out string @namespace)
         {
@@ -78,7 +78,7 @@ namespace AlraNex.Connect.Common.Mapping
                 if (strs.Length == 2)
                 {
                     name = strs[1];
-                    @namespace = "MyUmlExt";
+                    @namespace = strs[0];
                 }
                 else
                 {
