@@ -145,7 +145,7 @@ namespace AlraNex.Connect.Common.ApiConnector
             
             foreach (
                 var reference in
-                elementsCurrent.OfType<IntermediateReference>().Where(a => a.GroupName == ReferenceGroupName.Owner).DistinctBy(r => r.Source)
+                elementsCurrent.OfType<IntermediateReference>().Where(a => a.GroupName == ReferenceGroupName.Owner && a.Target != null).DistinctBy(r => r.Source)
             )
             {
                 // A missing or non-numeric "Sort::Ordinal" tag gives ordinal 0. The source must be
