@@ -47,9 +47,11 @@ public static class HtmlStringExtensions
                 break;
 
             case HtmlNodeType.Text:
-                // Whitespace runs collapse to one space and are trimmed, so adjacent text nodes
-                // join with no space, e.g. "a <b>b</b>" gives "ab".
-                var text = Regex.Replace(node.InnerText, @"\s+", " ").Trim();
+                // Whitespace runs collapse to one space; a leading space is dropped after existing
+                // whitespace, so "a <b>b</b>" gives "a b".
+                var text = Regex.Replace(node.InnerText, @"\s+", " ");
+                if (text.StartsWith(" ") && (sb.Length == 0 || char.IsWhiteSpace(sb[sb.Length - 1])))
+                    text = text.TrimStart();
                 if (!string.IsNullOrEmpty(text))
                     sb.Append(text);
                 break;
