@@ -55,9 +55,9 @@ public class ReferenceGroupName
         // Substring.
         LinkPrefix = linkPrefix;
         IsRemove = IsRemoveLink(formattedName);
-        // Contains, not StartsWith, so a prefix found after "REMOVE-" still counts. A LinkField
-        // that merely contains the prefix is also taken as a link reference.
-        IsLinkReference = formattedName.Contains(linkPrefix);
+        // The prefix is checked right after any "REMOVE-", so a prefix found there still counts. A LinkField
+        // that merely contains the prefix is not taken as a link reference.
+        IsLinkReference = formattedName.Substring(IsRemove ? RemovePrefix.Length : 0).StartsWith(linkPrefix, StringComparison.Ordinal);
         IsReversed = formattedName.EndsWith(ReversedPostfix);
 
         var prefixLength =
