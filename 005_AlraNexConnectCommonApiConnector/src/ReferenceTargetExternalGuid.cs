@@ -19,7 +19,9 @@ public static class ReferenceTargetExternalGuid
 
     public static string Format(string guid, string projectId, string location)
     {
-        return StringExtensions.JoinNonEmpty(Separator, new string[] { guid, projectId, location });
+        return string.IsNullOrEmpty(location)
+            ? StringExtensions.JoinNonEmpty(Separator, new string[] { guid, projectId, location })
+            : string.Join(Separator, guid, projectId, location);
     }
 
     public static bool TryParse(string referenceTargetString, out string guid, out string projectId, out string location)
