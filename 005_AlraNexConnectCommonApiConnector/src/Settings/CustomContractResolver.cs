@@ -57,7 +57,7 @@ namespace AlraNex.Connect.Common.ApiConnector.Settings
         {
             var contract = base.CreateContract(objectType);
 
-            if (!objectType.IsDictionary() && !typeof(IEnumerable<>).IsAssignableFrom(objectType))
+            if (!objectType.IsDictionary() && !objectType.IsAssignableToGenericType(typeof(IEnumerable<>)))
             {
                 // Builds objects without running any constructor, so field initialisers and
                 // constructor logic are skipped and values come only from JSON.
