@@ -81,6 +81,7 @@ public abstract class SortAndHierarchyServiceBase<T, TItemToSort>
             _allInternalItems = _preparedTasks.UnchangedTasks
                                     .Where(a => a.IntermediateObjectGuid.Id != _internalRootGuid)
                                     .Select(a => CreateItemToSort(a, _readerData))
+                                    .Where(a => a != null)
                                     .ToDictionary(a => a.ObjectGuid);
         }
     }
