@@ -44,9 +44,9 @@ public class EnterpriseArchitectWrapper : EnterpriseArchitectWrapperBase<int>
 			{
 				//the id is now the internal id
 				var externalIdAsInteger = mapperWrapper.InternalIdToExternal(currentObject.Identifier.Id);
-				// -1 is the wrapper's "no external id" value; the tag is only refreshed for
-				// objects that already carried cb_id.
-				if (externalIdAsInteger != -1 && cbId != null)
+				// -1 is the wrapper's "no external id" value; otherwise the cb_id tag is added
+				// or refreshed.
+				if (externalIdAsInteger != -1)
 				{
 					_modelView.AddObject(currentObject.AddOrUpdateTag(CbIdTag, externalIdAsInteger.ToInvariantString()));
 				}
