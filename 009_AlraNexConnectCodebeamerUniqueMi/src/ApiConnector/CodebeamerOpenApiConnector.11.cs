@@ -70,10 +70,9 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         // the one just loaded.
         _logger.Info($"LoadTrackerItemsByTrackerIdAsync({trackerId}, {releaseId}) - {trackerItems.Count} items loaded (searchPage: {searchPage})");
 
-        // Paging stops only when the running count reaches the reported total, so a page that
-        // comes back empty while the total is still higher repeats the loop with the next page
-        // number.
-        if (itemCount >= totalTrackerItemCount)
+        // Paging stops when the running count reaches the reported total, or when a page comes
+        // back empty even though the total is still higher.
+        if (itemCount >= totalTrackerItemCount || trackerItemSearchResult.Items.Count == 0)
           break;
       } while (true);
 
