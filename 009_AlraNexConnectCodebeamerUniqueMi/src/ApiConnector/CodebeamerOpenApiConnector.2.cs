@@ -550,7 +550,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     Type = "TextFieldValue",
                     Value = eaGuid
                 };
-                List<CustomField> list = (from p in trackerItem.CustomFields
+                List<CustomField> list = (from p in trackerItem.CustomFields ?? new()
                                           where p.FieldId != _configuration.EAGuidFieldId
                                           select new CustomField
                                           {
@@ -719,9 +719,9 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     if (value is CodebeamerTrackerItem)
                     {
                         TrackerItem name = await ApiCall.ExecuteAsync(() => new TrackerItemsApi(_authenticationProvider.GetOpenApiConfiguration()).WithRetryPolicy().GetTrackerItemAsync(itemId, (List<string>)null, true));
-                        // A non-numeric relation value leaves num at 0, so item 0 is fetched and
+                        // A numeric relation value names the target item, which is fetched and
                         // rewritten in that case.
-                        if (!int.TryParse(relationValue, out num))
+                        if (int.TryParse(relationValue, out num))
                         {
                             name = await ApiCall.ExecuteAsync(() => new TrackerItemsApi(_authenticationProvider.GetOpenApiConfiguration()).WithRetryPolicy().GetTrackerItemAsync(num, (List<string>)null, true));
                             name.Name = FillTextField(name.Name);
@@ -931,7 +931,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                 {
                     UpdateTrackerItem.Plans = trackerItem.Plans.ConvertAll(ConvertToUpdatePlan);
                 }
-                UpdateTrackerItem.Relations = trackerItem.Relations.ConvertAll(ConvertToAbstractUpdateRelation);
+                UpdateTrackerItem.Relations = trackerItem.Relations?.ConvertAll(ConvertToAbstractUpdateRelation);
                 await ApiCall.ExecuteAsync(async () => await FirstTrackerItem.UpdateTrackerItemAsync(((ItemApi<int>)value).Id, UpdateTrackerItem));
                 await FirstTrackerItem.SetAssociationAsync(((ItemApi<int>)value).Id, relation.Target.Id.ToString(), relation.Name);
             }
