@@ -98,7 +98,11 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         // lambda reads it lazily.
         await using var fileStream = File.OpenRead(diagram);
         var attachmentApi = _codebeamerRestApiClientDefaultTimeout.Custom.TrackerItemsAttachmentApi;
-        Func<Task<List<Attachment>>> uploadAttachment = () => attachmentApi.UploadTrackerItemAttachmentAsync(trackerItem.Id, fileStream);
+        Func<Task<List<Attachment>>> uploadAttachment = () =>
+        {
+            fileStream.Position = 0;
+            return attachmentApi.UploadTrackerItemAttachmentAsync(trackerItem.Id, fileStream);
+        };
         await uploadAttachment.AddRetry(_logger, _configurationService.RetryOptions);
     }
 
