@@ -26,7 +26,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
     private async Task AddParentToOwnerCache(int? existingParentId, IWriteTask item, IReaderData<int> reader)
     {
         // Holds the target parent id, or a negative error code from ParentHierarchy; a negative
-        // value is logged but still passed on below.
+        // value is logged and no update is made below.
         var parentHierarchyError = -1;
         if (item.CommandType == TaskType.Delete)
         {
@@ -53,7 +53,7 @@ public partial class CodebeamerOpenApiConnector : CodebeamerApiConnector
         // Re-parenting is requested only when the target differs from the item's current parent; a
         // missing current parent counts as RootId, so an item at root targeted to RootId is left
         // alone.
-        if (parentId != parentHierarchyError)
+        if (parentHierarchyError >= 0 && parentId != parentHierarchyError)
         {
             _sortAndHierarchyService.UpdateItem(item, parentId, parentHierarchyError, default);
         }
