@@ -86,8 +86,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     var attachment = result.Attachments.FirstOrDefault(a => string.Equals(a.Name, System.IO.Path.GetFileName(diagramGuid.FilePath), StringComparison.OrdinalIgnoreCase));
                     if (attachment == null || !attachment.Sha512.Equals(diagramGuid.Hash, StringComparison.OrdinalIgnoreCase))
                     {
-                        // Upload failures are logged and swallowed, so the description update and
-                        // the property flag below still run.
+                        // Upload failures are logged and end this diagram's update, so the
+                        // description update and the property flag below do not run.
                         try
                         {
                             // delete potential old reference
@@ -111,6 +111,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         catch (Exception e)
                         {
                             _logger.Error(e, $"Failed to upload diagram referenced by {workItem.Id}");
+                            return;
                         }
                     }
                     bool somethingUpdated = false;
@@ -128,8 +129,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                         await UpdateTrackerItemAsync(workItem.Id, diagramWriteTask.IntermediateObjectGuid.Id, descriptionKey, workItem.TypeName, descriptionParser.GenerateDescriptionValue()).ConfigureAwait(false);
                     }
 
-                    // This is reached on every linked diagram, including after a swallowed upload
-                    // failure.
+                    // This is reached on every linked diagram whose image upload did not fail.
                     _ = await SetDiagramPropertyAsync(externalId, diagramWriteTask.IntermediateObjectGuid.Id);
                 }
             }
