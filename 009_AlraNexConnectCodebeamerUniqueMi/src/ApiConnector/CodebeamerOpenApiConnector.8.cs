@@ -20,7 +20,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
         /// <summary>
         /// Returns -1 when no item carries the GUID, -2 when several do (their ids are then in
         /// FoundIds), otherwise the single item's id. A failed lookup is logged and returns
-        /// whatever id was reached, not an exception.
+        /// the cached id if there is one; otherwise the exception is rethrown.
         /// </summary>
         public async Task<(int Id, IEnumerable<string> FoundIds)> FindTargetItemIdAsync(int projectId, string? eaGuid)
         {
@@ -83,6 +83,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             catch (Exception e)
             {
                 _logger.Error(e, $"Failed to lookup cbId by eaGuid '{eaGuid}'");
+                if (!_findTargetItemValues.ContainsKey(eaGuid)) { throw; }
             }
             return (id, foundIds);
         }
