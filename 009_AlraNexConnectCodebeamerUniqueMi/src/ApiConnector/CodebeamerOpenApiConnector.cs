@@ -49,6 +49,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
     private const string _userThrottlingCbDocumentation = @"https://help.docs.example/codebeamer/API-Throttling.html#disable-or-configure-the-api-throttling";
 
     private LockProvider<int> _lockProvider;
+
+    private readonly object _cbIdLookupWriteLock = new object();
     
     private readonly CodebeamerApiSetting _codebeamerSettings;
 
@@ -736,10 +738,10 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
           var groupId = cbTracker.Project.Id;
 
-          // One exclusive lock per project id: the builder is taken from _cbIdLookupValues and
-          // written back at the end of this block, and two trackers of the same project must not
+          // One exclusive lock for the shared lookup: the builder is taken from _cbIdLookupValues and
+          // written back at the end of this block, and no two trackers may
           // run that read-modify-write at the same time, or one set of keys would be lost.
-          using (_lockProvider.GetExclusiveLockAccess(groupId))
+          lock (_cbIdLookupWriteLock)
           {
             var cbIdLookup = _cbIdLookupValues.ToBuilder();
 
@@ -1002,7 +1004,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
             var groupId = cbTrackerA.Project.Id;
 
-            using (_lockProvider.GetExclusiveLockAccess(groupId))
+            lock (_cbIdLookupWriteLock)
             {
               var cbIdLookup = _cbIdLookupValues.ToBuilder();
 
@@ -1096,6 +1098,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
       {
         // Merges the ids into the existing set when the tracker is already present; otherwise the
         // caller's set instance itself is stored.
+        lock (_trackerWithEA_Guids)
         if (_trackerWithEA_Guids.ContainsKey(trackerId))
         {
           foreach (var item in relatedItemsInTracker)
@@ -1115,6 +1118,11 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
     protected override async Task PopulateParentsAsync(IItem<int> rootItem)
     {
       using (await _setDepthTreeItemReadLock.LockAsync())
+        await PopulateParentsLockedAsync(rootItem);
+    }
+
+    private async Task PopulateParentsLockedAsync(IItem<int> rootItem)
+    {
       {
         // Items that are not CodebeamerTrackerItem, and items with at most one parent key, end the
         // recursion here.
@@ -1127,11 +1135,10 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
           if (ownerItems is not null)
           {
-            // Recursion re-enters PopulateParentsAsync while this call still holds
-            // _setDepthTreeItemReadLock; AsyncLock is not reentrant, so this nested call waits on
-            // the lock the outer call holds.
+            // Recursion goes through PopulateParentsLockedAsync while this call still holds
+            // _setDepthTreeItemReadLock, so the nested call does not take the lock again.
             foreach (var parentItem in ownerItems)
-              await PopulateParentsAsync(parentItem);
+              await PopulateParentsLockedAsync(parentItem);
           }
           else
           {
@@ -1140,8 +1147,10 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             CodebeamerTrackerItem parent = await ReviewServices.ReadTrackerItem(parentId, this._authenticationProvider);
             if (parent == null)
               parent = await LoadItemByIdAsync(parentId.Id) as CodebeamerTrackerItem;
+            if (parent == null)
+              continue;
 
-            await PopulateParentsAsync(parent);
+            await PopulateParentsLockedAsync(parent);
             
             // Every key in the parent's ParentKeys is added to this item's
             // ItemReferencesFieldReference, taken from the cache when present and read from the
@@ -1172,11 +1181,11 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
 
       try
       {
-        // A failed request is turned into a null result by OnExceptionReturn, so isTracker becomes
-        // true even then and the project fallback runs only when another exception is thrown.
+        // A failed request is turned into a null result by OnExceptionReturn, so isTracker stays
+        // false then and the project fallback runs.
         tracker = (await new TrackerApi(_authenticationProvider).GetTrackerApiV3().WithTrackerId(trackerId).ExecuteAsync()
             .OnExceptionReturn(default(CodebeamerTracker))) as CodebeamerTracker;
-        isTracker = true;
+        isTracker = tracker is not null;
       }
       catch(Exception ex)
       {
