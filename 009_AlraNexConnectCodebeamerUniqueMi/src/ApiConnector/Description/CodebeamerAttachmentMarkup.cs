@@ -55,11 +55,11 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Description
 			markupBuilder.Append(Guid);
 			markupBuilder.AppendFormat(".{0}", Extension);
 			markupBuilder.Append("#");
-			// The hash is written only when it is longer than 32 characters, and then cut to 32; a
-			// hash of 32 characters or fewer leaves nothing after "#".
-			if (!string.IsNullOrEmpty(FileHash) && FileHash.Length > 32)
+			// The hash is written whole when it has 32 characters or fewer, and cut to 32 when
+			// it is longer.
+			if (!string.IsNullOrEmpty(FileHash))
 			{
-				markupBuilder.Append(FileHash.Substring(0, 32));
+				markupBuilder.Append(FileHash.Length > 32 ? FileHash.Substring(0, 32) : FileHash);
 			}
 			markupBuilder.Append("!]");
 			return markupBuilder.ToString();
