@@ -133,6 +133,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
                 if (updateTarget)
                 {
                     //add all CB items that do not belong to EA (we do not want to change their order)
+                    var topInsertIndex = 0;
                     foreach (var item in _codebeamerApiConnector.AllItems.Where(x => (x.Parent?.Id == parentId) && !x.FieldValues.Any(x => x.Name == "ea_guid")))
                     {
                         var itemRef = new Itemref
@@ -145,9 +146,9 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector.Sorting
                         switch (_codebeamerApiConnector.Settings.SortOrderOfNonEaItems)
                         {
                             case SortOrderNonEAItems.InsertAtTop:
-                                // Each item goes in at index 0, so foreign items end up above
-                                // every sorted item, and the last one enumerated ends up first.
-                                updateChildrenRequest.Children.Insert(0, itemRef);
+                                // Each item goes in after the previously inserted ones, so foreign
+                                // items end up above every sorted item, in enumeration order.
+                                updateChildrenRequest.Children.Insert(topInsertIndex++, itemRef);
                                 break;
                             case SortOrderNonEAItems.AppendAtBottom:
                                 updateChildrenRequest.Children.Add(itemRef);
