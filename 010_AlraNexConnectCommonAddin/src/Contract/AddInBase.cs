@@ -399,7 +399,14 @@ namespace AlraNex.Connect.Common.Addin.Contract
         {
             // _updateResponse can be null here when the update check failed or has not finished
             // yet.
-            _ = TaskMonitor.Create(_dialogService.ShowWhatsNewWindowAsync(_updateResponse.InstalledVersion), null, t => _logger.Error(t.Exception, "WhatsNewOnClick() - error happened"));
+            var updateResponse = _updateResponse;
+            if (updateResponse == null)
+            {
+                _logger.Warn("WhatsNewOnClick() - no update information available.");
+                return;
+            }
+
+            _ = TaskMonitor.Create(_dialogService.ShowWhatsNewWindowAsync(updateResponse.InstalledVersion), null, t => _logger.Error(t.Exception, "WhatsNewOnClick() - error happened"));
         }
 
         private void OnFileOpened(object sender, EventArgs e)
