@@ -221,10 +221,11 @@ namespace AlraNex.Connect.Common.Addin
                 if (current.ObjType == ObjectType.otPackage)
                 {
                     Package childPkg = eaRepository.GetPackageByGuid(current.Guid, true);
-                    // Union also drops duplicates between the two child lists; only packages and
+                    // Union also drops duplicates between the child lists; only packages and
                     // elements go on deeper, so connectors and diagrams are reached as leaves.
                     kids = childPkg.Packages.Items
-                            .Union(childPkg.Elements.Items);
+                            .Union(childPkg.Elements.Items)
+                            .Union(childPkg.Diagrams.Items);
                 }
                 else if (current.ObjType == ObjectType.otElement)
                 {
