@@ -58,13 +58,14 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
             _settingsService = settingsService;
             this._continueCommand = new DelegateCommand(OnContinue);
             this._cancelCommand = new DelegateCommand(OnCancel);
+            this._diffCommand = new DelegateCommand(OnDiff);
             this._showPreviewHelpCommand = new DelegateCommand(OnShowPreviewHelp);
             this.IsCalloutVisible = false;
         }
 
         /// <summary>
-        /// Constructor for import and export. It does not create the diff or help commands, so
-        /// those properties are null in both constructors.
+        /// Constructor for import and export. It does not create the help command, so that
+        /// property is null here.
         /// </summary>
         public ChangesViewModel(ISettingsService settingsService, ActionType actionType, Changes changes, bool diagramsOnly)
         {
@@ -76,6 +77,7 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
             _settingsService = settingsService;
             this._continueCommand = new DelegateCommand(OnContinue);
             this._cancelCommand = new DelegateCommand(OnCancel);
+            this._diffCommand = new DelegateCommand(OnDiff);
         }
 
         private void UpdateDirection()
