@@ -7,7 +7,7 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels.Mapping;
 /// <summary>
 /// External item type that can carry extra filters; equality also includes the filters.
 /// </summary>
-public class ExternalType : ExternalItem
+public class ExternalType : ExternalItem, IEquatable<ExternalItem>
 {
     public ExternalType(String key, String name) : base(key, name)
     {
@@ -57,6 +57,8 @@ public class ExternalType : ExternalItem
     }
 
     public override bool Equals(Object obj) => this.Equals(obj as ExternalType);
+
+    public new bool Equals(ExternalItem other) => this.Equals(other as ExternalType);
 
     public override int GetHashCode()
     {
