@@ -139,10 +139,9 @@ public class MappingEntry : ValidationEntry, IValidateEntry
 
     public override int GetHashCode()
     {
-        // Properties is hashed by list reference, so equal entries with different lists can hash
-        // differently.
+        // Properties contributes only its count, so equal entries with different lists hash alike.
         return HashCode.Combine(SelectedInternalType, SelectedExternalType, this.StereoType, this.VisibleOnType,
-            this.Properties);
+            this.Properties.Count);
     }
 
     public override string ToString()
