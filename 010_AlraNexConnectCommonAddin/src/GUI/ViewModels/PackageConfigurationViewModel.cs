@@ -198,7 +198,10 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
           // TaskMonitor.
           TaskMonitor.Create(LoadProjectDetailsAsync);
 
-          _previousSelectedProject = _selectedProject.Id;
+          if (_selectedProject != null)
+          {
+            _previousSelectedProject = _selectedProject.Id;
+          }
         }
       }
     }
