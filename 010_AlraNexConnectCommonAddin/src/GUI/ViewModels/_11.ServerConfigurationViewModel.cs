@@ -844,19 +844,19 @@ where TServerSetting : class, IServerSetting, new()
     /// </summary>
     private async Task SaveCurrentAsync()
     {
+        // A second entry with the same URL and alias but a different id blocks the save; the
+        // same id counts as editing that entry.
+        var duplicate = _settingsService.FindServerByUrlAndAlias(_settingsService.Settings, ServerUrl, ServerAlias);
+        if (duplicate != null && duplicate.Id != SelectedServer?.Id)
+        {
+            await _dialogService.MessageBox.ShowWarningAsync($"The entered server url is already in use by configuration \"{duplicate.Alias}\".");
+            return;
+        }
+
         var current = CreateOrUpdateFromViewModel(SelectedServer);
         var isNew = _settingsService.FindServerById(_settingsService.Settings, current.Id) == null;
         using (var scope = _appHelperService.ShowWaitCursor(this))
         {
-            // A second entry with the same URL and alias but a different id blocks the save; the
-            // same id counts as editing that entry.
-            var duplicate = _settingsService.FindServerByUrlAndAlias(_settingsService.Settings, ServerUrl, ServerAlias);
-            if (duplicate != null && duplicate.Id != current.Id)
-            {
-                await _dialogService.MessageBox.ShowWarningAsync($"The entered server url is already in use by configuration \"{duplicate.Alias}\".");
-                return;
-            }
-
             // The credential manager id is set before saving, so the secrets are stored under this
             // entry.
             current.Setting.SetCredentialManagerId();
@@ -984,13 +984,14 @@ where TServerSetting : class, IServerSetting, new()
     }
 
     /// <summary>
-    /// Setting the selection can ask to save the current entry first. InitAuthViewModels then
-    /// replaces the auth view models and resets the mode to the default.
+    /// Setting the selection can ask to save the current entry first. If the selection changed,
+    /// InitAuthViewModels then replaces the auth view models and resets the mode to the default.
     /// </summary>
     private void NewServerExecute(object _)
     {
-        SelectedServer = new ServerModel<TServerSetting>(new TServerSetting());
-        InitAuthViewModels();
+        var newServer = new ServerModel<TServerSetting>(new TServerSetting());
+        SelectedServer = newServer;
+        if (SelectedServer == newServer) InitAuthViewModels();
         InvalidateCanExecuteCommands();
     }
 
