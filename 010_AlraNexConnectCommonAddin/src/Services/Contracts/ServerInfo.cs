@@ -7,7 +7,7 @@ namespace AlraNex.Connect.Common.Addin.Services.Contracts;
 
 public abstract record ServerInfo : IServerInfo
 {
-    protected readonly string _addinVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString()[..3];
+    protected readonly string _addinVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString(2);
 	protected Version? _currentAddinVersion;
 	protected Version? _serverMinVersion;
 	protected ServerVersion _serverVersion;
