@@ -184,7 +184,7 @@ public class ExtendedProgressBarScope : ViewModelBase, IDisposable, IExtendedPro
     }
 
     /// <summary>
-    /// With the default 0 the options are built with MaxDegreeOfParallelism 0; pass -1 for no limit
+    /// With the default 0 the options are built with no limit (MaxDegreeOfParallelism -1); pass -1 for no limit
     /// or a positive cap. The scope's cancellation token is attached.
     /// </summary>
     public ParallelOptions GetParallelOptions(int maxDegreeOfParallelism = 0)
@@ -192,7 +192,7 @@ public class ExtendedProgressBarScope : ViewModelBase, IDisposable, IExtendedPro
         return new ParallelOptions
         {
             CancellationToken = _cancellationTokenSource.Token,
-            MaxDegreeOfParallelism = maxDegreeOfParallelism
+            MaxDegreeOfParallelism = maxDegreeOfParallelism == 0 ? -1 : maxDegreeOfParallelism
         };
     }
 
