@@ -244,9 +244,10 @@ namespace AlraNex.Connect.Common.Addin.Services
             if (File.Exists(_appHelperService.EaConnectionString))
             {
                 ConnectionInfo connInfo = EaDbConnectionProvider.ResolveConnectionString(_appHelperService.EaConnectionString, true);
-                // Every file model except .eapx is rejected, so .qea, .qeax and .eap all show the
+                // Every file model except .eapx and .eap is rejected, so .qea and .qeax show the
                 // same info message.
-                if (connInfo.IsFile && connInfo.EaFileType != EaFileType.Eapx)
+                if (connInfo.IsFile && connInfo.EaFileType != EaFileType.Eapx
+                    && !string.Equals(Path.GetExtension(_appHelperService.EaConnectionString), eap_ext, StringComparison.OrdinalIgnoreCase))
                 {
                     await ShowModelIsQeaInfoAsync();
                     return false;
