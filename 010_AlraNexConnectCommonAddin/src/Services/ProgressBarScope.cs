@@ -34,6 +34,7 @@ namespace AlraNex.Connect.Common.Addin.Services
             _progressBarViewModel.ShowDetailProgressBar = false;
             if (!string.IsNullOrEmpty(text))
             {
+                _text = text;
                 _progressBarViewModel.StatusText = text;
             }
             else
