@@ -99,8 +99,9 @@ namespace AlraNex.Connect.Common.Addin.Services
                 }, 
                 monitor =>
                 {
-                    // A failed check is only logged; ActiveServerInfo and the settings service
-                    // keep their earlier values.
+                    // A failed check is logged and the event released; ActiveServerInfo and the
+                    // settings service keep their earlier values.
+                    _udpateServerInfo.Set();
                     _logger.Error(monitor.Exception, $"ServerInfoService: Error checking server");
                 });
         }
