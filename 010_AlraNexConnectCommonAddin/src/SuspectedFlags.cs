@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AlraNex.Connect.Common.Addin.Services.Contracts;
 using AlraNex.Connect.Common.Mapping;
 using MelteBex.Components.EAAddinFramework.Contracts.Types.Repository;
@@ -34,7 +35,7 @@ namespace AlraNex.Connect.Common.Addin
         public void RemoveSuspectedFlags(Package package)
         {
             // Elements
-            foreach (GuidItem el in package.Elements?.Items)
+            foreach (GuidItem el in package.Elements?.Items ?? Enumerable.Empty<GuidItem>())
             {
                 // Lookups may return null for items that no longer resolve; those items are
                 // skipped.
@@ -48,7 +49,7 @@ namespace AlraNex.Connect.Common.Addin
             }
 
             // Diagrams
-            foreach (GuidItem d in package.Diagrams?.Items)
+            foreach (GuidItem d in package.Diagrams?.Items ?? Enumerable.Empty<GuidItem>())
             {
                 EAObject o = _repository.GetObjByGuid(d.Guid, true);
                 if (o == null || o.Diagram == null)
@@ -92,7 +93,7 @@ namespace AlraNex.Connect.Common.Addin
         public void RemoveSuspectedFlags(Element element)
         {
             // Elements
-            foreach (GuidItem e in element.Elements?.Items)
+            foreach (GuidItem e in element.Elements?.Items ?? Enumerable.Empty<GuidItem>())
             {
                 // Recurses into child elements, so the depth follows the depth of nesting in the
                 // model.
@@ -106,7 +107,7 @@ namespace AlraNex.Connect.Common.Addin
             }
 
             // Diagrams
-            foreach (GuidItem d in element.Diagrams?.Items)
+            foreach (GuidItem d in element.Diagrams?.Items ?? Enumerable.Empty<GuidItem>())
             {
                 EAObject o = _repository.GetObjByGuid(d.Guid, true);
                 if (o == null || o.Diagram == null)
@@ -119,7 +120,7 @@ namespace AlraNex.Connect.Common.Addin
 
             // Connectors
             string from = $"Element '{element.Name}' (ID:{element.Id})";
-            foreach (GuidItem cs in element.Connectors?.Items)
+            foreach (GuidItem cs in element.Connectors?.Items ?? Enumerable.Empty<GuidItem>())
             {
                 MelteBex.Components.EAAddinFramework.Contracts.Types.Connector con = _repository.GetConnectorByGuid(cs.Guid);
                 // Each connector is listed on both of its ends; keeping only the supplier end
