@@ -16,7 +16,7 @@ internal class ConnectorElement : TaggedElement
         Connector = connector;
         // An id below 1 marks the wrapper empty. Id, GuidString and Name then keep their defaults
         // of -1 and empty strings.
-        IsEmpty = Connector?.Id < 1;
+        IsEmpty = Connector is null || Connector.Id < 1;
         if (!IsEmpty)
         {
             Id = Connector.Id;
@@ -61,7 +61,7 @@ internal class ModelElement : TaggedElement
     public ModelElement(Element element, IExtendedRepository repository) : base(repository)
     {
         Element = element;
-        IsEmpty = Element?.Id < 1;
+        IsEmpty = Element is null || Element.Id < 1;
         if (!IsEmpty)
         {
             Id = Element.Id;
@@ -222,12 +222,12 @@ internal class PackageElement : TaggedElement
         Package = package;
         Element = element;
         // Emptiness and id/guid come from the package, but the name comes from its element.
-        IsEmpty = Package?.Id < 1;
+        IsEmpty = Package is null || Package.Id < 1;
         if (!IsEmpty)
         {
             Id = Package.Id;
             GuidString = Package.Guid;
-            Name = Element.Name;
+            Name = Element?.Name ?? string.Empty;
         }
     }
 
