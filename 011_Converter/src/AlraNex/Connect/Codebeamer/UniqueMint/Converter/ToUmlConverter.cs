@@ -58,7 +58,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Converter
         /// </summary>
         protected override IEnumerable<IIntermediateElement> CreatePlaceholderIfNecessary(Identifier objectIdentifier, string proposedName)
         {
-            string identifier = GetExternalIdString(objectIdentifier.Id);
+            string identifier = GetExternalIdString(objectIdentifier);
             string name = proposedName ?? Placeholders.GetPlaceholderObjectName(identifier);
             return base.CreatePlaceholderIfNecessary(objectIdentifier, identifier, name);
         }
