@@ -394,7 +394,7 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Client.RestClient
                     url.SetQueryParam("page", page++);
                     request = await GetRequestWithAuthenticationAsync(url, cancellationToken);
                     pagedResult = await ExecuteGetAsync<TPaged>(request, throwException, cancellationToken).ConfigureAwait(false);
-                    if (pagedResult == null)
+                    if (pagedResult == null || !pagedResult.Items.Any())
                         break;
                     result.AddRange(pagedResult.Items);
                 }
