@@ -56,7 +56,7 @@ public class OpenIdConnectService : IOpenIdConnectService
             }
 
             var baseUrl = new Uri(redirectedUrlObject.RequestUriString);
-            var nextRedirectUrl = baseUrl.OriginalString.Replace(baseUrl.PathAndQuery, redirectedUrlObject.HeaderLocationString);
+            var nextRedirectUrl = new Uri(baseUrl, redirectedUrlObject.HeaderLocationString).ToString();
             _logger.Debug($"No client id found. Trying next redirected url from {nextRedirectUrl}.");
 
             redirectedUrlObject = await GetRedirectedUrlAsync(nextRedirectUrl, cancellationToken);
@@ -241,10 +241,15 @@ public class OpenIdConnectService : IOpenIdConnectService
                 GrantType = OidcConstants.StandardScopes.OfflineAccess
             };
 
-            // No status check is made here, so an error reply from the token endpoint is still
-            // wrapped in a success result; compare RefreshTokenResponseAsync.
+            // Only HTTP 200 counts as success, as in RefreshTokenResponseAsync; any other status
+            // returns the token endpoint's error text.
             var response = await client.RequestAuthorizationCodeTokenAsync(request);
             _logger.Debug($"Response HTTP Code: {response.HttpStatusCode} - HTTP Response: {response.HttpResponse} - Http Error: {response.Error} - Error Reason: {response.HttpErrorReason} - Error Description: {response.ErrorDescription}");
+            if (response.HttpStatusCode != System.Net.HttpStatusCode.OK)
+            {
+                return OperationResultItem<AccessTokenConfig>.Error(response.Error);
+            }
+
             return OperationResultItem<AccessTokenConfig>.Success(new AccessTokenConfig(response));
         }
         catch (Exception ex)
@@ -280,7 +285,7 @@ public class OpenIdConnectService : IOpenIdConnectService
                 ClientId = config.ClientId,
                 ClientSecret = config.ClientSecret,
                 RefreshToken = refreshToken,
-                Scope = OidcConstants.StandardScopes.OfflineAccess
+                Scope = config.ConfiguredScope
             };
             _logger.Debug($"Request refresh token: Address: {config.TokenEndpointUrl} - ClientId: {config.ClientId}");
             _logger.Info($"GetAccessTokenResponseAsync({config.ClientId}) - request tokens using refresh token");
