@@ -133,7 +133,7 @@ public abstract class AuthenticationProvider : IAuthenticationProvider
                 
                 using (await _aquireAsyncLock.LockAsync().ConfigureAwait(false))
                 {
-                    if (_tokenCache.TryGetValue(ConfigOpenId.ClientId, out var cachedTokens))
+                    if (_tokenCache.TryGetValue(GetTokenCacheKey(), out var cachedTokens))
                     {
                         _logger.Debug("GetOpenApiConfigurationAsync() - get tokens from cache.");
                         ConfigOpenId.Token.Set(cachedTokens.AccessToken, cachedTokens.RefreshToken);
@@ -196,7 +196,7 @@ public abstract class AuthenticationProvider : IAuthenticationProvider
     private void UpdateTokens(OpenApiConfiguration result, AccessTokenConfig updatedTokenConfig)
     {
         var tokenItem = new TokenConfig(updatedTokenConfig.AccessToken, updatedTokenConfig.RefreshToken);
-        _tokenCache = _tokenCache.SetItem(ConfigOpenId.ClientId, tokenItem);
+        _tokenCache = _tokenCache.SetItem(GetTokenCacheKey(), tokenItem);
 
         ConfigOpenId.Token.Set(tokenItem.AccessToken, tokenItem.RefreshToken);
 
@@ -206,11 +206,13 @@ public abstract class AuthenticationProvider : IAuthenticationProvider
         SetDefaulConfiguration(result);
     }
 
+    private string GetTokenCacheKey() => ApiUrl + "|" + ConfigOpenId.ClientId;
+
     public void RemoveClientIdTokenFromCache()
     {
         if (AuthenticationType == AuthenticationType.OpenIdConnect && !string.IsNullOrEmpty(ConfigOpenId.ClientId))
         {
-            _tokenCache=_tokenCache.Remove(ConfigOpenId.ClientId);
+            _tokenCache=_tokenCache.Remove(GetTokenCacheKey());
         }
     }
 
