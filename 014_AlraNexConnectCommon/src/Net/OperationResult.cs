@@ -141,7 +141,7 @@ public class OperationResult
             {
                 // A body that is not valid JSON of type T throws and falls back to the exception
                 // message below.
-                var content = await flurlEx.Call?.HttpResponseMessage?.Content.ReadFromJsonAsync<T>()!;
+                var content = await flurlEx.Call?.HttpResponseMessage?.Content.ReadFromJsonAsync<T>(options)!;
                 // The parsed message wins; a null body or null message falls back to the Flurl
                 // message.
                 return new OperationResult(content?.GetErrorMessage() ?? flurlEx.Message, flurlEx.StatusCode, caller!);
@@ -233,7 +233,7 @@ public partial class OperationResultItem<T> : OperationResult
             }
             try
             {
-                var content = await flurlEx.Call?.HttpResponseMessage?.Content.ReadFromJsonAsync<TResponse>()!;
+                var content = await flurlEx.Call?.HttpResponseMessage?.Content.ReadFromJsonAsync<TResponse>(options)!;
                 return new OperationResultItem<T>(content?.GetErrorMessage() ?? flurlEx.Message, flurlEx.StatusCode, caller!);
             }
             catch
