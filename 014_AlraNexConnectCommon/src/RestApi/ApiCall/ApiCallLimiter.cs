@@ -224,7 +224,7 @@ public abstract class ApiCallLimiter : IApiCallLimiter
             }
         }
 
-        if (!retryExecution)
+        if (statusCode != 429 || !retryExecution)
         {
             return (rethrowException: true, retryExecution, attemptNr);
         }
