@@ -42,15 +42,34 @@ public class LockSemaphore : IDisposable
     public void Wait(CancellationToken token)
     {
         Interlocked.Increment(ref _waiters);
-        // On cancellation the increment is not undone, so HasWaiters can stay true for good.
-        _semaphore.Wait(token);
+        // On cancellation the increment is undone, so HasWaiters does not stay true for good.
+        try
+        {
+            _semaphore.Wait(token);
+        }
+        catch (OperationCanceledException)
+        {
+            Interlocked.Decrement(ref _waiters);
+            throw;
+        }
     }
 
     public bool Wait(int millisecondsTimeout, CancellationToken token)
     {
         Interlocked.Increment(ref _waiters);
 
-        if (!_semaphore.Wait(millisecondsTimeout, token))
+        bool acquired;
+        try
+        {
+            acquired = _semaphore.Wait(millisecondsTimeout, token);
+        }
+        catch (OperationCanceledException)
+        {
+            Interlocked.Decrement(ref _waiters);
+            throw;
+        }
+
+        if (!acquired)
         {
             Interlocked.Decrement(ref _waiters);
             return false;
@@ -81,14 +100,33 @@ public class LockSemaphore : IDisposable
     public async Task WaitAsync(CancellationToken token)
     {
         Interlocked.Increment(ref _waiters);
-        await _semaphore.WaitAsync(token);
+        try
+        {
+            await _semaphore.WaitAsync(token);
+        }
+        catch (OperationCanceledException)
+        {
+            Interlocked.Decrement(ref _waiters);
+            throw;
+        }
     }
 
     public async Task<bool> WaitAsync(int millisecondsTimeout, CancellationToken token)
     {
         Interlocked.Increment(ref _waiters);
 
-        if (! await _semaphore.WaitAsync(millisecondsTimeout, token))
+        bool acquired;
+        try
+        {
+            acquired = await _semaphore.WaitAsync(millisecondsTimeout, token);
+        }
+        catch (OperationCanceledException)
+        {
+            Interlocked.Decrement(ref _waiters);
+            throw;
+        }
+
+        if (!acquired)
         {
             Interlocked.Decrement(ref _waiters);
             return false;
