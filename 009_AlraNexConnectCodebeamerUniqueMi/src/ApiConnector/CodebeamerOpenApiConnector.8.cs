@@ -105,8 +105,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
             string query = "tracker.id IN (" + masterTrackerId.ToString() + ")";
             do
             {
-                // The loop ends once the running item count reaches the reported total, or at the
-                // first item that resolves, whichever comes first.
+                // The loop ends once the running item count reaches the reported total, at an empty
+                // page, or at the first item that resolves, whichever comes first.
                 TrackerItemSearchResult result = await ApiCall.ExecuteAsync(() => trackerItemApi.FindTrackerItemsAsync(query, page: page))
                                                         .ConfigureAwait(false);
 
@@ -124,6 +124,7 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                     await SerializeToJsonFileAsync(itemId, $"masterTrackerItemId_{masterTrackerId}", false, false);
                     return itemId;
                 }
+                if (result.Items.Count == 0) break;
                 page++;
             } while (fetched < total);
 

@@ -75,8 +75,7 @@ public class LoadItemsByTrackerProducer
             const int pageSize = 500;
             int loaded = 0;
             // Pages start at 1 and the loop ends once the running count reaches the server's
-            // reported total. A page that comes back empty while the total is not yet reached
-            // would keep the loop requesting further pages.
+            // reported total, or at a page that comes back empty while the total is not yet reached.
             while (true)
             {
                 var searchResult =
@@ -95,7 +94,7 @@ public class LoadItemsByTrackerProducer
                 _logger.Info(
                     $"{nameof(LoadAsync)}({trackerId}, {_baselineId}, {_streamId}) - {loaded} items loaded (searchPage: {++searchPage})");
                 
-                if (loaded >= totalItems)
+                if (loaded >= totalItems || searchResult.Items.Count == 0)
                 {
                     break;
                 }
