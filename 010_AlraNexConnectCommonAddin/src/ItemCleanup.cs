@@ -75,11 +75,8 @@ internal class ItemCleanup_cncr(GuidItem item, MelteBex.Components.EAAddinFramew
     public override void DeleteItemFromDb() => Repository.Remove.Connector(connector);
 }
 
-/// <summary>
-/// Diagrams carry no marker here.
-/// </summary>
 internal class ItemCleanup_dgrm(GuidItem item, Diagram diagram, IExtendedRepository repository)
-    : ItemCleanup(item, diagram.Id, diagram.Name, new ItemOwner(0, diagram.PackageID), null, repository)
+    : ItemCleanup(item, diagram.Id, diagram.Name, new ItemOwner(0, diagram.PackageID), new DiagramElement(diagram, repository), repository)
 {
     public override void DeleteItemFromDb() => Repository.Remove.Diagram(diagram);
 }

@@ -54,6 +54,41 @@ internal class ConnectorElement : TaggedElement
     }
 }
 
+internal class DiagramElement : TaggedElement
+{
+    public Diagram Diagram { get; }
+
+    public DiagramElement(Diagram diagram, IExtendedRepository repository) : base(repository)
+    {
+        Diagram = diagram;
+        IsEmpty = Diagram is null || Diagram.Id < 1;
+        if (!IsEmpty)
+        {
+            Id = Diagram.Id;
+            GuidString = Diagram.Guid;
+            Name = Diagram.Name;
+        }
+    }
+
+    public override string ElementType => nameof(Diagram);
+
+    public override void Update() => CurrentRepository.Update.Diagram(Diagram);
+
+    public override void Remove() => CurrentRepository.Remove.Diagram(Diagram);
+
+    public override string StereoType
+    {
+        get => Diagram.Stereotype;
+        set => Diagram.Stereotype = value;
+    }
+
+    public override string StereoTypeEx
+    {
+        get => Diagram.StereotypeEx;
+        set => Diagram.StereotypeEx = value;
+    }
+}
+
 internal class ModelElement : TaggedElement
 {
     public Element Element { get; }

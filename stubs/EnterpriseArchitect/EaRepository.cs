@@ -217,8 +217,9 @@ namespace EnterpriseArchitect
 
         private Diagram GetDiagram(int id)
         {
-            var diagram = One("SELECT Diagram_ID, ea_guid, Name, Package_ID FROM t_diagram WHERE Diagram_ID = @p0",
-                r => new Diagram { Id = r.GetInt32(0), Guid = r.GetString(1), Name = Text(r, 2), PackageID = r.GetInt32(3) }, id);
+            var diagram = One("SELECT Diagram_ID, ea_guid, Name, Package_ID, Stereotype FROM t_diagram WHERE Diagram_ID = @p0",
+                r => new Diagram { Id = r.GetInt32(0), Guid = r.GetString(1), Name = Text(r, 2), PackageID = r.GetInt32(3), Stereotype = Text(r, 4) }, id);
+            diagram?.StereotypeEx = StereotypesOf(diagram.Guid, diagram.Stereotype);
             diagram?.DiagramLinks = Many("SELECT ConnectorID FROM t_diagramlinks WHERE DiagramID = @p0", r => r.GetInt32(0), id);
             return diagram;
         }
@@ -270,6 +271,12 @@ namespace EnterpriseArchitect
             WriteStereotypes(connector.Guid, connector.StereotypeEx);
         }
 
+        public void Diagram(Diagram diagram)
+        {
+            Execute("UPDATE t_diagram SET Name = @p1, Stereotype = @p2 WHERE Diagram_ID = @p0", diagram.Id, diagram.Name, diagram.Stereotype);
+            WriteStereotypes(diagram.Guid, diagram.StereotypeEx);
+        }
+
         public void TaggedValue(Element element, string name, string value, string notes) =>
             Execute("UPDATE t_objectproperties SET Value = @p2, Notes = @p3 WHERE Object_ID = @p0 AND Property = @p1", element.Id, name, value, notes);
 
@@ -306,6 +313,7 @@ namespace EnterpriseArchitect
         {
             Execute("DELETE FROM t_diagramlinks WHERE DiagramID = @p0", diagram.Id);
             Execute("DELETE FROM t_diagramobjects WHERE Diagram_ID = @p0", diagram.Id);
+            Execute("DELETE FROM t_xref WHERE Client IN (SELECT ea_guid FROM t_diagram WHERE Diagram_ID = @p0)", diagram.Id);
             Execute("DELETE FROM t_diagram WHERE Diagram_ID = @p0", diagram.Id);
         }
 

@@ -302,6 +302,16 @@ namespace AlraNex.Connect.Addin.Tests
             Assert.Contains("1 items removed", await addin.MessageBoxAsync("removed"));
             Assert.Null(repository.GetElementByGuid(EaDatabase.AuditLog, false));
             Assert.NotNull(repository.GetElementByGuid(EaDatabase.Login, false));
+
+            // The package's diagrams are searched as well.
+            var diagram = repository.GetObjByGuid(EaDatabase.RequirementsDiagram).Diagram;
+            diagram.Stereotype = diagram.StereotypeEx = "deleted";
+            repository.Update.Diagram(diagram);
+            addin.MessageBoxes.Clear();
+            await addin.ClickAsync("Delete elements from project", "-Deleted elements");
+
+            Assert.Contains("1 items removed", await addin.MessageBoxAsync("removed"));
+            Assert.Null(repository.GetObjByGuid(EaDatabase.RequirementsDiagram));
         }
 
         private const string ImportMapping = @"<map><elementRules><elementRule>

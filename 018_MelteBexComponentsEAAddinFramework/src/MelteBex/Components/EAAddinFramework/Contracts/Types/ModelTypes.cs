@@ -103,6 +103,11 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types
 
         public int PackageID { get; set; }
 
+        public string Stereotype { get; set; }
+
+        /// <summary>All applied stereotypes, comma separated.</summary>
+        public string StereotypeEx { get; set; }
+
         /// <summary>Ids of the connectors shown on the diagram.</summary>
         public List<int> DiagramLinks { get; set; } = new();
     }

@@ -94,6 +94,8 @@ namespace MelteBex.Components.EAAddinFramework.Contracts.Types.Repository
 
         void Connector(Connector connector);
 
+        void Diagram(Diagram diagram);
+
         void TaggedValue(Element element, string name, string value, string notes);
 
         void TaggedValue(Element element, TaggedValue taggedValue, string name, string value, string notes);
