@@ -67,6 +67,12 @@ namespace AlraNex.Connect.Addin.Tests
             await addin.CallAsync<object>("EA_FileOpen");
 
             Assert.Contains("file model other than .eapx", await addin.MessageBoxAsync("ShowInfoAsync"));
+
+            // A classic .eap file, a JET database as .eapx, is a model the add-in works on.
+            var eap = Path.ChangeExtension(model, ".eap");
+            File.WriteAllText(eap, "");
+            await using var eapAddin = await AddinStart.StartAsync(new FileModel(eap));
+            Assert.True(await eapAddin.Services.GetRequiredService<IPathProviderService>().ConnectionStringIsValidAsync(showWarnings: true));
         }
 
         [Fact]
