@@ -178,6 +178,7 @@ namespace AlraNex.Connect.Addin.Tests
         public async Task ExportWritesThePackagesRequirementsWithTheirFieldsMappedLinkAndUmlTypesAndAgainOnlyWhatChangedInEa()
         {
             await using var addin = await ConfiguredAsync(11, ExportMapping);
+            await addin.CodebeamerAsync("admin-token", HttpMethod.Post, "trackers/11/items", "{\"name\":\"Second task\"}");
 
             var items = await ExportAsync(addin);
 
@@ -186,8 +187,8 @@ namespace AlraNex.Connect.Addin.Tests
             Assert.Equal((int)login["id"], (int)Field(Item(items, "Session timeout"), 10004)["values"].Single()["id"]);
             Assert.Equal(["Requirement", "ea_Diagram"], new[] { login, Item(items, "Requirements") }.Select(i => (string)Field(i, 10003)["value"]));
             Assert.Contains($"Create: Login [Task, {login["id"]}] - Ok", addin.Output);
-            // In EA's order (the diagram first), after the item the tracker had.
-            Assert.Equal(["First task", "Requirements", "Audit log", "Login", "Session timeout"],
+            // In EA's order (the diagram first), after the items the tracker had, in their order.
+            Assert.Equal(["First task", "Second task", "Requirements", "Audit log", "Login", "Session timeout"],
                 JObject.Parse(await addin.CodebeamerAsync("admin-token", HttpMethod.Get, "trackers/11/children"))["itemRefs"].Select(i => (string)i["name"]));
 
             // Nothing changed in EA: nothing is written.
