@@ -105,6 +105,11 @@ public class CommonTests
         await Assert.ThrowsAsync<TooMany>(() => limiter.ExecuteAsync<string>(() => { calls++; throw new TooMany { ErrorCode = 500 }; }));
         await Assert.ThrowsAsync<InvalidOperationException>(() => limiter.ExecuteAsync<string>(() => { calls++; throw new InvalidOperationException(); }));
         Assert.Equal(2, calls);
+
+        // After a retried 429, another error is thrown too, not retried.
+        calls = 0;
+        await Assert.ThrowsAsync<TooMany>(() => limiter.ExecuteAsync(() => ++calls switch { 1 => throw new TooMany(), 2 => throw new TooMany { ErrorCode = 500 }, _ => Task.FromResult("ok") }));
+        Assert.Equal(2, calls);
     }
 
     [Fact]
