@@ -28,7 +28,7 @@ namespace AlraNex.Connect.Common.Addin.Services
         public abstract Task<TServerInfo> GetServerInfoAsync(TServerSetting server, CancellationToken cancellationToken = default);
 
         protected readonly AsyncManualResetEvent _udpateServerInfo = new AsyncManualResetEvent();
-        protected readonly string _addinVersion = Assembly.GetExecutingAssembly().GetName().Version!.ToString()[..3];
+        protected readonly string _addinVersion = Assembly.GetExecutingAssembly().GetName().Version!.ToString(2);
 
         protected static readonly Logger _logger = LogManager.GetCurrentClassLogger();
         protected static readonly Logger _systemLogger = LogManager.GetLogger("SystemLogger");
