@@ -38,7 +38,7 @@ public abstract class ConnectorCore<TExternalId>(Logger logger)
                 data.AppendFormat((problemType.Count() == 1) ? Resources.ErrorMsg_ExternalDataIntegrity1A : Resources.ErrorMsg_ExternalDataIntegrity1B, problemType.Key).AppendLine();
                 foreach (var problemInstance in problemType)
                 {
-                    data.AppendFormat(Resources.Settings, problemInstance.Name, problemInstance.ExternalIdString, problemInstance.Guid).AppendLine();
+                    data.AppendFormat(Resources.ErrorMsg_ExternalDataIntegrity2, problemInstance.Name, problemInstance.ExternalIdString, problemInstance.Guid).AppendLine();
                     // Owner mismatches and type changes carry extra detail, so each gets a second
                     // line under its entry.
                     if (problemInstance is IncorrectOwner problemInstanceEx)

@@ -63,7 +63,7 @@ namespace AlraNex.Connect.Contract
             }
         }
 
-        internal static string Settings
+        internal static string ErrorMsg_ExternalDataIntegrity2
         {
             get
             {
