@@ -25,11 +25,10 @@ public class EnterpriseArchitectWrapper : EnterpriseArchitectWrapperBase<int>
 		foreach (var currentObject in _modelView.CachedElementsPostorder().OfType<IIntermediateObject>().Where(a => a.GetUmlType() != AllUmlTypes.Comment).ToList())
 		{
 			var guid = currentObject.Identifier;
-			var cbId = currentObject.GetTag(CbIdTag)?.Value;
-			var gitlabIdstring = guid.Id;
+			var idString = guid.Id;
 			// Ids starting with '{' are internal GUID ids; only a plain integer id is treated as
 			// an external tracker id.
-			if (!gitlabIdstring.StartsWith('{') && int.TryParse(gitlabIdstring, out var externalId))
+			if (!idString.StartsWith('{') && int.TryParse(idString, out var externalId))
 			{
 				// The original external id is kept in the cb_id tag so the tracker item can still
 				// be found after the identifier swap.
