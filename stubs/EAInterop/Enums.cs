@@ -1,5 +1,5 @@
-// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that 015_EA uses but does not declare:
-// the enumerations ObjectType, ReloadType and SearchType. 015_EA names no member of them (they only type properties,
+// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that EA.Interop uses but does not declare:
+// the enumerations ObjectType, ReloadType and SearchType. EA.Interop names no member of them (they only type properties,
 // parameters and results), so none is declared; their values cross as plain ints.
 using System;
 

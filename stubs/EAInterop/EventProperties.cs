@@ -1,5 +1,5 @@
-// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that 015_EA uses but does not declare:
-// the event property collection that EventPropertiesClass (015_EA EA.cs) implements, and the EventProperty its Get
+// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that EA.Interop uses but does not declare:
+// the event property collection that EventPropertiesClass (EA.Interop EA.cs) implements, and the EventProperty its Get
 // returns. The members and DispIds are those that class implements; no member of EventProperty is used, so none is
 // declared. The Guids are this stand-in's own.
 using System;

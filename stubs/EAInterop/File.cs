@@ -1,5 +1,5 @@
-// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that 015_EA uses but does not declare:
-// the file interfaces that FileClass (015_EA EA.cs) implements. The members and DispIds are those that class implements;
+// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that EA.Interop uses but does not declare:
+// the file interfaces that FileClass (EA.Interop EA.cs) implements. The members and DispIds are those that class implements;
 // the Guid is this stand-in's own.
 using System;
 using System.Runtime.CompilerServices;

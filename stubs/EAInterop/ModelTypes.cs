@@ -1,7 +1,7 @@
-// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that 015_EA uses but does not declare:
+// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that EA.Interop uses but does not declare:
 // the schema composer's model/schema objects returned by the IEADual* interfaces, and the dispatch enumerator
-// IEASchemaPropEnum. 015_EA calls no member on them, so none is declared here. A coclass interface derives from the
-// dual interface of the same name in 015_EA and shares its Guid (the shape type library import gives coclasses);
+// IEASchemaPropEnum. EA.Interop calls no member on them, so none is declared here. A coclass interface derives from the
+// dual interface of the same name in EA.Interop and shares its Guid (the shape type library import gives coclasses);
 // SchemaNamespace and IEASchemaPropEnum have no such interface there, so their Guids are this stand-in's own.
 using System;
 using System.Runtime.InteropServices;

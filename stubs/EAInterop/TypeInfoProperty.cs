@@ -1,5 +1,5 @@
-// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that 015_EA uses but does not declare:
-// TypeInfoProperty, the item IDualTypeInfoProperties.Items returns (015_EA EA.DualInterfaces.cs). No member of it is used, so none is
+// Stands in for the part of Enterprise Architect's COM type library (namespace EA) that EA.Interop uses but does not declare:
+// TypeInfoProperty, the item IDualTypeInfoProperties.Items returns (EA.Interop EA.DualInterfaces.cs). No member of it is used, so none is
 // declared; the Guid is this stand-in's own.
 using System;
 using System.Runtime.InteropServices;
