@@ -246,8 +246,7 @@ namespace AlraNex.Connect.Common.Addin.Services
                 ConnectionInfo connInfo = EaDbConnectionProvider.ResolveConnectionString(_appHelperService.EaConnectionString, true);
                 // Every file model except .eapx and .eap is rejected, so .qea and .qeax show the
                 // same info message.
-                if (connInfo.IsFile && connInfo.EaFileType != EaFileType.Eapx
-                    && !string.Equals(Path.GetExtension(_appHelperService.EaConnectionString), eap_ext, StringComparison.OrdinalIgnoreCase))
+                if (connInfo.IsFile && connInfo.EaFileType is not (EaFileType.Eapx or EaFileType.Eap))
                 {
                     await ShowModelIsQeaInfoAsync();
                     return false;
