@@ -55,6 +55,12 @@ namespace AlraNex.Connect.Addin.Tests
                 Assert.DoesNotContain("What's new?", await addin.CallAsync<string[]>("EA_GetMenuItems", "MainMenu", AddinStart.MainMenu));
             settings["NeverShowWhatsNew"] = false;
             File.WriteAllText(settingsFile, settings.ToString());
+
+            // A settings file that is no JSON is set aside, so the next start writes the defaults.
+            File.WriteAllText(settingsFile, "{");
+            await using (var addin = await AddinStart.StartAsync())
+                Assert.Single(Directory.GetFiles(Path.GetDirectoryName(settingsFile), Path.GetFileName(settingsFile) + "_*.renamed"));
+            Assert.False(File.Exists(settingsFile));
         }
 
         [Fact]

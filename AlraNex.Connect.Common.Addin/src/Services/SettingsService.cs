@@ -85,13 +85,13 @@ public abstract class SettingsService<TUserSettings, TServerSetting> : ISettings
                 if (File.Exists(_pathProviderService.UserSettingsFile))
                 {
                     _logger.Info("LoadUserSettingsAsync() - file found, load settings...");
-                    var jSonText = await LoadSettingsFromFileAsync();
 
-                    // Any exception from migration, URL trimming, validation or upgrade sets the
-                    // whole settings file aside, not just a JSON parse error. SettingsAreValid
-                    // returning false does not count as a failure here.
+                    // Any exception from reading the JSON, migration, URL trimming, validation or
+                    // upgrade sets the whole settings file aside. SettingsAreValid returning false
+                    // does not count as a failure here.
                     try
                     {
+                        var jSonText = await LoadSettingsFromFileAsync();
                         await MigrateSettingsJsonIsNecessaryAsync(jSonText);
 
                         // Trimming must run before validation and upgrade so that later URL
