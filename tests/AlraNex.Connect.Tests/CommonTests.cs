@@ -45,6 +45,20 @@ public class CommonTests
 
         Assert.True(locks.Wait("item-1", 50));
         locks.Release("item-1");
+
+        // Threads that load the same items take turns on each, and none waits on a semaphore that a release disposed.
+        var inside = new int[2];
+        await Task.WhenAll(Enumerable.Range(0, 4).Select(_ => Task.Run(() =>
+        {
+            for (var i = 0; i < 5000; i++)
+            {
+                using (locks.Wait($"item-{i % 2}"))
+                {
+                    Assert.Equal(1, Interlocked.Increment(ref inside[i % 2]));
+                    Interlocked.Decrement(ref inside[i % 2]);
+                }
+            }
+        })));
     }
 
     [Fact]

@@ -15,16 +15,34 @@ public class LockProvider<T> where T : IEquatable<T>
     // Locking on the identifier itself means that different identifiers won't ever block one another,
     // so that basically equals finer grained locking and better performance.
     private readonly LazyConcurrentDictionary<T, LockSemaphore> _lockDictionary = new();
+    private readonly object _dictionaryLock = new();
+
+    /// <summary>
+    /// Takes the key's semaphore and counts this thread as its waiter in one step under the lock
+    /// that the removals take too, so no other thread removes and disposes it before the wait;
+    /// a removal takes only the semaphore that is still stored for the key. The caller undoes
+    /// the count with RemoveWaiter once its wait has ended.
+    /// </summary>
+    private LockSemaphore TakeSemaphore(T idToLock)
+    {
+        lock (_dictionaryLock)
+        {
+            // A new LockSemaphore is allocated on every call; if the key already exists, that new
+            // one is never used or disposed.
+            LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
+            semaphore.AddWaiter();
+            return semaphore;
+        }
+    }
 
     public LockProviderScope Wait(T idToLock)
     {
-        // A new LockSemaphore is allocated on every call; if the key already exists, that new one
-        // is never used or disposed.
-        LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
+        LockSemaphore semaphore = TakeSemaphore(idToLock);
         semaphore.Wait();
+        semaphore.RemoveWaiter();
 
-        // The scope releases by key, not by semaphore, so disposing it after the entry was
-        // replaced releases whichever semaphore is stored then.
+        // The scope releases by key, not by semaphore; the entry is not replaced while it is
+        // held, since a held semaphore has waiters.
         return new LockProviderScope(this, idToLock);
     }
 
@@ -34,21 +52,23 @@ public class LockProvider<T> where T : IEquatable<T>
     /// </summary>
     public bool Wait(T idToLock, int millisecondsTimeout)
     {
-        LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
+        LockSemaphore semaphore = TakeSemaphore(idToLock);
         bool success = semaphore.Wait(millisecondsTimeout);
+        semaphore.RemoveWaiter();
 
         if (!success)
         {
             // A returning false here means that we waited for our timeout and still could not aqquire the lock
             // As we want to reasonably clean up our lock dictionary and might have been the last lock referencing the semaphore, we will see if we can do that here
-            if (!semaphore.HasWaiters)
+            lock (_dictionaryLock)
             {
-                // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
-                if (_lockDictionary.TryRemove(idToLock, out semaphore ))
+                if (!semaphore.HasWaiters && _lockDictionary.TryGetValue(idToLock, out var stored) && stored == semaphore)
                 {
-                    // The semaphore is disposed while another thread that fetched it from the
-                    // dictionary may still be about to wait on it.
-                    semaphore?.Dispose();
+                    // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
+                    if (_lockDictionary.TryRemove(idToLock, out semaphore ))
+                    {
+                        semaphore?.Dispose();
+                    }
                 }
             }
         }
@@ -56,24 +76,35 @@ public class LockProvider<T> where T : IEquatable<T>
         return success;
     }
     /// <summary>
-    /// OperationCanceledException from the token propagates before the cleanup below runs, leaving
-    /// the waiter count incremented.
+    /// OperationCanceledException from the token propagates before the cleanup below runs; the
+    /// waiter counts are undone, but the entry stays until the key's next release.
     /// </summary>
     public bool Wait(T idToLock, int millisecondsTimeout, CancellationToken token)
     {
-        LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
-        bool success = semaphore.Wait(millisecondsTimeout, token);
+        LockSemaphore semaphore = TakeSemaphore(idToLock);
+        bool success;
+        try
+        {
+            success = semaphore.Wait(millisecondsTimeout, token);
+        }
+        finally
+        {
+            semaphore.RemoveWaiter();
+        }
 
         if (!success)
         {
             // A returning false here means that we waited for our timeout and still could not aqquire the lock
             // As we want to reasonably clean up our lock dictionary and might have been the last lock referencing the semaphore, we will see if we can do that here
-            if (!semaphore.HasWaiters)
+            lock (_dictionaryLock)
             {
-                // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
-                if (_lockDictionary.TryRemove(idToLock, out semaphore))
+                if (!semaphore.HasWaiters && _lockDictionary.TryGetValue(idToLock, out var stored) && stored == semaphore)
                 {
-                    semaphore?.Dispose();
+                    // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
+                    if (_lockDictionary.TryRemove(idToLock, out semaphore))
+                    {
+                        semaphore?.Dispose();
+                    }
                 }
             }
         }
@@ -83,28 +114,39 @@ public class LockProvider<T> where T : IEquatable<T>
 
     public async Task<LockProviderScope> WaitAsync(T idToLock, CancellationToken token = default)
     {
-        LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
-        // If the token cancels, the exception escapes and the waiter count in LockSemaphore stays
-        // incremented, so this entry is never removed.
-        await semaphore.WaitAsync(token);
+        LockSemaphore semaphore = TakeSemaphore(idToLock);
+        // If the token cancels, the exception escapes with the waiter counts undone; the entry
+        // stays until the key's next release.
+        try
+        {
+            await semaphore.WaitAsync(token);
+        }
+        finally
+        {
+            semaphore.RemoveWaiter();
+        }
 
         return new LockProviderScope(this, idToLock);
     }
     public async Task<bool> WaitAsync(T idToLock, int millisecondsTimeout)
     {
-        LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
+        LockSemaphore semaphore = TakeSemaphore(idToLock);
         bool success = await semaphore.WaitAsync(millisecondsTimeout);
+        semaphore.RemoveWaiter();
 
         if (!success)
         {
             // A returning false here means that we waited for our timeout and still could not aqquire the lock
             // As we want to reasonably clean up our lock dictionary and might have been the last lock referencing the semaphore, we will see if we can do that here
-            if (!semaphore.HasWaiters)
+            lock (_dictionaryLock)
             {
-                // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
-                if (_lockDictionary.TryRemove(idToLock, out semaphore))
+                if (!semaphore.HasWaiters && _lockDictionary.TryGetValue(idToLock, out var stored) && stored == semaphore)
                 {
-                    semaphore?.Dispose();
+                    // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
+                    if (_lockDictionary.TryRemove(idToLock, out semaphore))
+                    {
+                        semaphore?.Dispose();
+                    }
                 }
             }
         }
@@ -113,19 +155,30 @@ public class LockProvider<T> where T : IEquatable<T>
     }
     public async Task<bool> WaitAsync(T idToLock, int millisecondsTimeout, CancellationToken token)
     {
-        LockSemaphore semaphore = _lockDictionary.GetOrAdd(idToLock, new LockSemaphore(1, 1));
-        bool success = await semaphore.WaitAsync(millisecondsTimeout, token);
+        LockSemaphore semaphore = TakeSemaphore(idToLock);
+        bool success;
+        try
+        {
+            success = await semaphore.WaitAsync(millisecondsTimeout, token);
+        }
+        finally
+        {
+            semaphore.RemoveWaiter();
+        }
 
         if (!success)
         {
             // A returning false here means that we waited for our timeout and still could not aqquire the lock
             // As we want to reasonably clean up our lock dictionary and might have been the last lock referencing the semaphore, we will see if we can do that here
-            if (!semaphore.HasWaiters)
+            lock (_dictionaryLock)
             {
-                // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
-                if (_lockDictionary.TryRemove(idToLock, out semaphore))
+                if (!semaphore.HasWaiters && _lockDictionary.TryGetValue(idToLock, out var stored) && stored == semaphore)
                 {
-                    semaphore?.Dispose();
+                    // Failsafe, we only want to remove our semaphore from the lock dictionary, nothing else
+                    if (_lockDictionary.TryRemove(idToLock, out semaphore))
+                    {
+                        semaphore?.Dispose();
+                    }
                 }
             }
         }
@@ -145,12 +198,15 @@ public class LockProvider<T> where T : IEquatable<T>
             semaphore.Release();
 
             // See if there are no more threads waiting
-            if (!semaphore.HasWaiters)
+            lock (_dictionaryLock)
             {
-                // Failsafe, we only want to remove our semaphore from the lock dictionary and nothing else
-                if (_lockDictionary.TryRemove(idToUnlock, out semaphore))
+                if (!semaphore.HasWaiters && _lockDictionary.TryGetValue(idToUnlock, out var stored) && stored == semaphore)
                 {
-                    semaphore?.Dispose();
+                    // Failsafe, we only want to remove our semaphore from the lock dictionary and nothing else
+                    if (_lockDictionary.TryRemove(idToUnlock, out semaphore))
+                    {
+                        semaphore?.Dispose();
+                    }
                 }
             }
         }

@@ -146,6 +146,14 @@ public class LockSemaphore : IDisposable
         Interlocked.Decrement(ref _waiters);
     }
 
+    /// <summary>
+    /// Counts a thread that took this semaphore from a lock provider and has not started to wait
+    /// yet, so that the provider does not remove and dispose it in the meantime.
+    /// </summary>
+    public void AddWaiter() => Interlocked.Increment(ref _waiters);
+
+    public void RemoveWaiter() => Interlocked.Decrement(ref _waiters);
+
     public void Dispose()
     {
         _semaphore?.Dispose();
