@@ -108,6 +108,10 @@ public class CommonTests
         calls = 0;
         await Assert.ThrowsAsync<TooManyRequestException>(() => limiter.ExecuteAsync<string>(() => { calls++; throw new TooMany(); }));
         Assert.Equal(3, calls);
+
+        // Cancelled while the 429 waits for its retry: cancelled, not an empty result.
+        using var cancellation = new CancellationTokenSource();
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => limiter.ExecuteAsync<string>(() => { cancellation.Cancel(); throw new TooMany(); }, cancellation.Token));
     }
 
     [Fact]

@@ -150,7 +150,8 @@ public abstract class ApiCallLimiter : IApiCallLimiter
             }
         } while (retryExecution && !cancellationToken.IsCancellationRequested);
 
-        // Reached only when cancellation stops the retry loop; then the default of T is returned.
+        // Reached only when cancellation stops the retry loop, which is thrown as cancelled.
+        cancellationToken.ThrowIfCancellationRequested();
         return result;
     }
 
