@@ -7,6 +7,7 @@ using AlraNex.Connect.Common.ApiConnector;
 using AlraNex.Connect.Common.ApiConnector.Contracts;
 using AlraNex.Connect.Common.ApiConnector.Sorting;
 using AlraNex.Connect.Common.ApiConnector.Writer;
+using AlraNex.Connect.Common.Connector.Contract;
 using AlraNex.Connect.Common.Settings;
 using MelteBex.DataModels.UniqueMint.MetaData;
 using MelteBex.UniqueMint;
@@ -130,6 +131,20 @@ public class ApiWriteTests
         service.UpdateReaderData(1, _readerData, writer.Prepared);
 
         Assert.Equal(expected, string.Join(" ", service.GetSortedEAItemsByParentId(1).Select(i => i.ObjectGuid)));
+    }
+
+    [Fact]
+    public async Task Progress_RestartsWithNothingDoneWhileScopesAreOpen()
+    {
+        var progress = new ConnectorProgress(null);
+        progress.CreateScope("Load");
+        progress.CreateScope("Write");
+
+        await progress.SetTotalCountAsync(10);
+
+        Assert.Equal(0u, progress.ItemsDone);
+        Assert.Equal(10u, progress.TotalCount);
+        Assert.Empty(progress.ProgressScopes);
     }
 
     private sealed class TestItem(IWriteTask task, IReaderData<int> readerData) : ItemToSortBase<int>(task, readerData, -1)

@@ -78,8 +78,9 @@ namespace AlraNex.Connect.Common.Connector.Contract
         public IReadOnlyList<ConnectorProgressScope> ProgressScopes => _progressScopes;
 
         /// <summary>
-        /// Restarts counting: the bar is reset, the counters are replaced and every open scope is
-        /// disposed. A negative count wraps to a very large uint when cast.
+        /// Restarts counting: the bar is reset, every open scope is disposed and then the counters
+        /// are replaced, so the scopes' steps do not count. A negative count wraps to a very large
+        /// uint when cast.
         /// </summary>
         public async Task SetTotalCountAsync(int totalCount)
         {
@@ -88,9 +89,9 @@ namespace AlraNex.Connect.Common.Connector.Contract
                 await _progressBar.ResetAllAsync();
             }
 
+            ResetAllScopes();
             _itemsDone = 0;
             _totalCount = (uint)totalCount;
-            ResetAllScopes();
             ReportProgress();
 
         }
