@@ -217,8 +217,8 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
             if (success)
             {
                 var content = string.Empty;
-                // A failed read only logs and shows the error; content stays empty, so the editor
-                // is then cleared and the chosen file still becomes the new file name and folder.
+                // A failed read logs and shows the error and ends here, so the editor keeps its
+                // mapping and the file name and folder stay as they were.
                 try
                 {
                     content = await File.ReadAllTextAsync(file);
@@ -227,6 +227,7 @@ namespace AlraNex.Connect.Common.Addin.GUI.ViewModels
                 {
                     _logger.Error(e, $"Error loading mapping from file '{file}'");
                     await _dialogService.MessageBox.ShowErrorAsync($"Error loading mapping file: {e.Message}", Resources.MsgTitle_UpdateMapping);
+                    return;
                 }
 
                 SetXmlContent(content);
