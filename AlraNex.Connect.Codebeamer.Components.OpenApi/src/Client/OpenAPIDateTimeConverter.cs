@@ -15,9 +15,9 @@ namespace AlraNex.Connect.Codebeamer.Components.OpenApi.Client
         public OpenApiDateTimeConverter()
         {
             // K writes the offset from the value's Kind: "Z" for UTC, "+hh:mm" for local time, and
-            // nothing for Unspecified. There are no fractional seconds, so sub-second precision is
-            // lost when writing.
-            DateTimeFormat = "yyyy-MM-ddTHH:mm:ssK";
+            // nothing for Unspecified. FFFFFFF writes the fractional seconds without trailing
+            // zeros, so a value in whole seconds is written without them.
+            DateTimeFormat = "yyyy-MM-ddTHH:mm:ss.FFFFFFFK";
         }
     }
 }
