@@ -9,12 +9,12 @@ namespace AlraNex.Connect.Common.Controls
     public static class ProgressbarExtensions
     {
         /// <summary>
-        /// Topmost
+        /// Topmost; returns the window shown, which the caller keeps for later updates and closing.
         /// </summary>
-        public static void ShowTopmost(this ProgressBarWindow progressBar, string text = "")
+        public static ProgressBarWindow ShowTopmost(this ProgressBarWindow progressBar, string text = "")
         {
-            // A null or closed window is replaced by a new one, but the caller's variable still
-            // holds the old reference, because the parameter is a local copy.
+            // A null or closed window is replaced by a new one, which is returned, since the
+            // parameter is a local copy of the caller's reference.
             if (progressBar == null || progressBar.WasClosed)
             {
                 progressBar = new ProgressBarWindow();
@@ -29,6 +29,7 @@ namespace AlraNex.Connect.Common.Controls
             progressBar.Topmost = true;
             progressBar.Visibility = System.Windows.Visibility.Visible;
             progressBar.Show();
+            return progressBar;
         }
 
         /// <summary>
