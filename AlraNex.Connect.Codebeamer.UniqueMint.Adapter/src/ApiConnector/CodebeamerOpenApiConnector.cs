@@ -856,8 +856,8 @@ namespace AlraNex.Connect.Codebeamer.UniqueMint.Adapter.ApiConnector
                   new CodebeamerAbstractField(0, i.Id, CodebeamerTypes.Files.ToString(), CodebeamerTypes.Wiki.ToString(), wikiPageId, GetId(i.UploadedImage?.Id, wikiPageId), "Content")
                 }.Where(i => !string.IsNullOrWhiteSpace(i.Value))).ToList();
 
-                // adding additional entries CB (not API) doesn't return here(like document type and relation)
-                for (int i = 0; i < wikiPageId; i++)
+                // adding the additional entry of the wiki page, which CB (not API) doesn't return here(like document type and relation)
+                foreach (int i in new[] { wikiPageId })
                 {
                   SetUpTypeRelationMap(trackerId, null, i);
 
